@@ -1,0 +1,50 @@
+using UnityEngine;
+using System;
+using UnityEngine.UI;
+using UnityScript.Lang;
+
+[Serializable]
+public class AdjustGUI1 : MonoBehaviour
+{
+	public RawImage[] rawImgArray;
+	
+	private float wmult;
+	
+	private float hmult;
+	
+	/// <summary>
+	/// Runs once before Start, so the multipliers reflect the resolution at load time.
+	/// </summary>
+	public void  Awake ()
+	{
+		//get the current screen resolution multiplies (to make the values)
+		wmult = (Screen.width)/480.0f;
+		// Same 480x320 reference as AdjustGUI; e.g. 1440x960 gives 3 for both axes.
+		hmult = (Screen.height)/320.0f;
+		
+		//fetch all the normal GUI textures attached in the script component
+		for(int i = 0;i<Extensions.get_length(rawImgArray);i++) {
+				//manipulate there sizes and positions with the multiplied value
+				//get the size of the current width value, multiply and set it
+				Rect widthRect = rawImgArray[i].rectTransform.rect;
+				widthRect.width = rawImgArray[i].rectTransform.rect.width*wmult;
+				//do the like..for the height
+				Rect heightRect = rawImgArray[i].rectTransform.rect;
+				heightRect.height = rawImgArray[i].rectTransform.rect.height*hmult;
+				//for the position on the x-axis
+				Rect xRect = rawImgArray[i].rectTransform.rect;
+				xRect.x = rawImgArray[i].rectTransform.rect.x*wmult;
+				//and finally for the y-axis
+				Rect yRect = rawImgArray[i].rectTransform.rect;
+				yRect.y = rawImgArray[i].rectTransform.rect.y*hmult;
+		}
+		
+		//clena the script reference
+		rawImgArray= null;
+
+	}
+
+	public void Main ()
+	{
+	}
+}

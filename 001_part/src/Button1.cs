@@ -1,0 +1,12 @@
+/// <summary>
+/// Ordinals are serialized; append new values instead of reordering them.
+/// </summary>
+[System.Serializable]
+public enum Button1
+{
+	btnNo,
+	btnPaused,
+	btnResume,
+	btnContinue,
+	btnPurchsed
+}

@@ -1,0 +1,25 @@
+using System;
+using UnityEngine;
+
+[System.Serializable]
+public class MuzzleFlashAnimate : MonoBehaviour
+{
+
+	public MuzzleFlashAnimate()
+	{
+	}
+
+	/// <summary>
+	/// Update is called once per frame
+	/// </summary>
+	public virtual void Update()
+	{
+		// Flickers only while the player is neither deactivated nor halted; otherwise the last
+		// random scale and angle remain.
+		if (GamePlay.playerStatus != PlayerStatus.deActived && GamePlay.playerStatus != PlayerStatus.tempHalt)
+		{
+			base.transform.localScale = new Vector3(1, UnityEngine.Random.Range((float)1, 1.5f), (float)UnityEngine.Random.Range(1, 2));
+			base.transform.localEulerAngles = new Vector3(base.transform.localEulerAngles.x, base.transform.localEulerAngles.y, UnityEngine.Random.Range((float)0, 30f));
+		}
+	}
+}

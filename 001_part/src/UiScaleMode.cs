@@ -1,0 +1,5 @@
+/// <summary>
+/// Serialized by ordinal, so MatchWidth is the default value.
+/// </summary>
+[System.Serializable]
+public enum UiScaleMode{MatchWidth, MatchHeight, Stretch}
