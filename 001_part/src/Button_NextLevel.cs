@@ -48,7 +48,7 @@ public class Button_NextLevel : MonoBehaviour
 			0.5f
 		}));
 		// Only this tween calls NextLevel, so the level loads once.
-		iTween.MoveTo(gui_buttomDoor.gameObject, iTween.Hash(new object[8]
+		iTween.MoveTo(gui_buttomDoor.gameObject, iTween.Hash(new object[10]
 		{
 			"position",
 			new Vector3(0, 0, gui_buttomDoor.transform.position.z),

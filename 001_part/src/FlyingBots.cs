@@ -38,6 +38,7 @@ public class FlyingBots : MonoBehaviour {
 	
 	[System.NonSerialized]
 	public static int countAvailableFlyBots;
+	public static FlyingBotCoverPoint[] fbTempArray = new FlyingBotCoverPoint[0];
 	
 	[HideInInspector]
 	private Vector3 attackPosition;

@@ -20,17 +20,17 @@ public class LeftClick : MonoBehaviour {
 			if(guiTexture.HitTest(touch.position)&& guiTexture.enabled==ratChEnable ) { 
 				// Only the Began phase fires, so a held finger fires once per press.
 				if(touch.phase == TouchPhase.Began)   {
-					if(GamePlay.lGun.animationStatus== 0){
+					if(GamePlay.@delegate.animationStatus== 0){
 						// Firing needs animationStatus 0, and hiding the button stops further
 						// touch presses from passing the check above.
 						guiTexture.enabled=false;
-						GamePlay.lGun.ButtonPressed(Button.left);
+						GamePlay.@delegate.ButtonPressed(Button.left);
 					}
 					// Hint state 2 moves to 3 on the first press, so the indicator is cleared only
 					// once.
 					if(GamePlay.oneTimeFlag== 2){
 						GamePlay.oneTimeFlag= 3;
-                        GamePlay.lGun.DeactiveIndicator();
+                        GamePlay.@delegate.DeactiveIndicator();
 					}
 				}
 			}
@@ -40,13 +40,13 @@ public class LeftClick : MonoBehaviour {
 
 	public virtual void  OnMouseDown ()   {
 		if(GamePlay.playerStatus!=  PlayerStatus.deActived && GamePlay.playerStatus!=  PlayerStatus.tempHalt && GamePlay.playerStatus!=  PlayerStatus.gunLoading  && GamePlay.playerStatus!=  PlayerStatus.paused){
-			if(GamePlay.lGun.animationStatus== 0){
+			if(GamePlay.@delegate.animationStatus== 0){
 				guiTexture.enabled=false;
-				GamePlay. lGun.ButtonPressed(Button.left);
+				GamePlay. @delegate.ButtonPressed(Button.left);
 			}
 			if(GamePlay.oneTimeFlag== 2){
 				GamePlay.oneTimeFlag= 3;
-                GamePlay.lGun.DeactiveIndicator();
+                GamePlay.@delegate.DeactiveIndicator();
 			}
 		}
 	}

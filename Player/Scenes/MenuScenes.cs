@@ -1,0 +1,30 @@
+// The menu scene (FirstScene) and the help scene (HelpScene), built as the host's part.
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class MenuScenes
+{
+	public static void FirstScene()
+	{
+		Common.Build();
+		Common.Bridges();
+		GUITexture play = Build.Gui("Play", 0.5f, 0.35f, 1, new Rect(-110, -45, 220, 90));
+		play.gameObject.AddComponent<AudioSource>();
+		MainMenu main = play.gameObject.AddComponent<MainMenu>();
+		main.gui_topDoor = Build.Gui("TopDoor", 0, 1, 5, new Rect(0, Common.H / 2, Common.W, Common.H / 2), null, false);
+		main.gui_buttomDoor = Build.Gui("BottomDoor", 0, -1, 5, new Rect(0, 0, Common.W, Common.H / 2), null, false);
+		main.loadScreen = Build.Gui("LoadScreen", 0, 0, 4, new Rect(0, 0, Common.W, Common.H), null, false);
+
+		Transform canvas = Build.Panel("MenuCanvas", Common.W / 2, Common.H / 2, null);
+		Build.Button<ButtonResponder>("Start", Common.W / 2, 360, 220, 80, canvas).buttonNumber = 1;
+		Build.Button<ButtonResponder>("Help", Common.W / 2, 120, 220, 80, canvas).buttonNumber = 2;
+	}
+
+	public static void HelpScene()
+	{
+		Common.Build();
+		Transform canvas = Build.Panel("HelpCanvas", Common.W / 2, Common.H / 2, null);
+		Build.Ui<RawImage>("HelpPage", Common.W / 2, Common.H / 2, 800, 500, canvas);
+		Build.Button<ButtonResponder>("Back", 90, Common.H - 60, 140, 70, canvas).buttonNumber = 3;
+	}
+}
