@@ -19,6 +19,13 @@ public static class Game
 		Host.PrefsPath = prefsPath;
 		Host.RegisterScene("FirstScene", Scene(MenuScenes.FirstScene));
 		Host.RegisterScene("HelpScene", Scene(MenuScenes.HelpScene));
+		Host.RegisterScene("GunSelection", Scene(ShopScenes.GunSelection));
+		Host.RegisterScene("AreaScene", Scene(ShopScenes.AreaScene));
+		for (int n = 1; n <= 20; n++)
+		{
+			int level = n;
+			Host.RegisterScene("level_" + level, Scene(() => LevelScene.Build(level)));
+		}
 		Host.Reset();
 		ResetStatics();
 	}
