@@ -18,6 +18,17 @@ public static class MenuScenes
 		Transform canvas = Build.Panel("MenuCanvas", Common.W / 2, Common.H / 2, null);
 		Build.Button<ButtonResponder>("Start", Common.W / 2, 360, 220, 80, canvas).buttonNumber = 1;
 		Build.Button<ButtonResponder>("Help", Common.W / 2, 120, 220, 80, canvas).buttonNumber = 2;
+		Build.Button<ButtonResponderCS>("FreeLife", Common.W - 120, 120, 180, 80, canvas).buttonNumber = 7;
+
+		Build.Gui("Leaderboards", 0, 0, 1, new Rect(40, 40, 100, 100)).gameObject.AddComponent<GameCenterButton>();
+		Build.Obj("RateUs", Vector3.zero, null, typeof(RateUs));
+		Facebook_Sharing facebook = Build.Gui("Facebook", 1, 1, 1, new Rect(-300, -120, 80, 80)).gameObject.AddComponent<Facebook_Sharing>();
+		facebook.text = "I am playing this cover shooter!";
+		TwitterSharing twitter = Build.Gui("Twitter", 1, 1, 1, new Rect(-200, -120, 80, 80)).gameObject.AddComponent<TwitterSharing>();
+		twitter.text = "I am playing this cover shooter!";
+		NativeSharing share = Build.Gui("Share", 1, 1, 1, new Rect(-100, -120, 80, 80)).gameObject.AddComponent<NativeSharing>();
+		share.Title = "Cover shooter";
+		share.TextToShare = "I am playing this cover shooter!";
 	}
 
 	public static void HelpScene()

@@ -232,6 +232,9 @@ namespace UnityEngine
 			Time.Advance();
 			Input.BeginFrame();
 			MouseEvents.Process();
+			// Every script that is due to start starts before any Update of the frame, as in Unity.
+			foreach (MonoBehaviour b in behaviours.ToList())
+				if (!b.started && !b.destroyed && b.enabled && b.awoken && b.gameObject.activeInHierarchy) { b.started = true; Call(b, "Start"); }
 			foreach (MonoBehaviour b in behaviours.ToList())
 			{
 				if (b.destroyed || !b.enabled || !b.awoken || !b.gameObject.activeInHierarchy) continue;
