@@ -12,12 +12,16 @@ public class Phone : IDisposable
 {
 	public readonly StringWriter Screen = new StringWriter();
 	public readonly Device Device;
-	readonly string prefs = Path.GetTempFileName();
+	readonly string prefs;
+	readonly bool ownPrefs;
 
-	public Phone(string scene = "FirstScene")
+	/// prefs: the prefs file of an earlier run to launch again with (kept), else a fresh temp file.
+	public Phone(string scene = "FirstScene", string prefs = null)
 	{
-		File.Delete(prefs);
-		Game.Boot(prefs);
+		ownPrefs = prefs == null;
+		this.prefs = prefs ?? Path.GetTempFileName();
+		if (ownPrefs) File.Delete(this.prefs);
+		Game.Boot(this.prefs);
 		UnityEngine.Random.InitState(1);
 		Device = new Device(Screen);
 		if (scene == "FirstScene") Game.Launch();
@@ -26,10 +30,11 @@ public class Phone : IDisposable
 
 	public void Tap(string name) { Assert.NotNull(Device.Find(name)); Device.Tap(name); }
 	public void Wait(float seconds) => Host.Seconds(seconds);
+	public string Prefs => prefs;
 	public string Scene => Application.loadedLevelName;
 	public GameObject Object(string name) => Host.Objects.FirstOrDefault(o => o.name == name);
 	public bool Shown(string name) => Device.Find(name) != null;
 	public string Show() { Screen.GetStringBuilder().Clear(); Device.Show(); return Screen.ToString(); }
 
-	public void Dispose() => File.Delete(prefs);
+	public void Dispose() { if (ownPrefs) File.Delete(prefs); }
 }
