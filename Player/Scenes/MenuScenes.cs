@@ -8,7 +8,7 @@ public static class MenuScenes
 	{
 		Common.Build();
 		Common.Bridges();
-		GUITexture play = Build.Gui("Play", 0.5f, 0.35f, 1, new Rect(-110, -45, 220, 90));
+		GUITexture play = Build.Gui("Play", 0.5f, 0.5f, 1, new Rect(-110, -45, 220, 90));
 		play.gameObject.AddComponent<AudioSource>();
 		MainMenu main = play.gameObject.AddComponent<MainMenu>();
 		main.gui_topDoor = Build.Gui("TopDoor", 0, 1, 5, new Rect(0, Common.H / 2, Common.W, Common.H / 2), null, false);
@@ -16,7 +16,7 @@ public static class MenuScenes
 		main.loadScreen = Build.Gui("LoadScreen", 0, 0, 4, new Rect(0, 0, Common.W, Common.H), null, false);
 
 		Transform canvas = Build.Panel("MenuCanvas", Common.W / 2, Common.H / 2, null);
-		Build.Button<ButtonResponder>("Start", Common.W / 2, 360, 220, 80, canvas).buttonNumber = 1;
+		Build.Button<ButtonResponder>("Start", Common.W / 2, 450, 220, 80, canvas).buttonNumber = 1;
 		Build.Button<ButtonResponder>("Help", Common.W / 2, 120, 220, 80, canvas).buttonNumber = 2;
 		Build.Button<ButtonResponderCS>("FreeLife", Common.W - 120, 120, 180, 80, canvas).buttonNumber = 7;
 

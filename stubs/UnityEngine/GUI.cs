@@ -35,8 +35,10 @@ namespace UnityEngine
 		public static bool enabled = true;
 		public static Matrix4x4 matrix = Matrix4x4.identity;
 
+		/// True while the OnGUI calls of a frame run: GUI calls draw only there.
+		internal static bool drawing;
 		internal static void BeginFrame() { log.Clear(); log.AddRange(next); next.Clear(); }
-		static void Rec(string kind, Rect r, string what) => next.Add(kind + " \"" + what + "\" at " + r);
+		static void Rec(string kind, Rect r, string what) { if (drawing) next.Add(kind + " \"" + what + "\" at " + r); }
 		static string N(Texture t) => t == null ? "(none)" : t.name;
 		static bool Clicked(Rect r) => enabled && Input.MouseUpNow && r.Contains(new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y));
 
