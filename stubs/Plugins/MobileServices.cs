@@ -85,7 +85,7 @@ public class UM_GameServiceManager : EventDispatcherBase
 }
 
 public class UM_PurchaseResult { public bool isSuccess; public UM_InAppProduct product; }
-public class UM_BillingConnectionResult { public bool isSuccess; public string message; }
+public class UM_BillingConnectionResult { public bool isSuccess; }
 public class UM_InAppPurchaseManager : EventDispatcherBase
 {
 	public static UM_InAppPurchaseManager instance = new UM_InAppPurchaseManager();

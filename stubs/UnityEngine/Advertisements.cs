@@ -9,7 +9,6 @@ namespace UnityEngine.Advertisements
 	{
 		public bool pause;
 		public Action<ShowResult> resultCallback;
-		public string gamerSid;
 	}
 	public static class Advertisement
 	{
@@ -17,12 +16,10 @@ namespace UnityEngine.Advertisements
 		static ShowResult result = ShowResult.Failed;
 		public static bool allowPrecache;
 		public static bool isSupported => supported;
-		public static bool isInitialized { get; private set; }
 		/// For tests only: make the service supported and ready, with the result the next video reports.
 		public static void SetReadyForTest(bool isReady, ShowResult showResult) { supported = ready = isReady; result = showResult; }
-		public static void Initialize(string gameId, bool testMode) { isInitialized = true; Host.Record("ads initialize " + gameId); }
+		public static void Initialize(string gameId, bool testMode) => Host.Record("ads initialize " + gameId);
 		public static bool isReady() => ready;
-		public static bool isReady(string zone) => ready;
 		public static void Show(string zone, ShowOptions options)
 		{
 			Host.Record("ads show video");

@@ -68,15 +68,13 @@ namespace UnityEngine
 	}
 
 	/// A real HTTP GET through HttpClient, which honours the standard http_proxy setting.
-	public class WWW : IDisposable
+	public class WWW
 	{
 		readonly Task task;
 		public string url;
 		public byte[] bytes { get; private set; }
 		public string error { get; private set; }
 		public bool isDone => task.IsCompleted;
-		public float progress => isDone ? 1 : 0;
-		public string text => bytes == null ? "" : System.Text.Encoding.UTF8.GetString(bytes);
 		public WWW(string url)
 		{
 			this.url = url;
@@ -93,9 +91,6 @@ namespace UnityEngine
 				catch (Exception e) { error = e.Message; }
 			});
 		}
-		public AudioClip audioClip => GetAudioClip(false);
-		public AudioClip GetAudioClip(bool threeD) => GetAudioClip(threeD, false);
-		public AudioClip GetAudioClip(bool threeD, bool stream) => GetAudioClip(threeD, stream, AudioType.UNKNOWN);
 		public AudioClip GetAudioClip(bool threeD, bool stream, AudioType type)
 		{
 			var clip = new AudioClip { name = url, data = bytes ?? new byte[0] };
@@ -110,6 +105,5 @@ namespace UnityEngine
 			else clip.length = b.Length / 16000f;
 			return clip;
 		}
-		public void Dispose() { }
 	}
 }
