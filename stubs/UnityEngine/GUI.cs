@@ -35,8 +35,10 @@ namespace UnityEngine
 		public static bool enabled = true;
 		public static Matrix4x4 matrix = Matrix4x4.identity;
 
+		/// True while the OnGUI calls of a frame run: GUI calls draw only there.
+		internal static bool drawing;
 		internal static void BeginFrame() { log.Clear(); log.AddRange(next); next.Clear(); }
-		static void Rec(string kind, Rect r, string what) => next.Add(kind + " \"" + what + "\" at " + r);
+		static void Rec(string kind, Rect r, string what) { if (drawing) next.Add(kind + " \"" + what + "\" at " + r); }
 		static string N(Texture t) => t == null ? "(none)" : t.name;
 		static bool Clicked(Rect r) => enabled && Input.MouseUpNow && r.Contains(new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y));
 
@@ -66,15 +68,13 @@ namespace UnityEngine
 	}
 
 	/// A real HTTP GET through HttpClient, which honours the standard http_proxy setting.
-	public class WWW : IDisposable
+	public class WWW
 	{
 		readonly Task task;
 		public string url;
 		public byte[] bytes { get; private set; }
 		public string error { get; private set; }
 		public bool isDone => task.IsCompleted;
-		public float progress => isDone ? 1 : 0;
-		public string text => bytes == null ? "" : System.Text.Encoding.UTF8.GetString(bytes);
 		public WWW(string url)
 		{
 			this.url = url;
@@ -91,9 +91,6 @@ namespace UnityEngine
 				catch (Exception e) { error = e.Message; }
 			});
 		}
-		public AudioClip audioClip => GetAudioClip(false);
-		public AudioClip GetAudioClip(bool threeD) => GetAudioClip(threeD, false);
-		public AudioClip GetAudioClip(bool threeD, bool stream) => GetAudioClip(threeD, stream, AudioType.UNKNOWN);
 		public AudioClip GetAudioClip(bool threeD, bool stream, AudioType type)
 		{
 			var clip = new AudioClip { name = url, data = bytes ?? new byte[0] };
@@ -108,6 +105,5 @@ namespace UnityEngine
 			else clip.length = b.Length / 16000f;
 			return clip;
 		}
-		public void Dispose() { }
 	}
 }
