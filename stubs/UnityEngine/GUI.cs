@@ -28,7 +28,6 @@ namespace UnityEngine
 	public static class GUI
 	{
 		internal static readonly List<string> log = new List<string>();
-		static readonly List<string> next = new List<string>();
 		public static Color color = Color.white, backgroundColor = Color.white, contentColor = Color.white;
 		public static GUISkin skin = new GUISkin();
 		public static int depth;
@@ -37,8 +36,8 @@ namespace UnityEngine
 
 		/// True while the OnGUI calls of a frame run: GUI calls draw only there.
 		internal static bool drawing;
-		internal static void BeginFrame() { log.Clear(); log.AddRange(next); next.Clear(); }
-		static void Rec(string kind, Rect r, string what) { if (drawing) next.Add(kind + " \"" + what + "\" at " + r); }
+		internal static void BeginFrame() => log.Clear();
+		static void Rec(string kind, Rect r, string what) { if (drawing) log.Add(kind + " \"" + what + "\" at " + r); }
 		static string N(Texture t) => t == null ? "(none)" : t.name;
 		static bool Clicked(Rect r) => enabled && Input.MouseUpNow && r.Contains(new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y));
 

@@ -252,8 +252,10 @@ namespace UnityEngine
 			foreach (MonoBehaviour b in behaviours.ToList())
 				if (!b.destroyed && b.enabled && b.started && b.gameObject.activeInHierarchy) Call(b, "LateUpdate");
 			GUI.BeginFrame();
+			GUI.drawing = true;
 			foreach (MonoBehaviour b in behaviours.ToList())
 				if (!b.destroyed && b.enabled && b.awoken && b.gameObject.activeInHierarchy) Call(b, "OnGUI");
+			GUI.drawing = false;
 			RunCoroutines(true);
 			foreach (var d in destroys.ToList())
 				if (Time.time >= d.at - 1e-5f) { destroys.Remove(d); DestroyNow(d.obj); }
