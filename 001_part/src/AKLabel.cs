@@ -16,6 +16,10 @@ public class AKLabel
 
 	public AKLabel (Transform prefab, Vector3 pos, string text, float size)
 	{
+		self = (Transform)UnityEngine.Object.Instantiate(prefab);
+		position = pos;
+		self.guiText.text = text;
+		self.guiText.fontSize = (int)size;
 		self.guiText.anchor = TextAnchor.MiddleCenter;
 		self.guiText.alignment = TextAlignment.Center;
 		self.guiText.fontStyle = FontStyle.Bold;
