@@ -7,9 +7,9 @@ using Xunit;
 
 public class RunnerTests
 {
-	static GamePlayMadGun Start()
+	static GamePlayMadGun Runner()
 	{
-		GamePlayMadGun run = RunnerMode.Build();
+		GamePlayMadGun run = RunnerMode.Create();
 		Host.Frame();
 		return run;
 	}
@@ -25,7 +25,7 @@ public class RunnerTests
 	public void RunnerRunsShowsNewEnemiesPausesDiesAndContinuesWithBoughtKeys()
 	{
 		using var phone = new Phone("GamePlayMadGun");
-		GamePlayMadGun run = Start();
+		GamePlayMadGun run = Runner();
 		Assert.Equal(Enumerable.Range(2, 18).Select(i => i / 2), run.enemyArray.Select(e => e.GetComponent<Enemy>().enmType));
 		Assert.All(run.enemyArray, e => Assert.False(e.gameObject.activeSelf));
 		Assert.All(run.popUpLabels, l => Assert.False(l.self.gameObject.activeSelf));
@@ -97,7 +97,7 @@ public class RunnerTests
 	public void EnemyTypeStepsUpEveryFiveSpawnsWithItsTexture()
 	{
 		using var phone = new Phone("GamePlayMadGun");
-		GamePlayMadGun run = Start();
+		GamePlayMadGun run = Runner();
 		var types = new List<int>();
 		for (int n = 0; n < 33; n++)
 		{
@@ -119,7 +119,7 @@ public class RunnerTests
 		using var phone = new Phone("GamePlayMadGun");
 		PlayerPrefs.SetInt("comeOnceFlag11", 1);
 		PlayerPrefs.SetInt("available_Keys", 31);
-		GamePlayMadGun run = Start();
+		GamePlayMadGun run = Runner();
 		int keys = 31;
 		foreach (int price in new[] { 1, 2, 4, 8, 16 })
 		{
