@@ -109,8 +109,13 @@ public class Device
 			}
 		}
 		foreach (string gui in Host.GuiLog) output.WriteLine("  gui " + gui);
-		foreach (string e in Host.Events.Skip(shownEvents).Where(e => e.StartsWith("audio") && !e.StartsWith("audio stop") && !e.StartsWith("audio pause")))
-			output.WriteLine("  sound " + e.Substring(6));
+		foreach (string e in Host.Events.Skip(shownEvents))
+		{
+			if (e.StartsWith("audio") && !e.StartsWith("audio stop") && !e.StartsWith("audio pause")) output.WriteLine("  sound " + e.Substring(6));
+			// What the plugins put on the screen: interstitials, videos, leaderboards, share sheets, dialogs.
+			if (e.StartsWith("ads show") || e.StartsWith("ads interstitial") || e.StartsWith("game services leaderboards") || e.StartsWith("share ") || e.StartsWith("rate dialog") || e.StartsWith("billing"))
+				output.WriteLine("  plugin " + e);
+		}
 		shownEvents = Host.Events.Count;
 	}
 	static bool OnScreen(Rect r) => r.xMax > 0 && r.yMax > 0 && r.xMin < Screen.width && r.yMin < Screen.height;

@@ -10,8 +10,8 @@ public static class Program
 		string prefs = Environment.GetEnvironmentVariable("GAME_PREFS") ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "cover-shooter", "prefs.json");
 		Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(prefs)));
 		Game.Boot(prefs);
-		Game.Launch();
 		var device = new Device(Console.Out);
+		Game.Launch();
 		string line;
 		while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
 			device.Run(line);
