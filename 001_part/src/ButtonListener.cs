@@ -123,7 +123,6 @@ public class ButtonListener : MonoBehaviour
                     }
                     if (touch.phase == TouchPhase.Stationary)
                     {
-                        OnButtonHold();
                         if (PicturePlace.Contains(new Vector2(MousePos.x, MousePos.y)) && isSomeoneSelected == 1)
                             isRecting = 1;
                     }

@@ -55,6 +55,8 @@ public static class Common
 		m.text_bulletInfo = global::Build.Label("BulletInfo", W - 120, 60, 160, 40, m.gameplayInterface);
 		m.rawImg_ReloadButton = global::Build.Ui<RawImage>("Reload", W - 120, 160, 120, 120, m.gameplayInterface);
 		m.rawImg_ReloadButton.gameObject.AddComponent<NewButtonResponder>().buttonNumber = 8;
+		global::Build.Label("EnemiesKilled", W / 2, H - 30, 400, 40, m.gameplayInterface).gameObject.AddComponent<AkTextUpdater>().number = 1;
+		global::Build.Button<ButtonResponder>("BackCam", 120, 160, 120, 80, m.gameplayInterface).buttonNumber = 4;
 
 		// The doors start closed over the screen; Monitor.Start opens them.
 		m.leftFrame = global::Build.Ui<RawImage>("LeftDoor", W / 2, H / 2, W, H, c).transform;

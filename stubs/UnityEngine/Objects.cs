@@ -99,7 +99,7 @@ namespace UnityEngine
 		{
 			if (typeof(RectTransform).IsAssignableFrom(t) || (typeof(UI.Graphic).IsAssignableFrom(t) && !(transform is RectTransform)))
 			{
-				var rt = new RectTransform();
+				var rt = new RectTransform { gameObject = this };
 				rt.CopyFrom(transform);
 				components[components.IndexOf(transform)] = rt;
 				transform = rt;

@@ -187,6 +187,8 @@ namespace UnityEngine
 			foreach (var (a, b) in pairs) CopyFields(a, b, map);
 			if (pos.HasValue) copy.transform.position = pos.Value;
 			if (rot.HasValue) copy.transform.rotation = rot.Value;
+			// A root overlay canvas lays its rect over the screen, wherever it is made.
+			if (copy.transform is RectTransform crt && copy.GetComponent<Canvas>() != null) { crt.position = new Vector3(Screen.width / 2f, Screen.height / 2f, 0); crt.sizeDelta = new Vector2(Screen.width, Screen.height); }
 			EndBuild();
 			return original is GameObject ? copy : (Object)map[original];
 		}
