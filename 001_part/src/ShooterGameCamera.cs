@@ -36,7 +36,8 @@ public class ShooterGameCamera : MonoBehaviour
 	{
 		if(player == null)
 			player = GamePlay.player;
-		if(player == null)
+		// Once the player is down the camera stays put and SmoothLookAt turns it to the ragdoll.
+		if(player == null || GamePlay.playerStatus == PlayerStatus.deActived)
 			return;
 		angleH = Mathf.Clamp(angleH, minHorizotalAngle, maxHorizotalAngle);
 		angleV = Mathf.Clamp(angleV, minVerticalAngle, maxVerticalAngle);

@@ -17,7 +17,7 @@ public static class LevelScene
 		Box(B.Obj("Ground", new Vector3(0, -0.5f, 15), null, typeof(BoxCollider)), "land", new Vector3(80, 1, 60));
 		Box(B.Obj("Wall", new Vector3(0, 5, 32), null, typeof(BoxCollider)), "building", new Vector3(60, 10, 1));
 		Box(B.Obj("Container", new Vector3(-10, 1.5f, 16), null, typeof(BoxCollider), typeof(MeshRenderer)), "iron", new Vector3(3, 3, 3));
-		Transform fx = Fx("Smoke"), blast = Fx("Explosion");
+		Transform fx = Fx("Smoke"), blast = Fx("Explosion"), grenade = Grenade(blast);
 
 		// The player, its guns and its two covers.
 		GameObject p = B.Obj("Player", new Vector3(-3, 0, 0), null, typeof(BoxCollider), typeof(CapsuleCollider), typeof(Animator), typeof(NavMeshAgent));
@@ -74,7 +74,7 @@ public static class LevelScene
 		pr.gunsArray = new Transform[5];
 		for (int i = 0; i < 5; i++) pr.gunsArray[i] = Child("RagdollGun" + (i + 1), doll.transform, new Vector3(0.3f, 1, 0), typeof(MeshRenderer));
 		gp.ragdoll = doll.transform;
-		gp.bombPrefab = Grenade(blast);
+		gp.bombPrefab = grenade;
 		gp.bloodEffectTextureArray = new Texture2D[5];
 
 		// The level's screen: doors, overlays, alert texts and the buttons.
@@ -112,7 +112,7 @@ public static class LevelScene
 		drumBlast.GetComponent<BoxCollider>().isTrigger = true; drumBlast.layer = 2;
 		drumBlast.GetComponent<Blast>().blastableItem = drum.transform; drumBlast.GetComponent<Blast>().effect = blast;
 
-		Transform bullet = EnemyBullet(fx), grenade = Grenade(blast);
+		Transform bullet = EnemyBullet(fx);
 		Transform soldier = Soldier("Soldier", 1, bullet, fx, null);
 		m.enemyPrefabArray = level < 5 ? new[] { soldier } : new[] { soldier, Soldier("Bomber", 2, bullet, fx, grenade) };
 		m.maximumBomer = level < 5 ? 0 : 1 + (level - 5) / 5;

@@ -1,0 +1,260 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class CombatTests
+{
+	/// A level played with the gun as the shop leaves it in the prefs: damage 1, reload 2 s.
+	static Phone Level(int n, int stored = 100, int clip = 30, int rate = 6, int gun = 1)
+	{
+		var phone = new Phone();
+		PlayerPrefs.SetInt("selectedGun", gun);
+		PlayerPrefs.SetInt("availableBullets_" + gun, stored);
+		PlayerPrefs.SetInt("clipSize_" + gun, clip);
+		PlayerPrefs.SetInt("fireRate_" + gun, rate);
+		PlayerPrefs.SetFloat("damage_" + gun, 1);
+		PlayerPrefs.SetFloat("reloadDur_" + gun, 2);
+		Host.LoadScene("level_" + n);
+		phone.Wait(1);
+		return phone;
+	}
+	static GamePlay Player => GamePlay.@delegate;
+	static ShooterGameCamera Cam => Player.camerScriptObj;
+	static string Ammo => Monitor.delegateObject.text_bulletInfo.text;
+	static IEnumerable<Enemy> Enemies => Host.Objects.Where(o => o.transform.parent == null).Select(o => o.GetComponent<Enemy>()).Where(e => e != null);
+	static IEnumerable<string> Labels => Host.Objects.Where(o => o.name == "Score" && o.transform.parent.name == "ScoreLabel(Clone)").Select(o => o.GetComponent<Text>().text);
+	static int Sounds(string clip) => Host.Events.Count(e => e == "audio one-shot " + clip + " on Player");
+
+	static T WaitFor<T>(Phone phone, Func<T> find, float seconds = 30) where T : UnityEngine.Object
+	{
+		for (float t = 0; t < seconds && find() == null; t += 0.25f) phone.Wait(0.25f);
+		Assert.NotNull(find());
+		return find();
+	}
+
+	/// Swipes the sitting player's aim so that the standing camera's screen centre falls on p.
+	static void Aim(Phone phone, Vector3 p)
+	{
+		Vector3 pivot = Cam.pivotOffset.x <= 0 ? Cam.pivotOffsetShootLeftHand : Cam.pivotOffsetShootRightHand;
+		float yaw = Cam.angleH, pitch = 0;
+		for (int i = 0; i < 4; i++)
+		{
+			Vector3 d = p - (Player.transform.position + Quaternion.Euler(0, yaw, 0) * pivot);
+			yaw = Mathf.Atan2(d.x, d.z) * Mathf.Rad2Deg;
+			pitch = Mathf.Atan2(d.y, new Vector2(d.x, d.z).magnitude) * Mathf.Rad2Deg;
+		}
+		phone.Device.Swipe((yaw - Cam.angleH) * 2.5f, (pitch - Cam.angleV) * 2.5f);
+	}
+
+	static void Shoot(Phone phone, Vector3 at)
+	{
+		Aim(phone, at);
+		phone.Device.Press("Fire");
+		phone.Wait(0.5f);
+		phone.Device.Release("Fire");
+		phone.Wait(0.6f);
+	}
+
+	/// A shot's report as the tracer's ray gives it, from the camera straight onto the object.
+	static void Hit(GameObject g)
+	{
+		Vector3 c = Camera.main.transform.position;
+		Assert.True(g.collider.Raycast(new Ray(c, g.collider.bounds.center - c), out RaycastHit hit, 1000));
+		Player.SendCollisionDetails(hit, new Ray(c, hit.point - c));
+	}
+
+	[Fact]
+	public void HoldingFireStandsZoomsAndShootsAtTheGunsRate()
+	{
+		using var phone = Level(1);
+		phone.Tap("Instructions");
+		phone.Device.Press("Fire");
+		phone.Wait(0.3f);
+		Assert.Equal(1, Player.animationStatus);
+		for (int i = 0; i < 30 && Sounds("sound_Shoot") == 0; i++) Host.Frame();
+		Assert.True(Player.muzzleFlashArray[0].gameObject.activeSelf);
+		phone.Wait(1);
+		Assert.Equal(30, Camera.main.fieldOfView, 3);
+		Assert.Equal(7, Sounds("sound_Shoot"));
+		Assert.Equal(93, PlayerPrefs.GetInt("availableBullets_1"));
+		Assert.Contains(Host.Objects, o => o.name == "Tracer(Clone)");
+		Assert.Contains(Host.Objects, o => o.name == "Hole(Clone)");
+		phone.Device.Swipe(50, 25);
+		Assert.Equal(20, Cam.angleH, 3);
+		Assert.Equal(10, Cam.angleV, 3);
+		phone.Device.Swipe(-200, -100);
+		Assert.Equal((-30f, -20f), (Cam.angleH, Cam.angleV));
+		phone.Device.Release("Fire");
+		phone.Wait(0.3f);
+		Assert.Equal(0, Player.animationStatus);
+		Assert.Equal(60, Camera.main.fieldOfView, 3);
+		int shots = Sounds("sound_Shoot");
+		Assert.Equal((30 - shots) + "/70", Ammo);
+		Assert.Equal(100 - shots, PlayerPrefs.GetInt("availableBullets_1"));
+		phone.Device.Press("BackCam");
+		phone.Wait(0.1f);
+		Assert.Equal(150, Camera.main.transform.eulerAngles.y, 1);
+		phone.Device.Release("BackCam");
+		Assert.Equal(330, Camera.main.transform.eulerAngles.y, 1);
+	}
+
+	[Fact]
+	public void AHeadShotKillsWithAHeadShotLabel()
+	{
+		using var phone = Level(1);
+		phone.Tap("Instructions");
+		Enemy enemy = WaitFor(phone, () => Enemies.FirstOrDefault(e => e.enemyStatus == EnemyStatus.actived));
+		Shoot(phone, enemy.neckForType2.position);
+		Assert.Equal(1, EnemyManager.enemiesKilled);
+		Assert.Contains("Head shot", Labels);
+		Assert.Equal(1, Sounds("sound_headShot"));
+		Assert.Contains(Host.Objects, o => o.name == "SoldierRagdoll(Clone)");
+		Assert.Equal("Enemies Killed : 1/3", phone.Object("EnemiesKilled").GetComponent<Text>().text);
+	}
+
+	[Fact]
+	public void ReloadRefillsTheClipAndAnEmptyClipReloadsByItself()
+	{
+		using var phone = Level(2);
+		Image bar = Monitor.delegateObject.image_loadingEffect;
+		Assert.False(Monitor.delegateObject.rawImg_ReloadButton.enabled);
+		phone.Device.Press("Fire");
+		phone.Wait(0.5f);
+		phone.Device.Release("Fire");
+		phone.Wait(0.6f);
+		Assert.Equal("28/70", Ammo);
+		Assert.True(Monitor.delegateObject.rawImg_ReloadButton.enabled);
+		phone.Tap("Reload");
+		phone.Wait(1);
+		Assert.InRange(bar.fillAmount, 0.4f, 0.6f);
+		phone.Wait(1.2f);
+		Assert.Equal("30/68", Ammo);
+		Assert.Equal(0, bar.fillAmount);
+		phone.Device.Press("Fire");
+		phone.Wait(6);
+		Assert.Equal(PlayerStatus.gunLoading, GamePlay.playerStatus);
+		Assert.Equal("0/68", Ammo);
+		phone.Wait(2.2f);
+		Assert.Equal("30/38", Ammo);
+		Assert.Equal(68, PlayerPrefs.GetInt("availableBullets_1"));
+		phone.Device.Release("Fire");
+	}
+
+	[Fact]
+	public void RightAndLeftRunThePlayerToTheOtherCover()
+	{
+		using var phone = Level(1);
+		phone.Tap("Instructions");
+		Assert.False(Player.leftBtn.enabled);
+		phone.Tap("Right");
+		Assert.Equal(PlayerStatus.plrRunning, GamePlay.playerStatus);
+		Assert.False(Player.rightBtn.enabled);
+		phone.Wait(1.5f);
+		Assert.Equal(3, Player.transform.position.x, 3);
+		Assert.Equal(-1, Player.transform.localScale.x);
+		Assert.Equal(Cam.pivotOffsetSitRightSide, Cam.pivotOffset);
+		Assert.True(Player.leftBtn.enabled);
+		Assert.Equal(PlayerStatus.actived, GamePlay.playerStatus);
+		phone.Tap("Left");
+		phone.Wait(1.5f);
+		Assert.Equal(-3, Player.transform.position.x, 3);
+		Assert.Equal(Cam.pivotOffsetSitLeftSide, Cam.pivotOffset);
+		Assert.True(Player.rightBtn.enabled);
+	}
+
+	[Fact]
+	public void SoldiersTakeFreeCoverPointsAndKillingThemAllWins()
+	{
+		using var phone = Level(1);
+		phone.Tap("Instructions");
+		for (int i = 0; i < 40 && EnemyManager.enemiesKilled < 3; i++)
+		{
+			Assert.InRange(EnemyManager.@delegate.enmCoverPtArray.Count(c => c.tag == "full"), 0, 3);
+			Enemy enemy = WaitFor(phone, () => Enemies.FirstOrDefault(e => e.enemyStatus == EnemyStatus.actived));
+			Assert.Equal("full", enemy.enmTargetPoint.tag);
+			Assert.Equal(Vector3.zero, Vector3.Scale(enemy.transform.position - enemy.enmTargetPoint.position, new Vector3(1, 0, 1)));
+			Shoot(phone, enemy.neckForType2.position);
+		}
+		Assert.Equal("Enemies Killed : 3/3", phone.Object("EnemiesKilled").GetComponent<Text>().text);
+		Assert.Equal(PlayerStatus.win, GamePlay.playerStatus);
+		Assert.Empty(Enemies);
+	}
+
+	[Fact]
+	public void SoldiersBombersAndBotsWearDownCoverAndPlayer()
+	{
+		using var phone = Level(8);
+		float health = 1, biggestDrop = 0;
+		GameObject bot = null;
+		for (int i = 0; i < 100 && GamePlay.playerStatus != PlayerStatus.deActived; i++)
+		{
+			phone.Wait(0.25f);
+			biggestDrop = Math.Max(biggestDrop, health - Player.healthFraction);
+			health = Player.healthFraction;
+			bot = bot ?? Host.Objects.FirstOrDefault(o => o.name == "Bot(Clone)");
+		}
+		Assert.Contains(Host.Objects, o => o.GetComponent<PlayerCoverPointHealth>() is PlayerCoverPointHealth c && c.health < 5);
+		Assert.True(health < 1);
+		Assert.InRange(biggestDrop, 0.33f, 1);
+		Assert.NotNull(bot?.transform);
+		Assert.True(bot == null);
+		Assert.Equal(0, EnemyManager.totalBotsKilled);
+		Assert.True(Sounds("sound_bullet") > 10);
+	}
+
+	[Fact]
+	public void TutorialsStartTheLevelAndExplainGrenadesAndBots()
+	{
+		using (Phone phone = Level(1))
+		{
+			phone.Wait(3);
+			Assert.Empty(Enemies);
+			phone.Tap("Instructions");
+			Assert.False(phone.Object("Instructions").GetComponent<GUITexture>().enabled);
+			WaitFor(phone, () => Enemies.FirstOrDefault(), 2);
+		}
+		using (Phone phone = Level(5))
+		{
+			WaitFor(phone, () => Player.text_Alert.enabled ? Player.text_Alert : null, 15);
+			Assert.StartsWith("When you see a grenade", Player.text_Alert.text);
+			Assert.True(Player.gui_bomb.enabled);
+			WaitFor(phone, () => Player.gui_indicator.enabled ? Player.gui_indicator : null, 1);
+			Assert.False(phone.Object("Fire").GetComponent<GUITexture>().enabled);
+		}
+		using (Phone phone = Level(8))
+		{
+			WaitFor(phone, () => Player.text_Alert.enabled ? Player.text_Alert : null, 20);
+			Assert.StartsWith("When you see a Bot", Player.text_Alert.text);
+		}
+	}
+
+	[Fact]
+	public void LevelTenSendsSnipersAndFlyingBotsThatShootAndReturnToThePool()
+	{
+		using var phone = Level(10);
+		string side = "Right";
+		FlyingBots bot = null;
+		for (int f = 1; f < 60 * 45 && !(bot != null && bot.pointLight.gameObject.activeSelf); f++)
+		{
+			Host.Frame();
+			if (f % 120 == 0) { phone.Tap(side); side = side == "Right" ? "Left" : "Right"; }
+			bot = bot ?? Host.Objects.Select(o => o.GetComponent<FlyingBots>()).FirstOrDefault(b => b != null && b.tag == "flyingBot_1");
+		}
+		Assert.True(bot.pointLight.gameObject.activeSelf);
+		Assert.Contains(EnemyManager.@delegate.flyingBotsCoverPointArray, p => p.tag == "full");
+		Assert.StartsWith("Skywrath", Player.text_Alert.text);
+		Assert.Contains(Host.Objects, o => o.name == "Laser" && o.activeInHierarchy);
+		Assert.Contains(EnemyManager.@delegate.topEnmCoverPtArray, p => p.tag == "full");
+		for (int i = 0; i < 3; i++) Hit(bot.gameObject);
+		Assert.Equal("flyingBot_0", bot.tag);
+		Assert.Equal(-500, bot.transform.position.x);
+		Assert.Equal(0, FlyingBots.countAvailableFlyBots);
+		Assert.Equal(0, EnemyManager.@delegate.spawnFlyBots);
+		phone.Wait(3.1f);
+		Assert.Equal(3, bot.enmHealth);
+		Assert.Equal(1, EnemyManager.@delegate.spawnFlyBots);
+	}
+}
