@@ -15,6 +15,7 @@ public class CombatTests
 		PlayerPrefs.SetInt("availableBullets_" + gun, stored);
 		PlayerPrefs.SetInt("clipSize_" + gun, clip);
 		PlayerPrefs.SetInt("fireRate_" + gun, rate);
+		PlayerPrefs.SetInt("clipPrize_" + gun, 15);
 		PlayerPrefs.SetFloat("damage_" + gun, 1);
 		PlayerPrefs.SetFloat("reloadDur_" + gun, 2);
 		Host.LoadScene("level_" + n);
@@ -256,5 +257,182 @@ public class CombatTests
 		phone.Wait(3.1f);
 		Assert.Equal(3, bot.enmHealth);
 		Assert.Equal(1, EnemyManager.@delegate.spawnFlyBots);
+	}
+
+	static void FireUntil(Phone phone, int shots)
+	{
+		phone.Device.Press("Fire");
+		for (int f = 0; f < 1200 && Sounds("sound_Shoot") < shots; f++) Host.Frame();
+		phone.Device.Release("Fire");
+		phone.Wait(0.6f);
+	}
+
+	[Fact]
+	public void ShotsKeepTheGunsDelayAndCountDownClipAndPrefs()
+	{
+		using var phone = Level(2, stored: 45, clip: 20, rate: 12, gun: 2);
+		Assert.Equal("20/25", Ammo);
+		Assert.True(Player.gunsArray[1].renderer.enabled);
+		Assert.False(Player.gunsArray[0].renderer.enabled);
+		phone.Device.Press("Fire");
+		for (int f = 0; f < 60 && Sounds("sound_Shoot") == 0; f++) Host.Frame();
+		phone.Wait(0.5f);
+		Assert.Equal(7, Sounds("sound_Shoot"));
+		Assert.Equal(38, PlayerPrefs.GetInt("availableBullets_2"));
+		phone.Wait(2);
+		Assert.Equal(20, Sounds("sound_Shoot"));
+		Assert.Equal(PlayerStatus.gunLoading, GamePlay.playerStatus);
+		phone.Wait(1.5f);
+		Assert.Equal("20/5", Ammo);
+		Assert.Equal(25, PlayerPrefs.GetInt("availableBullets_2"));
+		phone.Device.Release("Fire");
+	}
+
+	[Fact]
+	public void ChangeGunLoadsAFullClipOrAllThatIsStored()
+	{
+		using var phone = Level(2, stored: 0);
+		Assert.Equal("30/20", Ammo);
+		Assert.Equal(50, PlayerPrefs.GetInt("availableBullets_1"));
+		PlayerPrefs.SetInt("availableBullets_3", 95);
+		PlayerPrefs.SetInt("clipSize_3", 30);
+		Player.ChangeGun(3);
+		Host.Frame();
+		Assert.Equal("30/65", Ammo);
+		PlayerPrefs.SetInt("availableBullets_4", 20);
+		PlayerPrefs.SetInt("clipSize_4", 30);
+		Player.ChangeGun(4);
+		Host.Frame();
+		Assert.Equal("20/0", Ammo);
+		Player.ChangeGun(0);
+		Host.Frame();
+		Assert.Equal("30/20", Ammo);
+		Assert.Equal(Player.gunsArray[0], Player.playerGun);
+	}
+
+	[Fact]
+	public void ManualReloadTopsUpAndAutomaticReloadTakesWhatIsLeft()
+	{
+		using (Phone phone = Level(2, stored: 40))
+		{
+			FireUntil(phone, 18);
+			Assert.Equal("12/10", Ammo);
+			phone.Tap("Reload");
+			phone.Wait(2.2f);
+			Assert.Equal("22/0", Ammo);
+			Assert.Equal(22, PlayerPrefs.GetInt("availableBullets_1"));
+		}
+		using (Phone phone = Level(2, stored: 35))
+		{
+			FireUntil(phone, 30);
+			phone.Wait(2.2f);
+			Assert.Equal("5/0", Ammo);
+			Assert.Equal(5, PlayerPrefs.GetInt("availableBullets_1"));
+		}
+	}
+
+	[Fact]
+	public void ShotsActByWhatTheyHit()
+	{
+		using var phone = Level(8);
+		Enemy enemy = WaitFor(phone, () => Enemies.FirstOrDefault(e => e.enemyStatus == EnemyStatus.actived && e.enmType == 1));
+		Hit(enemy.gameObject);
+		phone.Wait(0.2f);
+		Assert.Equal(0.8f, enemy.healthBar.localScale.x, 3);
+		Assert.True(enemy.healthBar.parent.gameObject.activeSelf);
+		Assert.Matches(@"^\+ \d+$", Labels.Single());
+		Assert.Equal(Monitor.score, PlayerPrefs.GetInt("availableBalance"));
+		Hit(enemy.neckForType2.gameObject);
+		phone.Wait(0.3f);
+		Assert.Equal(1, EnemyManager.enemiesKilled);
+		Assert.Contains("Head shot", Labels);
+
+		Hit(phone.Object("Wall"));
+		Assert.Equal(1, Sounds("sound_wall"));
+		Assert.Equal(Player.wallHoleMaterial, Host.Objects.Single(o => o.name == "Hole(Clone)").renderer.material);
+		Hit(phone.Object("Ground"));
+		Assert.Equal(2, Sounds("sound_wall"));
+		Hit(phone.Object("Container"));
+		Assert.Equal(1, Sounds("sound_metal1"));
+		Assert.Equal(Player.metalHoleMaterial, Host.Objects.Last(o => o.name == "Hole(Clone)").renderer.material);
+		GameObject barricade = phone.Object("Barricade");
+		for (int i = 0; i < 5; i++) Hit(barricade);
+		Assert.False(barricade.collider.enabled || barricade.renderer.enabled);
+
+		Bots bot = WaitFor(phone, () => Host.Objects.Select(o => o.GetComponent<Bots>()).FirstOrDefault(b => b != null && b.transform.parent == null));
+		phone.Wait(0.1f);
+		Hit(bot.gameObject);
+		Assert.Equal(2, bot.health);
+		Hit(bot.gameObject);
+		Hit(bot.gameObject);
+		phone.Wait(0.2f);
+		Assert.True(bot == null);
+		Assert.Equal(1, EnemyManager.totalBotsKilled);
+
+		Enemy near = WaitFor(phone, () => Enemies.FirstOrDefault(e => e.blastableFlag == 1));
+		int killed = EnemyManager.enemiesKilled;
+		GameObject drum = phone.Object("Drum");
+		for (int i = 0; i < 5; i++) Hit(drum);
+		phone.Wait(0.3f);
+		Assert.False(drum.renderer.enabled);
+		Assert.True(near == null);
+		Assert.Equal(killed + 1, EnemyManager.enemiesKilled);
+	}
+
+	[Fact]
+	public void OneCoverPointIsAlwaysKeptFree()
+	{
+		using var phone = Level(4);
+		int most = 0;
+		var firstPoint = new Dictionary<Enemy, Transform>();
+		bool moved = false;
+		for (int i = 0; i < 120; i++)
+		{
+			phone.Wait(0.25f);
+			int full = EnemyManager.@delegate.enmCoverPtArray.Count(c => c.tag == "full");
+			most = Math.Max(most, full);
+			Assert.Equal(Enemy.availableEnemy, full);
+			foreach (Enemy e in Enemies.Where(e => e.enmType == 1))
+				if (firstPoint.TryGetValue(e, out Transform p)) moved |= p != e.enmTargetPoint;
+				else firstPoint[e] = e.enmTargetPoint;
+		}
+		Assert.Equal(3, most);
+		Assert.True(moved);
+	}
+
+	[Fact]
+	public void TheLastSoldierKilledEndsTheLevelAndBotsDoNotCount()
+	{
+		using var phone = Level(2);
+		EnemyManager.spawnEnemyFlag = 0;
+		for (int i = 0; i < 5; i++) EnemyManager.@delegate.CountEnemiesKilled(2);
+		for (int i = 0; i < 3; i++) EnemyManager.@delegate.CountEnemiesKilled(1);
+		phone.Wait(0.1f);
+		Assert.Equal(PlayerStatus.actived, GamePlay.playerStatus);
+		EnemyManager.@delegate.CountEnemiesKilled(1);
+		phone.Wait(0.1f);
+		Assert.Equal(PlayerStatus.win, GamePlay.playerStatus);
+		Assert.Equal("Enemies Killed : 4/4", phone.Object("EnemiesKilled").GetComponent<Text>().text);
+		phone.Wait(2.5f);
+		Assert.Equal(40, Camera.main.fieldOfView, 1);
+	}
+
+	[Fact]
+	public void AGrenadeLandsWhereThePlayerWasWhenItWasThrown()
+	{
+		using var phone = Level(5);
+		WaitFor(phone, () => Player.text_Alert.enabled ? Player.text_Alert : null, 15);
+		Enemy bomber = Enemies.Single(e => e.enmType == 2);
+		Vector3 old = Player.transform.position;
+		phone.Tap("Right");
+		Assert.False(Player.text_Alert.enabled || Player.gui_indicator.enabled || Player.gui_bomb.enabled);
+		Assert.True(phone.Object("Fire").GetComponent<GUITexture>().enabled);
+		GameObject blast = WaitFor(phone, () => Host.Objects.FirstOrDefault(o => o.name == "GrenadeBlast(Clone)"), 3);
+		Assert.Equal(old + new Vector3(0, 0.5f, 0), blast.transform.position);
+		phone.Wait(0.5f);
+		Assert.Equal(1, Player.healthFraction);
+		Player.ThrowbombFrom(bomber.bombSpawnPoint.position, Player.transform.position);
+		phone.Wait(3);
+		Assert.Equal(2 / 3f, Player.healthFraction, 3);
 	}
 }
