@@ -42,7 +42,7 @@ public static class LevelScene
 		gp.botTarget = Child("BotTarget", p.transform, new Vector3(0, 1.2f, 0));
 		foreach (float x in new[] { -3f, 3f })
 		{
-			var cover = Box(B.Obj("Cover", new Vector3(x, 0.5f, 1.5f), null, typeof(BoxCollider), typeof(MeshRenderer), typeof(PlayerCoverPointHealth)), null, new Vector3(2, 1, 1)).GetComponent<PlayerCoverPointHealth>();
+			var cover = Box(B.Obj("Cover", new Vector3(x, 0.5f, 1.2f), null, typeof(BoxCollider), typeof(MeshRenderer), typeof(PlayerCoverPointHealth)), null, new Vector3(3, 1, 1)).GetComponent<PlayerCoverPointHealth>();
 			cover.effect = fx; cover.smokeEffect = fx;
 		}
 		gp.leftTarget = Target("leftTarget", -3); gp.rightTarget = Target("rightTarget", 3);
@@ -136,11 +136,11 @@ public static class LevelScene
 	/// A soldier (type 1), bomber (2) or sniper (0): body collider, a head to shoot, gun, muzzle, health bar and ragdoll.
 	static Transform Soldier(string name, int type, Transform bullet, Transform fx, Transform grenade)
 	{
-		GameObject e = B.Prefab(name, typeof(MeshRenderer), typeof(CapsuleCollider), typeof(Animator), typeof(Enemy));
-		if (type != 0) e.AddComponent<NavMeshAgent>().speed = 6;
+		GameObject e = B.Prefab(name, typeof(MeshRenderer), typeof(CapsuleCollider), typeof(Animator), typeof(NavMeshAgent), typeof(Enemy));
+		e.GetComponent<NavMeshAgent>().speed = 6;
 		var body = e.GetComponent<CapsuleCollider>(); body.center = new Vector3(0, 0.75f, 0); body.radius = 0.4f; body.height = 1.5f;
 		Enemy en = e.GetComponent<Enemy>();
-		en.enmType = type; en.body = e.transform; en.score = 10; en.bulletsPerSecond = 4;
+		en.enmType = type; en.body = e.transform; en.score = 10;
 		en.bulletPrefab = bullet; en.effect = fx;
 		en.gun = Child("EnemyGun", e.transform, new Vector3(0.3f, 1.3f, 0.3f), typeof(MeshRenderer));
 		en.bulletSpawnPoint = Child("EnemyMuzzle", e.transform, new Vector3(0.3f, 1.4f, 0.8f));
