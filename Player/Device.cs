@@ -43,8 +43,10 @@ public class Device
 
 	/// The visible object of that name that shows on screen, the topmost first.
 	public static GameObject Find(string name) =>
-		Host.Objects.Where(o => o.name == name && o.activeInHierarchy && Host.ScreenPoint(o) != null)
+		Host.Objects.Where(o => o.name == name && o.activeInHierarchy && Visible(o) && Host.ScreenPoint(o) != null)
 			.OrderByDescending(o => o.GetComponent<GUITexture>() is GUITexture g && g.enabled ? 2 : o.transform is RectTransform ? 1 : 0).FirstOrDefault();
+
+	static bool Visible(GameObject o) => (!(o.GetComponent<GUITexture>() is GUITexture g) || g.enabled) && (!(o.GetComponent<Graphic>() is Graphic gr) || gr.enabled);
 
 	Vector2? Point(string name)
 	{
