@@ -49,12 +49,33 @@ public static class Common
 		m.responseAlert444 = Alert("Alert444", c);
 		m.responseAlert555 = Alert("Alert555", c);
 		m.responseAlert666 = Alert("Alert666", c);
+		// Which answers each alert offers, after the statuses their callers set: 2 "Not Enough Lifes!",
+		// 6 the quit alert, 8 "Low Ammo!", 10 the bullets bought, 12 "Purchase Currency !".
+		Buttons(m.responseAlert, H / 2 - 100, Row, ("Buy", 100), ("No", 101));
+		Buttons(m.responseAlert333, H / 2 - 100, Row, ("No", 101), ("Retry", 102), ("Yes", 104), ("Home", 105));
+		Buttons(m.responseAlert444, H / 2 - 100, Row, ("Buy", 106), ("No", 107));
+		Buttons(m.responseAlert555, H / 2 - 100, Row, ("OK", 107));
+		Buttons(m.responseAlert666, H / 2 - 100, Row, ("Buy", 108), ("No", 107));
+
+		// The pause menu, and the win and lose menus whose GameOver types the heading.
+		Buttons(m.pauseMenu, H / 2, new Vector2(0, -90), ("Resume", 6), ("Restart", 7), ("Menu", 9), ("GiveUp", 10), ("Quit", 11));
+		GameOver win = Over(m.gameWinMenu, "Win");
+		win.timeTaken = global::Build.Label("TimeTaken", W / 2, H / 2 + 100, 500, 40, m.gameWinMenu);
+		win.timeBest = global::Build.Label("Stats", W / 2, H / 2 - 20, 500, 180, m.gameWinMenu);
+		win.star_1 = global::Build.Ui<RawImage>("Star1", W / 2 - 100, H - 80, 80, 80, m.gameWinMenu).transform;
+		win.star_2 = global::Build.Ui<RawImage>("Star2", W / 2, H - 80, 80, 80, m.gameWinMenu).transform;
+		win.star_3 = global::Build.Ui<RawImage>("Star3", W / 2 + 100, H - 80, 80, 80, m.gameWinMenu).transform;
+		win.bestTimeBadge = global::Build.Ui<RawImage>("BestTimeBadge", W - 120, H - 80, 100, 100, m.gameWinMenu).transform;
+		Buttons(m.gameWinMenu, 80, Row, ("Next", 8));
+		Over(m.gameLooseMenu, "Lose");
+		Buttons(m.gameLooseMenu, 80, Row, ("Restart", 7), ("Menu", 104));
 
 		m.resumeText = global::Build.Label("ResumeCountdown", W / 2, H / 2, 200, 100, c);
 		m.image_loadingEffect = global::Build.Ui<Image>("LoadingBar", W / 2, 60, 300, 20, m.gameplayInterface);
 		m.text_bulletInfo = global::Build.Label("BulletInfo", W - 120, 60, 160, 40, m.gameplayInterface);
 		m.rawImg_ReloadButton = global::Build.Ui<RawImage>("Reload", W - 120, 160, 120, 120, m.gameplayInterface);
 		m.rawImg_ReloadButton.gameObject.AddComponent<NewButtonResponder>().buttonNumber = 8;
+		global::Build.Button<ButtonResponder>("Pause", 60, H - 60, 80, 80, m.gameplayInterface).buttonNumber = 5;
 
 		// The doors start closed over the screen; Monitor.Start opens them.
 		m.leftFrame = global::Build.Ui<RawImage>("LeftDoor", W / 2, H / 2, W, H, c).transform;
@@ -70,5 +91,26 @@ public static class Common
 		global::Build.Label(name + "Heading", W / 2, H / 2 + 140, 500, 60, a).gameObject.AddComponent<AkTextUpdater>().number = 101;
 		global::Build.Label(name + "Description", W / 2, H / 2 + 40, 500, 120, a).gameObject.AddComponent<AkTextUpdater>().number = 102;
 		return a;
+	}
+
+	static readonly Vector2 Row = new Vector2(150, 0);
+
+	/// ButtonResponders a step apart, centred on the middle of the screen at height y.
+	static void Buttons(Transform panel, float y, Vector2 step, params (string name, int number)[] buttons)
+	{
+		for (int i = 0; i < buttons.Length; i++)
+		{
+			Vector2 at = new Vector2(W / 2, y) + step * (i - (buttons.Length - 1) / 2f);
+			global::Build.Button<ButtonResponder>(buttons[i].name, at.x, at.y, 140, 60, panel).buttonNumber = buttons[i].number;
+		}
+	}
+
+	/// A menu's GameOver with its heading and description.
+	static GameOver Over(Transform menu, string name)
+	{
+		GameOver o = menu.gameObject.AddComponent<GameOver>();
+		o.headingLabel = global::Build.Label(name + "Heading", W / 2, H / 2 + 200, 600, 80, menu);
+		o.descriptionLabel = global::Build.Label(name + "Description", W / 2, H / 2 + 150, 600, 40, menu);
+		return o;
 	}
 }

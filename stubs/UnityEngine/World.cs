@@ -232,12 +232,11 @@ namespace UnityEngine
 			Time.Advance();
 			Input.BeginFrame();
 			MouseEvents.Process();
+			// Every script due to start starts before any script updates, as in Unity.
 			foreach (MonoBehaviour b in behaviours.ToList())
-			{
-				if (b.destroyed || !b.enabled || !b.awoken || !b.gameObject.activeInHierarchy) continue;
-				if (!b.started) { b.started = true; Call(b, "Start"); if (b.destroyed || !b.enabled || !b.gameObject.activeInHierarchy) continue; }
-				Call(b, "Update");
-			}
+				if (!b.started && !b.destroyed && b.enabled && b.awoken && b.gameObject.activeInHierarchy) { b.started = true; Call(b, "Start"); }
+			foreach (MonoBehaviour b in behaviours.ToList())
+				if (b.started && !b.destroyed && b.enabled && b.gameObject.activeInHierarchy) Call(b, "Update");
 			RunCoroutines(false);
 			foreach (Invoke i in invokes.ToList())
 			{
