@@ -197,6 +197,7 @@ public class ButtonResponder : ButtonListener
 			case 105:
 				Monitor.alertStatus = 1;
 				Monitor.gameStatus = 0;
+				Time.timeScale = 1;
 				Application.LoadLevel("FirstScene");
 			break;
 			case 106:

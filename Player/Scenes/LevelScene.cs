@@ -75,14 +75,8 @@ public static class LevelScene
 		for (int i = 0; i < 5; i++) pr.gunsArray[i] = Child("RagdollGun" + (i + 1), doll.transform, new Vector3(0.3f, 1, 0), typeof(MeshRenderer));
 		gp.ragdoll = doll.transform;
 		gp.bombPrefab = Grenade(blast);
-		gp.bloodEffectTextureArray = new Texture2D[5];
 
 		// The level's screen: doors, overlays, alert texts and the buttons.
-		gp.gui_Topdoor = B.Gui("TopDoor", 0, 0, 5, new Rect(0, H / 2, W, H / 2));
-		gp.gui_buttomdoor = B.Gui("BottomDoor", 0, 0, 5, new Rect(0, 0, W, H / 2));
-		gp.gui_bloodEffect = B.Gui("Blood", 0, 0, 3, new Rect(0, 0, W, H), null, false);
-		gp.gui_healthAlert = B.Gui("HealthAlert", 0, 0, 3, new Rect(0, 0, W, H), null, false);
-		gp.gui_blackBg = B.Gui("Shade", 0, 0, 3, new Rect(0, 0, W, H), null, false);
 		gp.gui_Health = B.Gui("Health", 0, 0, 2, new Rect(20, H - 40, 200, 20));
 		gp.gui_bomb = B.Gui("GrenadeIcon", 0, 0, 2, new Rect(W / 2 - 50, H - 160, 100, 100), null, false);
 		gp.gui_Alert = B.Gui("Hint", 0, 0, 2, new Rect(0, 0, 10, 10), null, false);
@@ -99,6 +93,7 @@ public static class LevelScene
 		EnemyManager m = B.Obj("EnemyManager", Vector3.zero, null, typeof(EnemyManager)).GetComponent<EnemyManager>();
 		m.level = level;
 		m.totalEnm = 2 + level;
+		LevelMenus.Build(gp, m);
 		m.txt_Info = B.Obj("KillInfo", new Vector3(0, 0, 6), null, typeof(GUIText)).GetComponent<GUIText>();
 		m.enmSpnPointArray = Points("EnemySpawn", null, new Vector3(-12, 0, 26), new Vector3(12, 0, 26));
 		m.enmCoverPtArray = Points("CoverPoint", "empty", new Vector3(-6, 0, 12), new Vector3(-2, 0, 12), new Vector3(2, 0, 12), new Vector3(6, 0, 12));
