@@ -17,7 +17,7 @@ public static class LevelScene
 		Box(B.Obj("Ground", new Vector3(0, -0.5f, 15), null, typeof(BoxCollider)), "land", new Vector3(80, 1, 60));
 		Box(B.Obj("Wall", new Vector3(0, 5, 32), null, typeof(BoxCollider)), "building", new Vector3(60, 10, 1));
 		Box(B.Obj("Container", new Vector3(-10, 1.5f, 16), null, typeof(BoxCollider), typeof(MeshRenderer)), "iron", new Vector3(3, 3, 3));
-		Transform fx = Fx("Smoke"), blast = Fx("Explosion");
+		Transform fx = Fx("Smoke"), blast = Fx("Explosion"), grenade = Grenade(blast);
 
 		// The player, its guns and its two covers.
 		GameObject p = B.Obj("Player", new Vector3(-3, 0, 0), null, typeof(BoxCollider), typeof(CapsuleCollider), typeof(Animator), typeof(NavMeshAgent));
@@ -42,7 +42,7 @@ public static class LevelScene
 		gp.botTarget = Child("BotTarget", p.transform, new Vector3(0, 1.2f, 0));
 		foreach (float x in new[] { -3f, 3f })
 		{
-			var cover = Box(B.Obj("Cover", new Vector3(x, 0.5f, 1.5f), null, typeof(BoxCollider), typeof(MeshRenderer), typeof(PlayerCoverPointHealth)), null, new Vector3(2, 1, 1)).GetComponent<PlayerCoverPointHealth>();
+			var cover = Box(B.Obj("Cover", new Vector3(x, 0.5f, 1.2f), null, typeof(BoxCollider), typeof(MeshRenderer), typeof(PlayerCoverPointHealth)), null, new Vector3(3, 1, 1)).GetComponent<PlayerCoverPointHealth>();
 			cover.effect = fx; cover.smokeEffect = fx;
 		}
 		gp.leftTarget = Target("leftTarget", -3); gp.rightTarget = Target("rightTarget", 3);
@@ -74,7 +74,7 @@ public static class LevelScene
 		pr.gunsArray = new Transform[5];
 		for (int i = 0; i < 5; i++) pr.gunsArray[i] = Child("RagdollGun" + (i + 1), doll.transform, new Vector3(0.3f, 1, 0), typeof(MeshRenderer));
 		gp.ragdoll = doll.transform;
-		gp.bombPrefab = Grenade(blast);
+		gp.bombPrefab = grenade;
 
 		// The level's screen: doors, overlays, alert texts and the buttons.
 		gp.gui_Health = B.Gui("Health", 0, 0, 2, new Rect(20, H - 40, 200, 20));
@@ -107,7 +107,7 @@ public static class LevelScene
 		drumBlast.GetComponent<BoxCollider>().isTrigger = true; drumBlast.layer = 2;
 		drumBlast.GetComponent<Blast>().blastableItem = drum.transform; drumBlast.GetComponent<Blast>().effect = blast;
 
-		Transform bullet = EnemyBullet(fx), grenade = Grenade(blast);
+		Transform bullet = EnemyBullet(fx);
 		Transform soldier = Soldier("Soldier", 1, bullet, fx, null);
 		m.enemyPrefabArray = level < 5 ? new[] { soldier } : new[] { soldier, Soldier("Bomber", 2, bullet, fx, grenade) };
 		m.maximumBomer = level < 5 ? 0 : 1 + (level - 5) / 5;
@@ -131,11 +131,11 @@ public static class LevelScene
 	/// A soldier (type 1), bomber (2) or sniper (0): body collider, a head to shoot, gun, muzzle, health bar and ragdoll.
 	static Transform Soldier(string name, int type, Transform bullet, Transform fx, Transform grenade)
 	{
-		GameObject e = B.Prefab(name, typeof(MeshRenderer), typeof(CapsuleCollider), typeof(Animator), typeof(Enemy));
-		if (type != 0) e.AddComponent<NavMeshAgent>().speed = 6;
+		GameObject e = B.Prefab(name, typeof(MeshRenderer), typeof(CapsuleCollider), typeof(Animator), typeof(NavMeshAgent), typeof(Enemy));
+		e.GetComponent<NavMeshAgent>().speed = 6;
 		var body = e.GetComponent<CapsuleCollider>(); body.center = new Vector3(0, 0.75f, 0); body.radius = 0.4f; body.height = 1.5f;
 		Enemy en = e.GetComponent<Enemy>();
-		en.enmType = type; en.body = e.transform; en.score = 10; en.bulletsPerSecond = 4;
+		en.enmType = type; en.body = e.transform; en.score = 10;
 		en.bulletPrefab = bullet; en.effect = fx;
 		en.gun = Child("EnemyGun", e.transform, new Vector3(0.3f, 1.3f, 0.3f), typeof(MeshRenderer));
 		en.bulletSpawnPoint = Child("EnemyMuzzle", e.transform, new Vector3(0.3f, 1.4f, 0.8f));
