@@ -234,7 +234,7 @@ namespace UnityEngine
 			Time.Advance();
 			Input.BeginFrame();
 			MouseEvents.Process();
-// Every script enabled by now starts before any Update of the frame, as in Unity.
+			// Every script enabled by now starts before any Update of the frame, as in Unity.
 			foreach (MonoBehaviour b in behaviours.ToList())
 				if (!b.destroyed && b.enabled && b.awoken && !b.started && b.gameObject.activeInHierarchy) { b.started = true; Call(b, "Start"); }
 			foreach (MonoBehaviour b in behaviours.ToList())
