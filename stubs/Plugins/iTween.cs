@@ -10,7 +10,6 @@ using UnityEngine.UI;
 public class iTween : MonoBehaviour
 {
 	public enum EaseType { easeInQuad, easeOutQuad, easeInOutQuad, easeInCubic, easeOutCubic, easeInOutCubic, easeInQuart, easeOutQuart, easeInOutQuart, easeInQuint, easeOutQuint, easeInOutQuint, easeInSine, easeOutSine, easeInOutSine, easeInExpo, easeOutExpo, easeInOutExpo, easeInCirc, easeOutCirc, easeInOutCirc, linear, spring, easeInBounce, easeOutBounce, easeInOutBounce, easeInBack, easeOutBack, easeInOutBack, easeInElastic, easeOutElastic, easeInOutElastic, punch }
-	public enum LoopType { none, loop, pingPong }
 
 	public bool isRunning;
 	public bool isPaused;
@@ -136,7 +135,6 @@ public class iTween : MonoBehaviour
 	}
 
 	public static void Stop(GameObject target) { foreach (iTween t in target.GetComponents<iTween>()) t.Dispose(); }
-	public static void Stop(GameObject target, string type) { foreach (iTween t in target.GetComponents<iTween>().Where(x => x.type == type)) t.Dispose(); }
 	public static void Pause(GameObject target) { foreach (iTween t in target.GetComponents<iTween>()) t.isPaused = true; }
 	public static void Resume(GameObject target) { foreach (iTween t in target.GetComponents<iTween>()) t.isPaused = false; }
 	void Dispose() { isRunning = false; Destroy(this); }

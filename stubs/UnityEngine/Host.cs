@@ -69,7 +69,6 @@ namespace UnityEngine
 	}
 
 	public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android, LinuxPlayer, WP8Player, WP = WP8Player, MetroPlayerX86 }
-	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 
 	public static class Application
 	{
@@ -77,16 +76,9 @@ namespace UnityEngine
 		public static int targetFrameRate = -1;
 		public static int loadedLevel = -1;
 		public static string loadedLevelName = "";
-		public static bool isLoadingLevel => World.pendingLevel != null;
-		public static bool isEditor => platform == RuntimePlatform.OSXEditor || platform == RuntimePlatform.WindowsEditor;
 		public static bool isMobilePlatform => platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer || platform == RuntimePlatform.WP8Player;
-		public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-		public static int levelCount => World.sceneOrder.Count;
-		public static string persistentDataPath => System.IO.Path.GetTempPath();
 		public static void LoadLevel(string name) { World.pendingLevel = name; }
 		public static void LoadLevel(int index) { World.pendingLevel = index >= 0 && index < World.sceneOrder.Count ? World.sceneOrder[index] : "scene " + index; }
-		public static void OpenURL(string url) => Host.Print("open url " + url);
-		public static void Quit() => Host.Print("application quit");
 	}
 
 	public static class Time
@@ -96,7 +88,6 @@ namespace UnityEngine
 		public static float deltaTime { get; private set; }
 		public static float time { get; private set; }
 		public static float realtimeSinceStartup { get; private set; }
-		public static float unscaledDeltaTime => frame;
 		public static float fixedDeltaTime = 0.02f;
 		public static int frameCount { get; private set; }
 		public static float timeSinceLevelLoad { get; internal set; }
@@ -111,31 +102,17 @@ namespace UnityEngine
 		internal static void Reset() { timeScale = 1; deltaTime = 0; time = 0; frameCount = 0; timeSinceLevelLoad = 0; realtimeSinceStartup = 0; }
 	}
 
-	public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation, Landscape = LandscapeLeft }
 	public static class Screen
 	{
 		public static int width = 960, height = 640;
-		public static ScreenOrientation orientation = ScreenOrientation.LandscapeLeft;
-		public static int sleepTimeout;
-		public static float dpi = 160;
-		public static bool autorotateToPortrait, autorotateToPortraitUpsideDown, autorotateToLandscapeLeft = true, autorotateToLandscapeRight = true;
 	}
-
-	public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
 
 	public static class Debug
 	{
 		public static void Log(object m) => Host.Print("log: " + m);
-		public static void Log(object m, Object context) => Log(m);
-		public static void LogWarning(object m) => Host.Print("warning: " + m);
 		public static void LogError(object m) => Host.Print("error: " + m);
 		public static void LogException(Exception e) => Host.Print("exception: " + e);
-		public static void DrawRay(Vector3 start, Vector3 dir) { }
 		public static void DrawRay(Vector3 start, Vector3 dir, Color c) { }
-		public static void DrawRay(Vector3 start, Vector3 dir, Color c, float duration) { }
-		public static void DrawLine(Vector3 a, Vector3 b) { }
-		public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
-		public static void DrawLine(Vector3 a, Vector3 b, Color c, float duration) { }
 	}
 
 	/// PlayerPrefs kept in one JSON file whose path the host sets, so they outlive a run as on the phone.
@@ -163,15 +140,9 @@ namespace UnityEngine
 		static void Set(string key, object v) { Values[key] = v; Save(); }
 		public static void SetInt(string key, int v) => Set(key, v);
 		public static void SetFloat(string key, float v) => Set(key, v);
-		public static void SetString(string key, string v) => Set(key, v);
 		public static int GetInt(string key) => GetInt(key, 0);
 		public static int GetInt(string key, int def) => Values.TryGetValue(key, out object v) && v is int i ? i : def;
 		public static float GetFloat(string key) => GetFloat(key, 0);
 		public static float GetFloat(string key, float def) => Values.TryGetValue(key, out object v) && v is float f ? f : def;
-		public static string GetString(string key) => GetString(key, "");
-		public static string GetString(string key, string def) => Values.TryGetValue(key, out object v) && v is string s ? s : def;
-		public static bool HasKey(string key) => Values.ContainsKey(key);
-		public static void DeleteKey(string key) { Values.Remove(key); Save(); }
-		public static void DeleteAll() { Values.Clear(); Save(); }
 	}
 }

@@ -7,7 +7,6 @@ using System.Linq;
 namespace UnityEngine
 {
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-	public enum KeyCode { None, Escape = 27, Space = 32, Mouse0 = 323 }
 
 	public struct Touch
 	{
@@ -20,12 +19,11 @@ namespace UnityEngine
 
 	public static class Input
 	{
-		class Finger { public int id; public Vector2 pos, lastPos; public bool began, ended, seenBegin; }
+		class Finger { public int id; public Vector2 pos, lastPos; public bool began, ended; }
 		static readonly List<Finger> fingers = new List<Finger>();
 		static Touch[] touches = new Touch[0];
 		static bool mouseHeld, mouseDown, mouseUp;
 		static Vector3 mousePos;
-		public static bool multiTouchEnabled = true;
 
 		internal static void Reset() { fingers.Clear(); touches = new Touch[0]; mouseHeld = mouseDown = mouseUp = false; }
 		internal static void Down(int id, Vector2 p) { fingers.RemoveAll(f => f.id == id); fingers.Add(new Finger { id = id, pos = p, lastPos = p, began = true }); }
@@ -58,20 +56,10 @@ namespace UnityEngine
 		}
 
 		public static int touchCount => touches.Length;
-		public static Touch[] Touches => touches;
 		public static Touch GetTouch(int i) => touches[i];
 		public static Vector3 mousePosition => mousePos;
-		public static bool GetMouseButtonDown(int b) => b == 0 && mouseDown;
-		public static bool GetMouseButtonUp(int b) => b == 0 && mouseUp;
-		public static bool GetMouseButton(int b) => b == 0 && mouseHeld;
 		public static bool GetButtonDown(string name) => name == "Fire1" && mouseDown;
 		public static bool GetButtonUp(string name) => name == "Fire1" && mouseUp;
-		public static bool GetButton(string name) => name == "Fire1" && mouseHeld;
-		public static bool GetKeyDown(KeyCode k) => k == KeyCode.Mouse0 && mouseDown;
-		public static bool GetKeyUp(KeyCode k) => k == KeyCode.Mouse0 && mouseUp;
-		public static bool GetKey(KeyCode k) => k == KeyCode.Mouse0 && mouseHeld;
-		public static float GetAxis(string name) => 0;
-		public static Vector3 acceleration => Vector3.zero;
 		internal static bool MouseDownNow => mouseDown;
 		internal static bool MouseUpNow => mouseUp;
 		internal static bool MouseHeld => mouseHeld;

@@ -4,21 +4,15 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 	public enum Space { World, Self }
-	public enum HideFlags { None }
 
 	[AttributeUsage(AttributeTargets.All, AllowMultiple = true)] public class SerializeField : Attribute { }
 	[AttributeUsage(AttributeTargets.All, AllowMultiple = true)] public class HideInInspector : Attribute { }
 	[AttributeUsage(AttributeTargets.All, AllowMultiple = true)] public class AddComponentMenu : Attribute { public AddComponentMenu(string s) { } }
-	[AttributeUsage(AttributeTargets.All, AllowMultiple = true)] public class RequireComponent : Attribute { public RequireComponent(Type t) { } }
-	[AttributeUsage(AttributeTargets.All, AllowMultiple = true)] public class ExecuteInEditMode : Attribute { }
-	[AttributeUsage(AttributeTargets.All, AllowMultiple = true)] public class RangeAttribute : Attribute { public RangeAttribute(float a, float b) { } }
-	[AttributeUsage(AttributeTargets.All, AllowMultiple = true)] public class TooltipAttribute : Attribute { public TooltipAttribute(string s) { } }
 
 	public class Object
 	{
@@ -26,13 +20,11 @@ namespace UnityEngine
 		internal bool destroyed;
 		static int nextId = 1;
 		readonly int id = nextId++;
-		public HideFlags hideFlags;
 		public virtual string name
 		{
 			get => this is Component c && !(c.gameObject is null) ? c.gameObject.name : ownName;
 			set { if (this is Component c && !(c.gameObject is null)) c.gameObject.name = value; else ownName = value; }
 		}
-		public int GetInstanceID() => id;
 		public override string ToString() => name + " (" + GetType().Name + ")";
 		public override bool Equals(object o) => ReferenceEquals(this, o);
 		public override int GetHashCode() => id;
@@ -40,18 +32,14 @@ namespace UnityEngine
 		static bool Dead(Object o) => o is null || o.destroyed;
 		public static bool operator ==(Object a, Object b) => Dead(a) || Dead(b) ? Dead(a) && Dead(b) : ReferenceEquals(a, b);
 		public static bool operator !=(Object a, Object b) => !(a == b);
-		public static implicit operator bool(Object o) => !Dead(o);
 
 		public static void Destroy(Object o) => Destroy(o, 0);
 		public static void Destroy(Object o, float t) { if (!Dead(o)) World.ScheduleDestroy(o, t); }
-		public static void DestroyImmediate(Object o) { if (!Dead(o)) World.DestroyNow(o); }
 		public static void DontDestroyOnLoad(Object o)
 		{
 			GameObject go = o as GameObject ?? (o as Component)?.gameObject;
 			if (go != null) go.transform.root.gameObject.keep = true;
 		}
-		public static Object Instantiate(Object original) => World.Instantiate(original, null, null);
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => World.Instantiate(original, position, rotation);
 		public static T Instantiate<T>(T original) where T : Object => (T)World.Instantiate(original, null, null);
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)World.Instantiate(original, position, rotation);
 		public static Object FindObjectOfType(Type t) => FindObjectsOfType(t).FirstOrDefault();
@@ -70,7 +58,6 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public int layer;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name, params Type[] types)
 		{
 			this.name = name;
@@ -84,7 +71,6 @@ namespace UnityEngine
 		public bool activeSelf => activeSelfFlag;
 		public bool activeInHierarchy => !destroyed && activeSelfFlag && (transform.parent is null || transform.parent.gameObject.activeInHierarchy);
 		public bool active { get => activeInHierarchy; set => SetActive(value); }
-		public bool isStatic;
 		public void SetActive(bool value)
 		{
 			if (activeSelfFlag == value) return;
@@ -92,8 +78,6 @@ namespace UnityEngine
 			if (value) World.Wake(this);
 			else World.StopCoroutinesOf(this);
 		}
-		public void SetActiveRecursively(bool value) { foreach (Transform t in transform.SelfAndDescendants()) t.gameObject.SetActive(value); }
-		public bool CompareTag(string t) => tag == t;
 
 		public Component AddComponent(Type t)
 		{
@@ -112,10 +96,8 @@ namespace UnityEngine
 			return c;
 		}
 		public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
-		public Component AddComponent(string type) => AddComponent(World.FindType(type));
 		public Component GetComponent(Type t) => components.FirstOrDefault(c => !c.destroyed && t.IsInstanceOfType(c));
 		public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
-		public Component GetComponent(string type) => components.FirstOrDefault(c => !c.destroyed && c.GetType().Name == type);
 		public Component[] GetComponents(Type t) => components.Where(c => !c.destroyed && t.IsInstanceOfType(c)).ToArray();
 		public T[] GetComponents<T>() => GetComponents(typeof(T)).Cast<T>().ToArray();
 		public Component GetComponentInChildren(Type t) => GetComponentsInChildren(t).FirstOrDefault();
@@ -123,20 +105,13 @@ namespace UnityEngine
 		public Component[] GetComponentsInChildren(Type t) => GetComponentsInChildren(t, false);
 		public Component[] GetComponentsInChildren(Type t, bool includeInactive) =>
 			transform.SelfAndDescendants().Where(x => includeInactive || x.gameObject.activeInHierarchy).SelectMany(x => x.gameObject.GetComponents(t)).ToArray();
-		public T[] GetComponentsInChildren<T>() => GetComponentsInChildren(typeof(T)).Cast<T>().ToArray();
-		public T[] GetComponentsInChildren<T>(bool includeInactive) => GetComponentsInChildren(typeof(T), includeInactive).Cast<T>().ToArray();
 
 		public void SendMessage(string method) => SendMessage(method, null, SendMessageOptions.RequireReceiver);
-		public void SendMessage(string method, object value) => SendMessage(method, value, SendMessageOptions.RequireReceiver);
 		public void SendMessage(string method, SendMessageOptions options) => SendMessage(method, null, options);
 		public void SendMessage(string method, object value, SendMessageOptions options)
 		{
 			if (!World.Send(this, method, value, true) && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + method + " has no receiver on " + name);
-		}
-		public void BroadcastMessage(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			foreach (Transform t in transform.SelfAndDescendants()) t.gameObject.SendMessage(method, value, SendMessageOptions.DontRequireReceiver);
 		}
 
 		public Renderer renderer => GetComponent<Renderer>();
@@ -145,10 +120,8 @@ namespace UnityEngine
 		public AudioSource audio => GetComponent<AudioSource>();
 		public Animation animation => GetComponent<Animation>();
 		public Camera camera => GetComponent<Camera>();
-		public Light light => GetComponent<Light>();
 		public GUITexture guiTexture => GetComponent<GUITexture>();
 		public GUIText guiText => GetComponent<GUIText>();
-		public ParticleSystem particleSystem => GetComponent<ParticleSystem>();
 
 		public static GameObject Find(string name)
 		{
@@ -161,9 +134,6 @@ namespace UnityEngine
 			}
 			return World.objects.FirstOrDefault(g => g.activeInHierarchy && g.name == name);
 		}
-		public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
-		public static GameObject FindGameObjectWithTag(string tag) => World.objects.FirstOrDefault(g => g.activeInHierarchy && g.tag == tag);
-		public static GameObject[] FindGameObjectsWithTag(string tag) => World.objects.Where(g => g.activeInHierarchy && g.tag == tag).ToArray();
 	}
 
 	public class Component : Object
@@ -172,36 +142,23 @@ namespace UnityEngine
 		public Transform transform => gameObject.transform;
 		public string tag { get => gameObject.tag; set => gameObject.tag = value; }
 		public bool active { get => gameObject.active; set => gameObject.active = value; }
-		public bool CompareTag(string t) => gameObject.tag == t;
 		public Component GetComponent(Type t) => gameObject.GetComponent(t);
 		public T GetComponent<T>() => gameObject.GetComponent<T>();
-		public Component GetComponent(string t) => gameObject.GetComponent(t);
 		public Component[] GetComponents(Type t) => gameObject.GetComponents(t);
 		public T[] GetComponents<T>() => gameObject.GetComponents<T>();
-		public Component GetComponentInChildren(Type t) => gameObject.GetComponentInChildren(t);
 		public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
-		public Component[] GetComponentsInChildren(Type t) => gameObject.GetComponentsInChildren(t);
-		public Component[] GetComponentsInChildren(Type t, bool includeInactive) => gameObject.GetComponentsInChildren(t, includeInactive);
-		public T[] GetComponentsInChildren<T>() => gameObject.GetComponentsInChildren<T>();
-		public T[] GetComponentsInChildren<T>(bool includeInactive) => gameObject.GetComponentsInChildren<T>(includeInactive);
 		public void SendMessage(string method) => gameObject.SendMessage(method);
-		public void SendMessage(string method, object value) => gameObject.SendMessage(method, value);
-		public void SendMessage(string method, object value, SendMessageOptions o) => gameObject.SendMessage(method, value, o);
-		public void SendMessage(string method, SendMessageOptions o) => gameObject.SendMessage(method, o);
-		public void BroadcastMessage(string method, object value = null, SendMessageOptions o = SendMessageOptions.RequireReceiver) => gameObject.BroadcastMessage(method, value, o);
 		public Renderer renderer => gameObject.renderer;
 		public Collider collider => gameObject.collider;
 		public Rigidbody rigidbody => gameObject.rigidbody;
 		public AudioSource audio => gameObject.audio;
 		public Animation animation => gameObject.animation;
 		public Camera camera => gameObject.camera;
-		public Light light => gameObject.light;
 		public GUITexture guiTexture => gameObject.guiTexture;
 		public GUIText guiText => gameObject.guiText;
-		public ParticleSystem particleSystem => gameObject.particleSystem;
 	}
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		Transform parentT;
 		internal readonly List<Transform> children = new List<Transform>();
@@ -217,7 +174,6 @@ namespace UnityEngine
 			if (parentT != null) parentT.children[parentT.children.IndexOf(t)] = this;
 		}
 		public Transform parent { get => parentT; set => SetParent(value, true); }
-		public void SetParent(Transform p) => SetParent(p, true);
 		public void SetParent(Transform p, bool worldPositionStays)
 		{
 			Vector3 pos = position; Quaternion rot = rotation; Vector3 scale = lossyScale;
@@ -237,7 +193,6 @@ namespace UnityEngine
 		public Transform root => parentT == null ? this : parentT.root;
 		public int childCount => children.Count;
 		public Transform GetChild(int i) => children[i];
-		public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
 		internal IEnumerable<Transform> SelfAndDescendants() { yield return this; foreach (Transform c in children.ToList()) foreach (Transform d in c.SelfAndDescendants()) yield return d; }
 		public Transform Find(string path)
 		{
@@ -249,9 +204,7 @@ namespace UnityEngine
 			}
 			return t;
 		}
-		public Transform FindChild(string path) => Find(path);
 		public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.parentT) if (t == p) return true; return false; }
-		public void DetachChildren() { foreach (Transform c in children.ToList()) c.parent = null; }
 
 		public Quaternion rotation
 		{
@@ -267,8 +220,6 @@ namespace UnityEngine
 		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
 		public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
 		public Vector3 forward { get => rotation * Vector3.forward; set => rotation = Quaternion.LookRotation(value); }
-		public Vector3 right { get => rotation * Vector3.right; set => rotation = Quaternion.FromToRotation(Vector3.right, value); }
-		public Vector3 up { get => rotation * Vector3.up; set => rotation = Quaternion.FromToRotation(Vector3.up, value); }
 
 		public Vector3 TransformPoint(Vector3 p) => position + rotation * Vector3.Scale(lossyScale, p);
 		public Vector3 InverseTransformPoint(Vector3 p)
@@ -277,37 +228,17 @@ namespace UnityEngine
 			return new Vector3(Div(l.x, s.x), Div(l.y, s.y), Div(l.z, s.z));
 		}
 		public Vector3 TransformDirection(Vector3 d) => rotation * d;
-		public Vector3 TransformDirection(float x, float y, float z) => rotation * new Vector3(x, y, z);
-		public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
 
 		public void LookAt(Transform target) => LookAt(target.position, Vector3.up);
-		public void LookAt(Transform target, Vector3 up) => LookAt(target.position, up);
-		public void LookAt(Vector3 point) => LookAt(point, Vector3.up);
 		public void LookAt(Vector3 point, Vector3 up) { if (point != position) rotation = Quaternion.LookRotation(point - position, up); }
-		public void Rotate(Vector3 euler) => Rotate(euler, Space.Self);
 		public void Rotate(Vector3 euler, Space space)
 		{
 			Quaternion q = Quaternion.Euler(euler);
 			if (space == Space.Self) localRotation = localRotation * q; else rotation = q * rotation;
 		}
 		public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z), Space.Self);
-		public void Rotate(float x, float y, float z, Space space) => Rotate(new Vector3(x, y, z), space);
-		public void Rotate(Vector3 axis, float angle) => Rotate(axis, angle, Space.Self);
-		public void Rotate(Vector3 axis, float angle, Space space)
-		{
-			Quaternion q = Quaternion.AngleAxis(angle, axis);
-			if (space == Space.Self) localRotation = localRotation * q; else rotation = q * rotation;
-		}
-		public void RotateAround(Vector3 point, Vector3 axis, float angle)
-		{
-			Quaternion q = Quaternion.AngleAxis(angle, axis);
-			position = point + q * (position - point);
-			rotation = q * rotation;
-		}
-		public void Translate(Vector3 t) => Translate(t, Space.Self);
 		public void Translate(Vector3 t, Space space) => position += space == Space.Self ? rotation * t : t;
 		public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z), Space.Self);
-		public void Translate(float x, float y, float z, Space space) => Translate(new Vector3(x, y, z), space);
 	}
 
 	public class Behaviour : Component
@@ -324,7 +255,6 @@ namespace UnityEngine
 	public class YieldInstruction { }
 	public class WaitForSeconds : YieldInstruction { internal float seconds; public WaitForSeconds(float s) { seconds = s; } }
 	public class WaitForEndOfFrame : YieldInstruction { }
-	public class WaitForFixedUpdate : YieldInstruction { }
 
 	public sealed class Coroutine : YieldInstruction
 	{
@@ -339,26 +269,8 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		internal bool awoken, started;
-		public bool useGUILayout = true;
 
 		public Coroutine StartCoroutine(IEnumerator routine) => World.StartCoroutine(this, routine, null);
-		public Coroutine StartCoroutine(string method) => StartCoroutine(method, null);
-		public Coroutine StartCoroutine(string method, object value)
-		{
-			MethodInfo m = World.FindMethod(GetType(), method, value == null ? 0 : 1);
-			var r = (IEnumerator)m.Invoke(this, value == null ? null : new[] { value });
-			return World.StartCoroutine(this, r, method);
-		}
-		public Coroutine StartCoroutine_Auto(IEnumerator routine) => StartCoroutine(routine);
-		public void StopCoroutine(string method) => World.coroutines.RemoveAll(c => c.owner == (object)this && c.method == method);
-		public void StopCoroutine(IEnumerator routine) => World.coroutines.RemoveAll(c => c.owner == (object)this && c.stack.Contains(routine));
-		public void StopCoroutine(Coroutine routine) => World.coroutines.Remove(routine);
-		public void StopAllCoroutines() => World.coroutines.RemoveAll(c => c.owner == (object)this);
-		public void Invoke(string method, float time) => World.invokes.Add(new World.Invoke { owner = this, method = method, at = Time.time + time, repeat = -1 });
-		public void InvokeRepeating(string method, float time, float repeat) => World.invokes.Add(new World.Invoke { owner = this, method = method, at = Time.time + time, repeat = repeat });
-		public void CancelInvoke() => World.invokes.RemoveAll(i => i.owner == (object)this);
-		public void CancelInvoke(string method) => World.invokes.RemoveAll(i => i.owner == (object)this && i.method == method);
-		public bool IsInvoking(string method) => World.invokes.Any(i => i.owner == (object)this && i.method == method);
 		public static void print(object message) => Debug.Log(message);
 	}
 }

@@ -11,7 +11,6 @@ namespace UnityEngine
 	{
 		public bool enabled = true;
 		public bool isTrigger;
-		public PhysicMaterial material, sharedMaterial;
 		internal virtual Vector3 LocalCenter => Vector3.zero;
 		internal virtual Vector3 LocalSize => Vector3.one;
 		public Bounds bounds
@@ -29,10 +28,7 @@ namespace UnityEngine
 				return new Bounds(c, w * 2);
 			}
 		}
-		public Rigidbody attachedRigidbody => GetComponentInParentChain<Rigidbody>();
-		T GetComponentInParentChain<T>() where T : Component { for (Transform t = transform; t != null; t = t.parent) if (t.GetComponent<T>() is T c) return c; return null; }
 		public bool Raycast(Ray r, out RaycastHit hit, float dist) => Physics.HitCollider(this, r, dist, out hit);
-		public Vector3 ClosestPointOnBounds(Vector3 p) { Bounds b = bounds; return Vector3.Max(b.min, Vector3.Min(b.max, p)); }
 	}
 	public class BoxCollider : Collider
 	{
@@ -40,20 +36,12 @@ namespace UnityEngine
 		internal override Vector3 LocalCenter => center;
 		internal override Vector3 LocalSize => size;
 	}
-	public class SphereCollider : Collider
-	{
-		public Vector3 center; public float radius = 0.5f;
-		internal override Vector3 LocalCenter => center;
-		internal override Vector3 LocalSize => Vector3.one * radius * 2;
-	}
 	public class CapsuleCollider : Collider
 	{
 		public Vector3 center; public float radius = 0.5f, height = 2; public int direction = 1;
 		internal override Vector3 LocalCenter => center;
 		internal override Vector3 LocalSize { get { Vector3 s = Vector3.one * radius * 2; s[direction] = Math.Max(height, radius * 2); return s; } }
 	}
-	public class MeshCollider : Collider { public Mesh sharedMesh; public bool convex; }
-	public class CharacterController : Collider { public float height = 2, radius = 0.5f; public Vector3 center; public bool isGrounded => true; public void Move(Vector3 m) => transform.position += m; }
 
 	public struct RaycastHit
 	{
@@ -61,20 +49,14 @@ namespace UnityEngine
 		public float distance;
 		public Collider collider;
 		public Transform transform => collider == null ? null : collider.transform;
-		public Rigidbody rigidbody => collider == null ? null : collider.attachedRigidbody;
 	}
-	public struct ContactPoint { public Vector3 point, normal; }
-	public class Collision { public Collider collider; public GameObject gameObject => collider.gameObject; public Transform transform => collider.transform; public ContactPoint[] contacts = new ContactPoint[0]; public Vector3 relativeVelocity; }
 
 	public enum ForceMode { Force = 0, Acceleration = 5, Impulse = 1, VelocityChange = 2 }
-	public enum RigidbodyConstraints { None = 0, FreezeRotation = 112, FreezeAll = 126 }
 	public class Rigidbody : Component
 	{
-		public Vector3 velocity, angularVelocity;
-		public float mass = 1, drag, angularDrag = 0.05f;
-		public bool useGravity = true, isKinematic, detectCollisions = true;
-		public RigidbodyConstraints constraints;
-		public Vector3 position { get => transform.position; set => transform.position = value; }
+		public Vector3 velocity;
+		public float mass = 1, drag;
+		public bool useGravity = true, isKinematic;
 		public void AddForce(Vector3 f) => AddForce(f, ForceMode.Force);
 		public void AddForce(Vector3 f, ForceMode mode)
 		{
@@ -86,28 +68,12 @@ namespace UnityEngine
 				default: velocity += f; break;
 			}
 		}
-		public void AddForce(float x, float y, float z) => AddForce(new Vector3(x, y, z));
-		public void AddRelativeForce(Vector3 f) => AddForce(transform.TransformDirection(f));
-		public void AddTorque(Vector3 t) => angularVelocity += t * Time.fixedDeltaTime / mass;
-		public void AddExplosionForce(float force, Vector3 pos, float radius) => AddExplosionForce(force, pos, radius, 0);
-		public void AddExplosionForce(float force, Vector3 pos, float radius, float up)
-		{
-			Vector3 d = transform.position - pos; float m = d.magnitude;
-			if (m > radius) return;
-			AddForce((d.normalized + Vector3.up * up) * force * (1 - m / Math.Max(radius, 1e-3f)), ForceMode.Force);
-		}
-		public void MovePosition(Vector3 p) => transform.position = p;
-		public void MoveRotation(Quaternion q) => transform.rotation = q;
-		public void Sleep() { velocity = Vector3.zero; }
-		public void WakeUp() { }
 	}
 
 	public static class Physics
 	{
 		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
 		public const int DefaultRaycastLayers = ~(1 << 2);
-		public const int IgnoreRaycastLayer = 1 << 2;
-		public const int AllLayers = -1;
 		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
 		static IEnumerable<Collider> Live() => World.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled && !c.destroyed);
@@ -134,15 +100,7 @@ namespace UnityEngine
 			}
 			return any;
 		}
-		public static bool Raycast(Ray ray, float dist = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) => Raycast(ray, out _, dist, layerMask);
 		public static bool Raycast(Vector3 origin, Vector3 dir, out RaycastHit hit, float dist = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) => Raycast(new Ray(origin, dir), out hit, dist, layerMask);
-		public static bool Raycast(Vector3 origin, Vector3 dir, float dist = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) => Raycast(new Ray(origin, dir), out _, dist, layerMask);
-		public static RaycastHit[] RaycastAll(Ray ray, float dist = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) =>
-			Live().Where(c => c.gameObject.layer != 2 && (layerMask & (1 << c.gameObject.layer)) != 0)
-				.Select(c => HitCollider(c, ray, dist, out RaycastHit h) ? (RaycastHit?)h : null).Where(h => h.HasValue).Select(h => h.Value).OrderBy(h => h.distance).ToArray();
-		public static Collider[] OverlapSphere(Vector3 p, float r, int layerMask = AllLayers) =>
-			Live().Where(c => (layerMask & (1 << c.gameObject.layer)) != 0 && (c.ClosestPointOnBounds(p) - p).magnitude <= r).ToArray();
-		public static void IgnoreCollision(Collider a, Collider b, bool ignore = true) { }
 
 		/// One frame of physics: rigidbodies and agents move, then triggers are told what they overlap.
 		internal static void Step()
@@ -176,29 +134,19 @@ namespace UnityEngine
 		}
 	}
 
-	public enum ObstacleAvoidanceType { NoObstacleAvoidance, LowQualityObstacleAvoidance, MedQualityObstacleAvoidance, GoodQualityObstacleAvoidance, HighQualityObstacleAvoidance }
 	public class NavMeshAgent : Behaviour
 	{
-		public float speed = 3.5f, angularSpeed = 120, acceleration = 8, stoppingDistance, radius = 0.5f, height = 2, baseOffset;
-		public bool updateRotation = true, updatePosition = true, autoBraking = true;
-		public ObstacleAvoidanceType obstacleAvoidanceType;
-		public int avoidancePriority = 50;
+		public float speed = 3.5f, stoppingDistance;
+		public bool updateRotation = true, updatePosition = true;
 		Vector3 dest;
 		bool hasDest, stopped;
 		public Vector3 velocity { get; private set; }
-		public Vector3 destination { get => dest; set => SetDestination(value); }
-		public bool hasPath => hasDest;
-		public bool pathPending => false;
-		public bool isStopped { get => stopped; set => stopped = value; }
-		public Vector3 nextPosition => transform.position;
 		public float remainingDistance => hasDest ? Vector3.Distance(Flat(transform.position), Flat(dest)) : 0;
 		static Vector3 Flat(Vector3 v) => new Vector3(v.x, 0, v.z);
 		public bool SetDestination(Vector3 p) { dest = p; hasDest = true; return true; }
 		public void Stop() { stopped = true; velocity = Vector3.zero; }
 		public void Stop(bool stopUpdates) => Stop();
 		public void Resume() { stopped = false; }
-		public void ResetPath() { hasDest = false; }
-		public bool Warp(Vector3 p) { transform.position = p; return true; }
 		internal void Step(float dt)
 		{
 			if (!enabled || stopped || !hasDest || destroyed) { velocity = Vector3.zero; return; }

@@ -31,9 +31,6 @@ namespace UnityEngine
 			pendingLevel = null; building = 0;
 		}
 
-		internal static Type FindType(string name) =>
-			AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(name) ?? a.GetType("UnityEngine." + name)).FirstOrDefault(t => t != null);
-
 		// ---- messages ----
 		static readonly Dictionary<(Type, string, int), MethodInfo> methodCache = new Dictionary<(Type, string, int), MethodInfo>();
 		internal static MethodInfo FindMethod(Type t, string name, int args)
