@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine's built-in components and assets: renderers, materials, textures, GUITexture,
-// GUIText, audio, animation, camera, light, particles, gizmos, IMGUI and WWW. Renderer, audio and
+// GUIText, audio, animation, camera, light, layers and gizmos. Renderer, audio and
 // screen are devices: what they are asked to do is recorded so that the host can print it.
 using System;
 using System.Collections.Generic;
@@ -91,7 +91,6 @@ namespace UnityEngine
 		public void PlayOneShot(AudioClip c, float vol) => Host.Record("audio one-shot " + Name(c) + " on " + gameObject.name);
 		public void Stop() { if (playing) Host.Record("audio stop " + Name(clip) + " on " + gameObject.name); playing = false; }
 		public void Pause() { if (playing) Host.Record("audio pause " + Name(clip) + " on " + gameObject.name); playing = false; }
-		void Awake() { if (playOnAwake && clip != null) Play(); }
 	}
 
 	// ---- animation ----

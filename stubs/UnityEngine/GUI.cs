@@ -1,4 +1,4 @@
-// Stand-in for Unity's IMGUI (GUI, GUIStyle, GUIContent, GUISkin) and WWW. GUI draws nothing: each
+// Stand-in for Unity's IMGUI (GUI) and WWW. GUI draws nothing: each
 // call is recorded for the screen printout, and GUI.Button answers true in the frame that a tap or
 // click ends inside its rect (GUI y runs down from the top). WWW is a real HTTP GET.
 using System;

@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine's object model: Object, GameObject, Component, Transform, Behaviour and
-// MonoBehaviour with messages, coroutines and Invoke, written from how the game's scripts call them.
+// MonoBehaviour with messages and coroutines, written from how the game's scripts call them.
 using System;
 using System.Collections;
 using System.Collections.Generic;

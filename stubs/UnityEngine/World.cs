@@ -1,5 +1,5 @@
 // Stand-in for the Unity player loop: the one static world of objects, the frame loop (input,
-// OnMouse*, Start/Update, coroutines, Invoke, physics, LateUpdate, OnGUI, destroys, scene loads),
+// OnMouse*, Start/Update, coroutines, physics, LateUpdate, OnGUI, destroys, scene loads),
 // Instantiate and message dispatch. The host drives it through Host.
 using System;
 using System.Collections;
@@ -14,8 +14,6 @@ namespace UnityEngine
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
-		internal class Invoke { public MonoBehaviour owner; public string method; public float at, repeat; }
-		internal static readonly List<Invoke> invokes = new List<Invoke>();
 		static readonly List<(Object obj, float at)> destroys = new List<(Object, float)>();
 		internal static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 		internal static readonly List<string> sceneOrder = new List<string>();
@@ -27,7 +25,7 @@ namespace UnityEngine
 		{
 			foreach (GameObject g in objects.ToList()) g.destroyed = true;
 			foreach (GameObject g in objects) foreach (Component c in g.components) c.destroyed = true;
-			objects.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear(); asleep.Clear();
+			objects.Clear(); behaviours.Clear(); coroutines.Clear(); destroys.Clear(); asleep.Clear();
 			pendingLevel = null; building = 0;
 		}
 
@@ -169,7 +167,6 @@ namespace UnityEngine
 			else o.destroyed = true;
 			behaviours.RemoveAll(b => b.destroyed);
 			coroutines.RemoveAll(c => c.owner.destroyed);
-			invokes.RemoveAll(i => i.owner.destroyed);
 		}
 
 		// ---- instantiate ----
@@ -237,12 +234,6 @@ namespace UnityEngine
 			foreach (MonoBehaviour b in behaviours.ToList())
 				if (b.started && !b.destroyed && b.enabled && b.gameObject.activeInHierarchy) Call(b, "Update");
 			RunCoroutines(false);
-			foreach (Invoke i in invokes.ToList())
-			{
-				if (Time.time < i.at - 1e-5f || !invokes.Contains(i)) continue;
-				if (i.repeat > 0) i.at += i.repeat; else invokes.Remove(i);
-				if (!i.owner.destroyed && i.owner.gameObject.activeInHierarchy) Call(i.owner, i.method);
-			}
 			Physics.Step();
 			foreach (MonoBehaviour b in behaviours.ToList())
 				if (!b.destroyed && b.enabled && b.started && b.gameObject.activeInHierarchy) Call(b, "LateUpdate");
