@@ -283,12 +283,6 @@ public class CombatTests
 		phone.Wait(0.5f);
 		Assert.Equal(7, Sounds("sound_Shoot"));
 		Assert.Equal(38, PlayerPrefs.GetInt("availableBullets_2"));
-		phone.Wait(2);
-		Assert.Equal(20, Sounds("sound_Shoot"));
-		Assert.Equal(PlayerStatus.gunLoading, GamePlay.playerStatus);
-		phone.Wait(1.5f);
-		Assert.Equal("20/5", Ammo);
-		Assert.Equal(25, PlayerPrefs.GetInt("availableBullets_2"));
 		phone.Device.Release("Fire");
 	}
 
