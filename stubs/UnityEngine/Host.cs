@@ -14,6 +14,8 @@ namespace UnityEngine
 
 		public static void Print(string line) { Events.Add(line); Output?.Invoke(line); }
 		public static void Record(string line) => Events.Add(line);
+		/// Raised when the world is emptied, so that the plugin stand-ins start again at their defaults.
+		public static event Action Resetting;
 
 		/// Empties the world; the registered scenes and the prefs file stay.
 		public static void Reset()
@@ -23,6 +25,7 @@ namespace UnityEngine
 			Input.Reset();
 			Events.Clear();
 			Application.loadedLevel = -1; Application.loadedLevelName = "";
+			Resetting?.Invoke();
 		}
 		public static void RegisterScene(string name, Action build) { World.scenes[name] = build; if (!World.sceneOrder.Contains(name)) World.sceneOrder.Add(name); }
 		public static void LoadScene(string name) { World.pendingLevel = name; World.LoadNow(); }
