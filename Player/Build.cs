@@ -21,10 +21,9 @@ public static class Build
 	}
 
 	/// A GUITexture at viewport position (x, y), drawn at z, covering the inset in pixels.
-	public static GUITexture Gui(string name, float x, float y, float z, Rect inset, Transform parent = null, bool enabled = true)
+	public static GUITexture Gui(string name, float x, float y, float z, Rect inset, bool enabled = true)
 	{
-		GameObject g = Obj(name, Vector3.zero, parent);
-		g.transform.position = new Vector3(x, y, z);
+		GameObject g = Obj(name, new Vector3(x, y, z));
 		g.transform.localScale = Vector3.zero;
 		var t = g.AddComponent<GUITexture>();
 		t.pixelInset = inset;

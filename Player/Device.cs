@@ -55,8 +55,13 @@ public class Device
 		return g == null ? null : Host.ScreenPoint(g);
 	}
 
+	/// The rate dialog's buttons and the answers they give.
+	static readonly Dictionary<string, MNDialogResult> dialogAnswers = new Dictionary<string, MNDialogResult> { ["Rate"] = MNDialogResult.RATED, ["Remind"] = MNDialogResult.REMIND, ["Decline"] = MNDialogResult.DECLINED };
+
 	public void Tap(string name)
 	{
+		// The native rate dialog sits over the game until one of its buttons is tapped.
+		if (MobileNativeRateUs.Shown != null && dialogAnswers.TryGetValue(name, out MNDialogResult answer)) { MobileNativeRateUs.Answer(answer); Host.Frame(); return; }
 		if (!(Point(name) is Vector2 p)) return;
 		int f = nextFinger++;
 		Host.TouchDown(f, p); Host.Frame();
@@ -95,14 +100,14 @@ public class Device
 		foreach (GameObject o in Host.Objects.Where(o => o.activeInHierarchy))
 		{
 			if (o.GetComponent<GUITexture>() is GUITexture g && g.enabled && OnScreen(g.GetScreenRect()))
-				output.WriteLine("  image " + o.name + " at " + Pos(g.GetScreenRect().center));
+				output.WriteLine("  image " + o.name + Shows(g.texture, o) + " at " + Pos(g.GetScreenRect().center));
 			if (o.GetComponent<GUIText>() is GUIText t && t.enabled && t.text != "")
 				output.WriteLine("  text " + o.name + ": " + t.text.Replace("\n", " / "));
-			if (o.GetComponent<Graphic>() is Graphic gr && gr.enabled && gr.color.a > 0 && Host.ScreenPoint(o) is Vector2 p && OnScreen(p))
+			if (o.GetComponent<Graphic>() is Graphic gr && gr.enabled && gr.color.a > 0 && o.transform.lossyScale.x * o.transform.lossyScale.y != 0 && Host.ScreenPoint(o) is Vector2 p && OnScreen(p))
 			{
 				if (gr is Text tx) { if (tx.text != "") output.WriteLine("  text " + o.name + ": " + tx.text.Replace("\n", " / ")); }
-				else if (gr is Image im && im.fillAmount < 1) output.WriteLine("  bar " + o.name + " " + (int)(im.fillAmount * 100) + "%");
-				else output.WriteLine("  button " + o.name + " at " + Pos(p));
+				else if (gr is Image im && im == Monitor.delegateObject?.image_loadingEffect) output.WriteLine("  bar " + o.name + " " + (int)(im.fillAmount * 100) + "%");
+				else output.WriteLine("  button " + o.name + Shows((gr as RawImage)?.texture, o) + " at " + Pos(p));
 			}
 			if (o.GetComponent<Renderer>() is Renderer r && r.enabled && Camera.main is Camera cam)
 			{
@@ -111,6 +116,7 @@ public class Device
 			}
 		}
 		foreach (string gui in Host.GuiLog) output.WriteLine("  gui " + gui);
+		if (MobileNativeRateUs.Shown != null) output.WriteLine("  dialog buttons Rate, Remind, Decline");
 		foreach (string e in Host.Events.Skip(shownEvents))
 		{
 			if (e.StartsWith("audio") && !e.StartsWith("audio stop") && !e.StartsWith("audio pause")) output.WriteLine("  sound " + e.Substring(6));
@@ -120,6 +126,8 @@ public class Device
 		}
 		shownEvents = Host.Events.Count;
 	}
+	/// The texture an image shows, where a script has swapped it for another placeholder.
+	static string Shows(Texture t, GameObject o) => t != null && t.name != o.name ? " [" + t.name + "]" : "";
 	static bool OnScreen(Rect r) => r.xMax > 0 && r.yMax > 0 && r.xMin < Screen.width && r.yMin < Screen.height;
 	static bool OnScreen(Vector2 p) => p.x >= 0 && p.y >= 0 && p.x <= Screen.width && p.y <= Screen.height;
 	static string Pos(Vector2 p) => "(" + (int)p.x + ", " + (int)p.y + ")";

@@ -100,7 +100,9 @@ public class LevelMenuTests
 		phone.Wait(6);
 		Assert.Equal(22, Monitor.gameStatus);
 		Assert.Equal("Mission Accomplished", Text(phone, "WinHeading"));
-		Assert.Equal("Time Taken: 00:00:00", Text(phone, "TimeTaken"));
+		// The win screen's time is the level's time, in hundredths: its seconds are the stats' completion time.
+		string seconds = System.Text.RegularExpressions.Regex.Match(Text(phone, "Stats"), "Completion Time\t:\t\t(\\d+)").Groups[1].Value;
+		Assert.Matches("^Time Taken: 00:" + seconds.PadLeft(2, '0') + ":\\d\\d$", Text(phone, "TimeTaken"));
 		Assert.Matches("^Enemies Killed\t:\t\t3\nBullets Used\t\t:\t\t\\d+\nHeadshots\t\t\t:\t\t\\d\nCompletion Time\t:\t\t\\d+\nLevel Cash\t\t\t:\t\t\\d+\nTotal Cash\t\t\t:\t\t\\d+$", Text(phone, "Stats"));
 		phone.Tap("Next");
 		Assert.Equal(2, PlayerPrefs.GetInt("selectedLevel"));

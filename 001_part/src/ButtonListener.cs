@@ -339,15 +339,6 @@ public class ButtonListener : MonoBehaviour
     public virtual void OnButtonUp()
     {
     }
-    public virtual void respondToButtonClick()
-    {
-    }
-    public virtual void giveThisGemPack(int pack)
-    {
-    }
-    public virtual void buyThisGemPack(int pack)
-    {
-    }
     public virtual void OnButtonExit()
     {
     }

@@ -46,7 +46,7 @@ public class ButtonResponder : ButtonListener
 		respondToButtonClick();
 	}
 	
-	public override void respondToButtonClick(){
+	public void respondToButtonClick(){
 		switch(buttonNumber){
 //		menu buttons
 			case 1://start button
@@ -249,7 +249,7 @@ public class ButtonResponder : ButtonListener
 	/// <summary>
 	/// Adds the lives from the pack to the saved count and keeps the cached count in step with it.
 	/// </summary>
-	public override void giveThisGemPack(int pack){
+	public void giveThisGemPack(int pack){
 		PlayerPrefs.SetInt("remainingLives", PlayerPrefs.GetInt("remainingLives") + Monitor.inAppGemsGiven[pack]);
 		Monitor.availableKeys = PlayerPrefs.GetInt("remainingLives");
 		Monitor.responseHeading = "Purchase Successful!";
@@ -262,7 +262,7 @@ public class ButtonResponder : ButtonListener
 	/// Only sends the purchase request and shows the busy alert. The lives are added later in
 	/// giveThisGemPack, once the bridge reports success.
 	/// </summary>
-	public override void buyThisGemPack(int pack){
+	public void buyThisGemPack(int pack){
 		Monitor.alertStatus = 1;
 		JCBridge.inAppRequest = pack;
 	}

@@ -431,6 +431,7 @@ public class GamePlay : MonoBehaviour
 			fired = false;
 			muzzleFlash.active = false;
 			timeTaken = (int)(Time.time - startTime);
+			Monitor.timeTaken = (int)((Time.time - startTime) * 100);
 			StartCoroutine(ShowAlert());
 			FireBullets.isFired = 0;
 			totalBulletsUsed += bulletUsed;

@@ -878,6 +878,8 @@ public class GamePlayMadGun : MonoBehaviour
 		   {
 		   	    if(popUpLabels[j].iTag == 1)
 			    {
+					popUpLabels[j].setPosition(new Vector2(0,0));
+					popUpLabels[j].setOpacity(255);
 					popUpLabels[j].iTag = 0;
 					popUpLabels[j].setActive(false);
 				}

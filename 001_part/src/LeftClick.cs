@@ -3,6 +3,9 @@ using UnityEngine;
 [System.Serializable]
 public class LeftClick : MonoBehaviour {
 
+	// The side this button runs the player to.
+	protected virtual Button button { get { return Button.left; } }
+
 	public virtual void Start ()   {
 		guiTexture.enabled = false;
 	}
@@ -24,7 +27,7 @@ public class LeftClick : MonoBehaviour {
 						// Firing needs animationStatus 0, and hiding the button stops further
 						// touch presses from passing the check above.
 						guiTexture.enabled=false;
-						GamePlay.@delegate.ButtonPressed(Button.left);
+						GamePlay.@delegate.ButtonPressed(button);
 					}
 					// Hint state 2 moves to 3 on the first press, so the indicator is cleared only
 					// once.
@@ -42,7 +45,7 @@ public class LeftClick : MonoBehaviour {
 		if(GamePlay.playerStatus!=  PlayerStatus.deActived && GamePlay.playerStatus!=  PlayerStatus.tempHalt && GamePlay.playerStatus!=  PlayerStatus.gunLoading  && GamePlay.playerStatus!=  PlayerStatus.paused){
 			if(GamePlay.@delegate.animationStatus== 0){
 				guiTexture.enabled=false;
-				GamePlay. @delegate.ButtonPressed(Button.left);
+				GamePlay. @delegate.ButtonPressed(button);
 			}
 			if(GamePlay.oneTimeFlag== 2){
 				GamePlay.oneTimeFlag= 3;

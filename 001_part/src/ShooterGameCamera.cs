@@ -34,10 +34,8 @@ public class ShooterGameCamera : MonoBehaviour
 	/// </summary>
 	public virtual void LateUpdate()
 	{
-		if(player == null)
-			player = GamePlay.player;
 		// Once the player is down the camera stays put and SmoothLookAt turns it to the ragdoll.
-		if(player == null || GamePlay.playerStatus == PlayerStatus.deActived)
+		if(GamePlay.playerStatus == PlayerStatus.deActived)
 			return;
 		angleH = Mathf.Clamp(angleH, minHorizotalAngle, maxHorizotalAngle);
 		angleV = Mathf.Clamp(angleV, minVerticalAngle, maxVerticalAngle);
@@ -45,7 +43,6 @@ public class ShooterGameCamera : MonoBehaviour
 		Quaternion yawRotation = Quaternion.Euler(0, yaw, 0);
 		transform.position = player.position + yawRotation * pivotOffset;
 		transform.rotation = Quaternion.Euler(-angleV, yaw, 0);
-		if(fovCube != null && camera != null)
-			camera.fieldOfView = fovCube.position.z;
+		camera.fieldOfView = fovCube.position.z;
 	}
 }

@@ -24,7 +24,7 @@ public static class Common
 	}
 
 	/// The Monitor canvas: screen centre, with every screen and alert that Monitor switches.
-	public static Monitor MonitorCanvas()
+	public static void MonitorCanvas()
 	{
 		var canvas = new GameObject("Monitor", typeof(RectTransform));
 		canvas.transform.position = new Vector3(W / 2, H / 2, 0);
@@ -59,6 +59,7 @@ public static class Common
 
 		// The pause menu, and the win and lose menus whose GameOver types the heading.
 		Buttons(m.pauseMenu, H / 2, new Vector2(0, -90), ("Resume", 6), ("Restart", 7), ("Menu", 9), ("GiveUp", 10), ("Quit", 11));
+		LivesNeeded(W / 2 + 200, H / 2 + 90, m.pauseMenu);
 		GameOver win = Over(m.gameWinMenu, "Win");
 		win.timeTaken = global::Build.Label("TimeTaken", W / 2, H / 2 + 100, 500, 40, m.gameWinMenu);
 		win.timeBest = global::Build.Label("Stats", W / 2, H / 2 - 20, 500, 180, m.gameWinMenu);
@@ -69,6 +70,7 @@ public static class Common
 		Buttons(m.gameWinMenu, 80, Row, ("Next", 8));
 		Over(m.gameLooseMenu, "Lose");
 		Buttons(m.gameLooseMenu, 80, Row, ("Restart", 7), ("Menu", 104));
+		LivesNeeded(W / 2 - 275, 80, m.gameLooseMenu);
 
 		m.resumeText = global::Build.Label("ResumeCountdown", W / 2, H / 2, 200, 100, c);
 		m.image_loadingEffect = global::Build.Ui<Image>("LoadingBar", W / 2, 60, 300, 20, m.gameplayInterface);
@@ -82,7 +84,6 @@ public static class Common
 		// The doors start closed over the screen; Monitor.Start opens them.
 		m.leftFrame = global::Build.Ui<RawImage>("LeftDoor", W / 2, H / 2, W, H, c).transform;
 		m.rightFrame = global::Build.Ui<RawImage>("RightDoor", W / 2, H / 2, W, H, c).transform;
-		return m;
 	}
 
 	/// An alert panel with its heading and description texts (AkTextUpdater 101 and 102).
@@ -94,6 +95,9 @@ public static class Common
 		global::Build.Label(name + "Description", W / 2, H / 2 + 40, 500, 120, a).gameObject.AddComponent<AkTextUpdater>().number = 102;
 		return a;
 	}
+
+	/// The lives that Restart costs (AkTextUpdater 3), beside it.
+	static void LivesNeeded(float x, float y, Transform menu) => global::Build.Label("LivesNeeded", x, y, 200, 40, menu).gameObject.AddComponent<AkTextUpdater>().number = 3;
 
 	static readonly Vector2 Row = new Vector2(150, 0);
 

@@ -54,8 +54,8 @@ public static class LevelScene
 		ShooterGameCamera sc = gp.camerScriptObj = cam.GetComponent<ShooterGameCamera>();
 		sc.player = p.transform;
 		sc.fovCube = B.Obj("FovCube", new Vector3(0, 0, 60)).transform;
-		sc.pivotOffsetSitLeftSide = new Vector3(-1.2f, 1.6f, -3); sc.pivotOffsetShootLeftHand = new Vector3(0.6f, 2, -2.5f);
-		sc.pivotOffsetSitRightSide = new Vector3(1.2f, 1.6f, -3); sc.pivotOffsetShootRightHand = new Vector3(-0.6f, 2, -2.5f);
+		sc.pivotOffsetSitLeftSide = new Vector3(1.2f, 1.6f, -3); sc.pivotOffsetShootLeftHand = new Vector3(-0.6f, 2, -2.5f);
+		sc.pivotOffsetSitRightSide = new Vector3(-1.2f, 1.6f, -3); sc.pivotOffsetShootRightHand = new Vector3(0.6f, 2, -2.5f);
 		gp.SmoothLookAtScript = cam.GetComponent<SmoothLookAt>();
 		gp.playerTarget = Child("AimPoint", cam.transform, new Vector3(0, 0, 50));
 
@@ -78,9 +78,9 @@ public static class LevelScene
 
 		// The level's screen: doors, overlays, alert texts and the buttons.
 		gp.gui_Health = B.Gui("Health", 0, 0, 2, new Rect(20, H - 40, 200, 20));
-		gp.gui_bomb = B.Gui("GrenadeIcon", 0, 0, 2, new Rect(W / 2 - 50, H - 160, 100, 100), null, false);
-		gp.gui_Alert = B.Gui("Hint", 0, 0, 2, new Rect(0, 0, 10, 10), null, false);
-		gp.gui_indicator = B.Gui("GrenadeIndicator", 0, 0, 2, new Rect(0, 0, 10, 10), null, false);
+		gp.gui_bomb = B.Gui("GrenadeIcon", 0, 0, 2, new Rect(W / 2 - 50, H - 160, 100, 100), false);
+		gp.gui_Alert = B.Gui("Hint", 0, 0, 2, new Rect(0, 0, 10, 10), false);
+		gp.gui_indicator = B.Gui("GrenadeIndicator", 0, 0, 2, new Rect(0, 0, 10, 10), false);
 		gp.text_Alert = B.Obj("HintText", new Vector3(0.5f, 0.5f, 6), null, typeof(GUIText)).GetComponent<GUIText>();
 		gp.leftBtn = B.Gui("Left", 0, 0, 1, new Rect(20, 270, 90, 90));
 		gp.leftBtn.gameObject.AddComponent<LeftClick>();

@@ -11,14 +11,15 @@ public static class MenuScenes
 		GUITexture play = Build.Gui("Play", 0.5f, 0.5f, 1, new Rect(-110, -45, 220, 90));
 		play.gameObject.AddComponent<AudioSource>();
 		MainMenu main = play.gameObject.AddComponent<MainMenu>();
-		main.gui_topDoor = Build.Gui("TopDoor", 0, 1, 5, new Rect(0, Common.H / 2, Common.W, Common.H / 2), null, false);
-		main.gui_buttomDoor = Build.Gui("BottomDoor", 0, -1, 5, new Rect(0, 0, Common.W, Common.H / 2), null, false);
-		main.loadScreen = Build.Gui("LoadScreen", 0, 0, 4, new Rect(0, 0, Common.W, Common.H), null, false);
+		main.gui_topDoor = Build.Gui("TopDoor", 0, 1, 5, new Rect(0, Common.H / 2, Common.W, Common.H / 2), false);
+		main.gui_buttomDoor = Build.Gui("BottomDoor", 0, -1, 5, new Rect(0, 0, Common.W, Common.H / 2), false);
+		main.loadScreen = Build.Gui("LoadScreen", 0, 0, 4, new Rect(0, 0, Common.W, Common.H), false);
 
 		Transform canvas = Build.Panel("MenuCanvas", Common.W / 2, Common.H / 2, null);
 		Build.Button<ButtonResponder>("Start", Common.W / 2, 450, 220, 80, canvas).buttonNumber = 1;
 		Build.Button<ButtonResponder>("Help", Common.W / 2, 120, 220, 80, canvas).buttonNumber = 2;
 		Build.Button<ButtonResponderCS>("FreeLife", Common.W - 120, 120, 180, 80, canvas).buttonNumber = 7;
+		Build.Label("Lives", Common.W - 120, 200, 180, 40, canvas).gameObject.AddComponent<AkTextUpdater>().number = 4;
 
 		Build.Gui("Leaderboards", 0, 0, 1, new Rect(40, 40, 100, 100)).gameObject.AddComponent<GameCenterButton>();
 		Build.Obj("RateUs", Vector3.zero, null, typeof(RateUs));

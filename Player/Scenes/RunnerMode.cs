@@ -46,9 +46,9 @@ public static class RunnerMode
 			run.guiTexture_PauseAlert = Build.Gui("PauseAlert", 0, 0, 3, full);
 			run.guiTexture_blackBg = Build.Gui("BlackBg", 0, 0, 2, full);
 			run.guitexture_InappAlert = Build.Gui("InappAlert", 0, 0, 4, full);
-			run.guitexture_help = Build.Gui("Help", 0, 0, 4, full, null, false);
+			run.guitexture_help = Build.Gui("Help", 0, 0, 4, full, false);
 			run.guitexture_redAlert = Build.Gui("RedAlert", 0, 0, 1, full);
-			run.guiTexture_Loading = Build.Gui("Loading", 0, 0, 6, full, null, false);
+			run.guiTexture_Loading = Build.Gui("Loading", 0, 0, 6, full, false);
 			run.btn_Pause = Build.Gui("Pause", 1, 1, 1, new Rect(-100, -100, 80, 80));
 			run.btn_reStart = Build.Gui("Restart", 0.5f, 0.3f, 5, new Rect(-110, -40, 100, 80));
 			run.btn_Home = Build.Gui("Home", 0.5f, 0.3f, 5, new Rect(10, -40, 100, 80));
