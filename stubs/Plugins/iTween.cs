@@ -1,6 +1,6 @@
 // Stand-in for the iTween tweening plugin: each tween is an iTween component on the tweened object
 // that advances with Time.deltaTime and, at its end, sends `oncomplete` (with `oncompleteparams`) to
-// `oncompletetarget`, by default the tweened object. Keys are case-insensitive.
+// `oncompletetarget`, by default the tweened object. Hash lower-cases the keys.
 using System;
 using System.Collections;
 using System.Linq;
@@ -9,17 +9,16 @@ using UnityEngine.UI;
 
 public class iTween : MonoBehaviour
 {
-	public enum EaseType { easeInQuad, easeOutQuad, easeInOutQuad, easeInCubic, easeOutCubic, easeInOutCubic, easeInQuart, easeOutQuart, easeInOutQuart, easeInQuint, easeOutQuint, easeInOutQuint, easeInSine, easeOutSine, easeInOutSine, easeInExpo, easeOutExpo, easeInOutExpo, easeInCirc, easeOutCirc, easeInOutCirc, linear, spring, easeInBounce, easeOutBounce, easeInOutBounce, easeInBack, easeOutBack, easeInOutBack, easeInElastic, easeOutElastic, easeInOutElastic, punch }
+	public enum EaseType { easeOutQuad, easeInOutQuad, easeInSine, easeOutSine, easeInOutSine, easeOutExpo, linear, easeOutBounce, easeInBack, easeOutBack, easeInOutBack, easeOutElastic }
 
 	public bool isRunning;
 	public bool isPaused;
 	internal string type;
 	Hashtable args;
-	float duration, delay, elapsed;
+	float duration, elapsed;
 	EaseType ease = EaseType.easeOutExpo;
 	Vector3 from, to;
 	float fromAlpha, toAlpha;
-	Func<Vector3> read;
 	Action<Vector3> write;
 
 	public static Hashtable Hash(params object[] pairs)
@@ -28,18 +27,15 @@ public class iTween : MonoBehaviour
 		for (int i = 0; i + 1 < pairs.Length; i += 2) h[pairs[i].ToString().ToLowerInvariant()] = pairs[i + 1];
 		return h;
 	}
-	static Hashtable Lower(Hashtable h) { var l = new Hashtable(); foreach (DictionaryEntry e in h) l[e.Key.ToString().ToLowerInvariant()] = e.Value; return l; }
 	static float F(object o) => Convert.ToSingle(o);
 
 	static iTween Launch(GameObject target, Hashtable args, string type)
 	{
-		args = Lower(args);
 		foreach (iTween old in target.GetComponents<iTween>().Where(t => t.type == type)) old.Dispose();
 		var tw = target.AddComponent<iTween>();
 		tw.type = type;
 		tw.args = args;
-		tw.duration = args.ContainsKey("time") ? F(args["time"]) : args.ContainsKey("speed") ? 1 : 1;
-		tw.delay = args.ContainsKey("delay") ? F(args["delay"]) : 0;
+		tw.duration = args.ContainsKey("time") ? F(args["time"]) : 1;
 		if (args["easetype"] is EaseType e) tw.ease = e;
 		else if (args["easetype"] is string s) tw.ease = (EaseType)Enum.Parse(typeof(EaseType), s, true);
 		if (type == "shake") tw.ease = EaseType.linear;
@@ -50,21 +46,18 @@ public class iTween : MonoBehaviour
 	{
 		Vector3 v = current;
 		if (a[key] is Vector3 p) v = p;
-		else if (a[key] is Transform t) v = key == "position" ? t.position : key == "rotation" ? t.eulerAngles : t.localScale;
 		if (a.ContainsKey("x")) v.x = F(a["x"]);
 		if (a.ContainsKey("y")) v.y = F(a["y"]);
 		if (a.ContainsKey("z")) v.z = F(a["z"]);
 		return v;
 	}
-	static bool Local(Hashtable a) => a.ContainsKey("islocal") && (bool)a["islocal"];
 
 	public static void MoveTo(GameObject target, Hashtable args)
 	{
 		iTween tw = Launch(target, args, "move");
-		Transform t = target.transform; bool local = Local(tw.args);
-		tw.read = () => local ? t.localPosition : t.position;
-		tw.write = v => { if (local) t.localPosition = v; else t.position = v; };
-		tw.from = tw.read();
+		Transform t = target.transform;
+		tw.write = v => t.position = v;
+		tw.from = t.position;
 		tw.to = Target(tw.args, "position", tw.from);
 	}
 	public static void ScaleTo(GameObject target, Hashtable args)
@@ -78,11 +71,11 @@ public class iTween : MonoBehaviour
 	public static void RotateTo(GameObject target, Hashtable args)
 	{
 		iTween tw = Launch(target, args, "rotate");
-		Transform t = target.transform; bool local = Local(tw.args);
-		tw.from = local ? t.localEulerAngles : t.eulerAngles;
+		Transform t = target.transform;
+		tw.from = t.eulerAngles;
 		Vector3 to = Target(tw.args, "rotation", tw.from);
 		tw.to = new Vector3(tw.from.x + Mathf.DeltaAngle(tw.from.x, to.x), tw.from.y + Mathf.DeltaAngle(tw.from.y, to.y), tw.from.z + Mathf.DeltaAngle(tw.from.z, to.z));
-		tw.write = v => { if (local) t.localEulerAngles = v; else t.eulerAngles = v; };
+		tw.write = v => t.eulerAngles = v;
 	}
 	public static void RotateBy(GameObject target, Hashtable args)
 	{
@@ -98,7 +91,7 @@ public class iTween : MonoBehaviour
 		iTween tw = Launch(target, args, "rotate");
 		Transform t = target.transform;
 		object look = tw.args["looktarget"];
-		Vector3 point = look is Transform lt ? lt.position : look is Vector3 lv ? lv : t.position + t.forward;
+		Vector3 point = look is Vector3 lv ? lv : t.position + t.forward;
 		tw.from = t.eulerAngles;
 		Vector3 to = point == t.position ? tw.from : Quaternion.LookRotation(point - t.position).eulerAngles;
 		tw.to = new Vector3(tw.from.x + Mathf.DeltaAngle(tw.from.x, to.x), tw.from.y + Mathf.DeltaAngle(tw.from.y, to.y), tw.from.z + Mathf.DeltaAngle(tw.from.z, to.z));
@@ -142,7 +135,6 @@ public class iTween : MonoBehaviour
 	void Update()
 	{
 		if (!isRunning || isPaused) return;
-		if (delay > 0) { delay -= Time.deltaTime; return; }
 		elapsed += Time.deltaTime;
 		float p = duration <= 0 ? 1 : Mathf.Clamp01(elapsed / duration);
 		float e = Ease(ease, p);
@@ -170,23 +162,17 @@ public class iTween : MonoBehaviour
 		switch (t)
 		{
 			case EaseType.linear: return p;
-			case EaseType.easeInQuad: return p * p;
 			case EaseType.easeOutQuad: return -p * (p - 2);
 			case EaseType.easeInOutQuad: return p < 0.5f ? 2 * p * p : -1 + (4 - 2 * p) * p;
-			case EaseType.easeInCubic: return p * p * p;
-			case EaseType.easeOutCubic: { float q = p - 1; return q * q * q + 1; }
 			case EaseType.easeInSine: return 1 - Mathf.Cos(p * Mathf.PI / 2);
 			case EaseType.easeOutSine: return Mathf.Sin(p * Mathf.PI / 2);
 			case EaseType.easeInOutSine: return -0.5f * (Mathf.Cos(Mathf.PI * p) - 1);
 			case EaseType.easeOutExpo: return p >= 1 ? 1 : 1 - Mathf.Pow(2, -10 * p);
-			case EaseType.easeInExpo: return p <= 0 ? 0 : Mathf.Pow(2, 10 * (p - 1));
 			case EaseType.easeInBack: return p * p * ((s + 1) * p - s);
 			case EaseType.easeOutBack: { float q = p - 1; return q * q * ((s + 1) * q + s) + 1; }
 			case EaseType.easeInOutBack: { float s2 = s * 1.525f; float q = p * 2; if (q < 1) return 0.5f * q * q * ((s2 + 1) * q - s2); q -= 2; return 0.5f * (q * q * ((s2 + 1) * q + s2) + 2); }
 			case EaseType.easeOutBounce: return Bounce(p);
-			case EaseType.easeInBounce: return 1 - Bounce(1 - p);
 			case EaseType.easeOutElastic: return p <= 0 ? 0 : p >= 1 ? 1 : Mathf.Pow(2, -10 * p) * Mathf.Sin((p * 10 - 0.75f) * (2 * Mathf.PI / 3)) + 1;
-			case EaseType.easeInElastic: return p <= 0 ? 0 : p >= 1 ? 1 : -Mathf.Pow(2, 10 * p - 10) * Mathf.Sin((p * 10 - 10.75f) * (2 * Mathf.PI / 3));
 			default: return p < 0.5f ? 2 * p * p : -1 + (4 - 2 * p) * p;
 		}
 	}
