@@ -15,9 +15,8 @@ namespace UnionAssets.FLE
 	public class CEvent
 	{
 		public const string COMPLETE = "complete";
-		public string name;
 		public object data;
-		public CEvent(string name, object data) { this.name = name; this.data = data; }
+		public CEvent(object data) { this.data = data; }
 	}
 	public class EventDispatcherBase
 	{
@@ -29,7 +28,7 @@ namespace UnionAssets.FLE
 		{
 			if (!listeners.TryGetValue(name, out List<Delegate> list)) return;
 			foreach (Delegate d in list.ToList())
-				if (d is Action a) a(); else ((Action<CEvent>)d)(new CEvent(name, data));
+				if (d is Action a) a(); else ((Action<CEvent>)d)(new CEvent(data));
 		}
 	}
 }
@@ -116,9 +115,9 @@ public class MobileNativeRateUs : EventDispatcherBase
 	/// The dialog on screen, which the host answers.
 	public static MobileNativeRateUs Shown;
 	readonly string title, message;
-	string appleId, androidUrl;
+	string androidUrl;
 	public MobileNativeRateUs(string title, string message) { this.title = title; this.message = message; }
-	public void SetAppleId(string id) => appleId = id;
+	public void SetAppleId(string id) { }
 	public void SetAndroidAppUrl(string url) => androidUrl = url;
 	public void Start() { Shown = this; Host.Record("rate dialog \"" + title + "\" \"" + message + "\" " + androidUrl); }
 	/// The player's answer to the dialog on screen.
