@@ -89,6 +89,7 @@ public class UM_InAppPurchaseManager : EventDispatcherBase
 {
 	public static UM_InAppPurchaseManager instance = new UM_InAppPurchaseManager();
 	bool nextSucceeds;
+	static UM_InAppPurchaseManager() => Host.Resetting += () => instance.nextSucceeds = false;
 	/// For tests only: the next purchase is paid.
 	public static void SucceedNextPurchaseForTest() => instance.nextSucceeds = true;
 	public void Init() => dispatch("on_billing_connect_finished", new UM_BillingConnectionResult { isSuccess = true });
