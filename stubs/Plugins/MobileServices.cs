@@ -1,7 +1,8 @@
 // Stand-in for the mobile-services plugin (ads, game services, billing, sharing, rate dialog) and its
 // event base: services that can't be had here. Ads, scores, leaderboard UI, shares and dialogs are
 // recorded in Host.Events; sign-in is a plain local player; billing answers every purchase unpaid,
-// unless a test's own call makes the next one succeed; the rate dialog is answered through the host.
+// unless a test's own call makes the next one succeed; the rate dialog stays on screen until the
+// player answers it with one of its three buttons (rate, remind, decline).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -113,7 +114,7 @@ public static class UM_ShareUtility
 public enum MNDialogResult { RATED, REMIND, DECLINED }
 public class MobileNativeRateUs : EventDispatcherBase
 {
-	/// The dialog on screen, which the host answers.
+	/// The dialog on screen, until the player answers it with one of its three buttons.
 	public static MobileNativeRateUs Shown;
 	readonly string title, message;
 	string androidUrl;
@@ -121,6 +122,6 @@ public class MobileNativeRateUs : EventDispatcherBase
 	public void SetAppleId(string id) { }
 	public void SetAndroidAppUrl(string url) => androidUrl = url;
 	public void Start() { Shown = this; Host.Record("rate dialog \"" + title + "\" \"" + message + "\" " + androidUrl); }
-	/// The player's answer to the dialog on screen.
+	/// The player's tap on one of the dialog's three buttons: rate, remind or decline.
 	public static void Answer(MNDialogResult result) { MobileNativeRateUs d = Shown; Shown = null; d?.dispatch(CEvent.COMPLETE, result); }
 }
