@@ -1,7 +1,8 @@
 // Stand-in for the mobile-services plugin (ads, game services, billing, sharing, rate dialog) and its
 // event base: services that can't be had here. Ads, scores, leaderboard UI, shares and dialogs are
 // recorded in Host.Events; sign-in is a plain local player; billing answers every purchase unpaid,
-// unless a test's own call makes the next one succeed; the rate dialog is answered through the host.
+// unless a test's own call makes the next one succeed; the rate dialog stays on screen until the
+// player answers it with one of its three buttons (rate, remind, decline).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -15,9 +16,8 @@ namespace UnionAssets.FLE
 	public class CEvent
 	{
 		public const string COMPLETE = "complete";
-		public string name;
 		public object data;
-		public CEvent(string name, object data) { this.name = name; this.data = data; }
+		public CEvent(object data) { this.data = data; }
 	}
 	public class EventDispatcherBase
 	{
@@ -29,7 +29,7 @@ namespace UnionAssets.FLE
 		{
 			if (!listeners.TryGetValue(name, out List<Delegate> list)) return;
 			foreach (Delegate d in list.ToList())
-				if (d is Action a) a(); else ((Action<CEvent>)d)(new CEvent(name, data));
+				if (d is Action a) a(); else ((Action<CEvent>)d)(new CEvent(data));
 		}
 	}
 }
@@ -90,6 +90,7 @@ public class UM_InAppPurchaseManager : EventDispatcherBase
 {
 	public static UM_InAppPurchaseManager instance = new UM_InAppPurchaseManager();
 	bool nextSucceeds;
+	static UM_InAppPurchaseManager() => Host.Resetting += () => instance.nextSucceeds = false;
 	/// For tests only: the next purchase is paid.
 	public static void SucceedNextPurchaseForTest() => instance.nextSucceeds = true;
 	public void Init() => dispatch("on_billing_connect_finished", new UM_BillingConnectionResult { isSuccess = true });
@@ -113,14 +114,14 @@ public static class UM_ShareUtility
 public enum MNDialogResult { RATED, REMIND, DECLINED }
 public class MobileNativeRateUs : EventDispatcherBase
 {
-	/// The dialog on screen, which the host answers.
+	/// The dialog on screen, until the player answers it with one of its three buttons.
 	public static MobileNativeRateUs Shown;
 	readonly string title, message;
-	string appleId, androidUrl;
+	string androidUrl;
 	public MobileNativeRateUs(string title, string message) { this.title = title; this.message = message; }
-	public void SetAppleId(string id) => appleId = id;
+	public void SetAppleId(string id) { }
 	public void SetAndroidAppUrl(string url) => androidUrl = url;
 	public void Start() { Shown = this; Host.Record("rate dialog \"" + title + "\" \"" + message + "\" " + androidUrl); }
-	/// The player's answer to the dialog on screen.
+	/// The player's tap on one of the dialog's three buttons: rate, remind or decline.
 	public static void Answer(MNDialogResult result) { MobileNativeRateUs d = Shown; Shown = null; d?.dispatch(CEvent.COMPLETE, result); }
 }
