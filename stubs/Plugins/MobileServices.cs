@@ -116,6 +116,7 @@ public class MobileNativeRateUs : EventDispatcherBase
 {
 	/// The dialog on screen, until the player answers it with one of its three buttons.
 	public static MobileNativeRateUs Shown;
+	static MobileNativeRateUs() => Host.Resetting += () => Shown = null;
 	readonly string title, message;
 	string androidUrl;
 	public MobileNativeRateUs(string title, string message) { this.title = title; this.message = message; }
