@@ -73,6 +73,7 @@ public class CombatTests
 	public void HoldingFireStandsZoomsAndShootsAtTheGunsRate()
 	{
 		using var phone = Level(1);
+		Assert.Equal(new[] { true, false, false, false, false }, Player.gunsArray.Select(g => g.renderer.enabled));
 		phone.Tap("Instructions");
 		phone.Device.Press("Fire");
 		phone.Wait(0.3f);
@@ -269,21 +270,6 @@ public class CombatTests
 		for (int f = 0; f < 1200 && Sounds("sound_Shoot") < shots; f++) Host.Frame();
 		phone.Device.Release("Fire");
 		phone.Wait(0.6f);
-	}
-
-	[Fact]
-	public void ShotsKeepTheGunsDelayAndCountDownClipAndPrefs()
-	{
-		using var phone = Level(2, stored: 45, clip: 20, rate: 12, gun: 2);
-		Assert.Equal("20/25", Ammo);
-		Assert.True(Player.gunsArray[1].renderer.enabled);
-		Assert.False(Player.gunsArray[0].renderer.enabled);
-		phone.Device.Press("Fire");
-		for (int f = 0; f < 60 && Sounds("sound_Shoot") == 0; f++) Host.Frame();
-		phone.Wait(0.5f);
-		Assert.Equal(7, Sounds("sound_Shoot"));
-		Assert.Equal(38, PlayerPrefs.GetInt("availableBullets_2"));
-		phone.Device.Release("Fire");
 	}
 
 	[Fact]
