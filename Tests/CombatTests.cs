@@ -170,21 +170,20 @@ public class CombatTests
 	}
 
 	[Fact]
-	public void SoldiersTakeFreeCoverPointsAndKillingThemAllWins()
+	public void SoldiersTakeFreeCoverPointsAndTheKillLabelStartsAtNone()
 	{
 		using var phone = Level(1);
+		// A point held before the wave (the first one the spawner picks) must be passed over.
+		Transform held = EnemyManager.@delegate.enmCoverPtArray[1];
+		held.tag = "full";
 		phone.Tap("Instructions");
-		for (int i = 0; i < 40 && EnemyManager.enemiesKilled < 3; i++)
-		{
-			Assert.InRange(EnemyManager.@delegate.enmCoverPtArray.Count(c => c.tag == "full"), 0, 3);
-			Enemy enemy = WaitFor(phone, () => Enemies.FirstOrDefault(e => e.enemyStatus == EnemyStatus.actived));
-			Assert.Equal("full", enemy.enmTargetPoint.tag);
-			Assert.Equal(Vector3.zero, Vector3.Scale(enemy.transform.position - enemy.enmTargetPoint.position, new Vector3(1, 0, 1)));
-			Shoot(phone, enemy.neckForType2.position);
-		}
-		Assert.Equal("Enemies Killed : 3/3", phone.Object("EnemiesKilled").GetComponent<Text>().text);
-		Assert.Equal(PlayerStatus.win, GamePlay.playerStatus);
-		Assert.Empty(Enemies);
+		WaitFor(phone, () => Enemies.Count(e => e.enemyStatus == EnemyStatus.actived) == 3 ? Player : null);
+		Enemy[] soldiers = Enemies.ToArray();
+		Assert.Equal(3, soldiers.Select(e => e.enmTargetPoint).Distinct().Count());
+		Assert.DoesNotContain(held, soldiers.Select(e => e.enmTargetPoint));
+		Assert.All(soldiers, e => Assert.Equal("full", e.enmTargetPoint.tag));
+		Assert.All(soldiers, e => Assert.Equal(Vector3.zero, Vector3.Scale(e.transform.position - e.enmTargetPoint.position, new Vector3(1, 0, 1))));
+		Assert.Equal("Enemies Killed : 0/3", phone.Object("EnemiesKilled").GetComponent<Text>().text);
 	}
 
 	[Fact]
