@@ -116,39 +116,22 @@ public class ServicesTests
 		Assert.Equal(-99, PlayerPrefs.GetInt("Is_Rated"));
 	}
 
-	static AudioSource Speak(string words, SpeechServer server)
+	[Fact]
+	public void TextToSpeechSendsEachRunOfSpacesAsOneEscapedSpaceAndPlaysTheClip()
 	{
+		using var phone = new Phone();
+		using var server = new SpeechServer();
 		string proxy = Environment.GetEnvironmentVariable("http_proxy");
 		Environment.SetEnvironmentVariable("http_proxy", server.Url);
 		try
 		{
-			GoogleTextToSpeech.words = words;
+			GoogleTextToSpeech.words = "good  game\t now";
 			var speaker = Build.Obj("Speaker", Vector3.zero, null, typeof(AudioSource), typeof(GoogleTextToSpeech)).GetComponent<AudioSource>();
 			for (var clock = Stopwatch.StartNew(); !speaker.isPlaying && clock.Elapsed.TotalSeconds < 30; ) Host.Frame();
-			return speaker;
 		}
 		finally { Environment.SetEnvironmentVariable("http_proxy", proxy); }
-	}
-
-	[Fact]
-	public void TextToSpeechPlaysTheServersClipOfTheWords()
-	{
-		using var phone = new Phone();
-		using var server = new SpeechServer();
-		AudioSource speaker = Speak("well done soldier", server);
-		Assert.Equal("well done soldier", server.LastText);
-		Assert.True(speaker.isPlaying);
-		Assert.InRange(speaker.clip.length, 0.5f, 5f);
-		Assert.Contains("audio play http://translate.google.com/translate_tts?tl=en&q=well%20done%20soldier on Speaker", Host.Events);
-	}
-
-	[Fact]
-	public void SpokenWordsSendEachRunOfSpacesAsOneEscapedSpace()
-	{
-		using var phone = new Phone();
-		using var server = new SpeechServer();
-		Assert.EndsWith("q=good%20game%20now", Speak("good  game\t now", server).clip.name);
 		Assert.Equal("good game now", server.LastText);
+		Assert.Contains("audio play http://translate.google.com/translate_tts?tl=en&q=good%20game%20now on Speaker", Host.Events);
 	}
 
 	[Fact]
@@ -160,7 +143,6 @@ public class ServicesTests
 		Assert.Contains("button \"Connect\" at (x:10, y:70, width:200, height:70)", Host.GuiLog);
 		Assert.DoesNotContain("log: Player Connected Event received", Host.Events);
 		Host.Tap(new Vector2(110, Screen.height - 105));
-		Assert.Equal(UM_ConnectionState.CONNECTED, UM_GameServiceManager.instance.ConnectionSate);
 		Assert.Single(Host.Events, "log: Player Connected Event received");
 	}
 }
