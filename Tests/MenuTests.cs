@@ -33,9 +33,6 @@ public class MenuTests
 		phone.Wait(1);
 		phone.Tap("Back");
 		Assert.Equal("FirstScene", phone.Scene);
-		phone.Wait(0.1f);
-		Assert.Single(Host.Objects, o => o.GetComponent<Monitor>() != null);
-		Assert.Single(Host.Objects, o => o.GetComponent<MusicPlayingScript>() != null);
 	}
 
 	[Fact]

@@ -22,6 +22,7 @@ public class ShopTests
 		Assert.Equal(new[] { "100", "/", "/", "/", "/" }, Enumerable.Range(1, 5).Select(i => Text("Ammo" + i)));
 		Assert.Equal("0", Text("Balance"));
 		Assert.Equal("Not enough money", Text("Offer"));
+		Assert.False(phone.Shown("Buy"));
 		Assert.InRange(Spin(phone), 6, 8);
 
 		phone.Tap("Gun2");
@@ -101,13 +102,10 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void ShortOfCashNeitherBulletsNorGunsAreSold()
+	public void ShortOfCashNoGunIsSold()
 	{
 		using var phone = new Phone("GunSelection");
 		PlayerPrefs.SetInt("availableBalance", 99);
-		phone.Tap("Gun1");
-		Assert.Equal("Not enough money", Text("Offer"));
-		Assert.False(phone.Shown("Buy"));
 		phone.Tap("Gun2");
 		phone.Tap("Buy");
 		Assert.True(phone.Shown("CashShortAlert"));
