@@ -7,18 +7,12 @@ using Xunit;
 
 public class CombatTests
 {
-	/// A level played with the gun as the shop leaves it in the prefs: damage 1, reload 2 s; the
-	/// random numbers start afresh with the level, so its waves come the same way each run.
-	static Phone Level(int n, int stored = 100, int clip = 30, int rate = 6, int gun = 1)
+	/// A level played with the gun as the shop leaves it in the prefs; the random numbers start
+	/// afresh with the level, so its waves come the same way each run.
+	static Phone Level(int n, int stored = 100)
 	{
 		var phone = new Phone();
-		PlayerPrefs.SetInt("selectedGun", gun);
-		PlayerPrefs.SetInt("availableBullets_" + gun, stored);
-		PlayerPrefs.SetInt("clipSize_" + gun, clip);
-		PlayerPrefs.SetInt("fireRate_" + gun, rate);
-		PlayerPrefs.SetInt("clipPrize_" + gun, 15);
-		PlayerPrefs.SetFloat("damage_" + gun, 1);
-		PlayerPrefs.SetFloat("reloadDur_" + gun, 2);
+		Phone.Gun(stored);
 		UnityEngine.Random.InitState(n);
 		Host.LoadScene("level_" + n);
 		phone.Wait(1);

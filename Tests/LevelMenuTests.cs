@@ -10,10 +10,9 @@ public class LevelMenuTests
 	static Phone Play(int bullets = 100, int cash = 0, int lives = 3)
 	{
 		var phone = new Phone();
-		foreach (var (key, v) in new[] { ("selectedGun", 1), ("selectedLevel", 1), ("availableBullets_1", bullets), ("clipSize_1", 30), ("fireRate_1", 6), ("clipPrize_1", 15), ("availableBalance", cash), ("remainingLives", lives) })
+		Phone.Gun(bullets);
+		foreach (var (key, v) in new[] { ("selectedLevel", 1), ("availableBalance", cash), ("remainingLives", lives) })
 			PlayerPrefs.SetInt(key, v);
-		PlayerPrefs.SetFloat("damage_1", 1);
-		PlayerPrefs.SetFloat("reloadDur_1", 2);
 		phone.Tap("Play");
 		phone.Wait(1);
 		phone.Tap("Instructions");

@@ -1,5 +1,5 @@
 // Test helper: a fresh start of the game on the phone, with its prefs in a temp file, and the
-// device that taps named objects as a user would.
+// device that taps named objects as a user would; the gun the shop leaves in the prefs.
 using System;
 using System.IO;
 using System.Linq;
@@ -26,6 +26,16 @@ public class Phone : IDisposable
 		Device = new Device(Screen);
 		if (scene == "FirstScene") Game.Launch();
 		else { Host.LoadScene(scene); Host.Frame(); }
+	}
+
+	/// The gun as the shop leaves it in the prefs: gun 1 with the given bullets, a clip of 30 at 6
+	/// shots a second, 15 a clip, damage 1, reload 2 s.
+	public static void Gun(int bullets)
+	{
+		foreach (var (key, v) in new[] { ("selectedGun", 1), ("availableBullets_1", bullets), ("clipSize_1", 30), ("fireRate_1", 6), ("clipPrize_1", 15) })
+			PlayerPrefs.SetInt(key, v);
+		PlayerPrefs.SetFloat("damage_1", 1);
+		PlayerPrefs.SetFloat("reloadDur_1", 2);
 	}
 
 	public void Tap(string name) { Assert.NotNull(Device.Find(name)); Device.Tap(name); }
