@@ -21,6 +21,7 @@ public class CombatTests
 	static GamePlay Player => GamePlay.@delegate;
 	static ShooterGameCamera Cam => Player.camerScriptObj;
 	static string Ammo => Monitor.delegateObject.text_bulletInfo.text;
+	static string KillLabel => Host.Objects.First(o => o.name == "EnemiesKilled").GetComponent<Text>().text;
 	static IEnumerable<Enemy> Enemies => Host.Objects.Where(o => o.transform.parent == null).Select(o => o.GetComponent<Enemy>()).Where(e => e != null);
 	static IEnumerable<string> Labels => Host.Objects.Where(o => o.name == "Score" && o.transform.parent.name == "ScoreLabel(Clone)").Select(o => o.GetComponent<Text>().text);
 	static int Sounds(string clip) => Host.Events.Count(e => e == "audio one-shot " + clip + " on Player");
@@ -110,7 +111,7 @@ public class CombatTests
 		Assert.Contains("Head shot", Labels);
 		Assert.Equal(1, Sounds("sound_headShot"));
 		Assert.Contains(Host.Objects, o => o.name == "SoldierRagdoll(Clone)");
-		Assert.Equal("Enemies Killed : 1/3", phone.Object("EnemiesKilled").GetComponent<Text>().text);
+		Assert.Equal("Enemies Killed : 1/3", KillLabel);
 	}
 
 	[Fact]
@@ -177,7 +178,7 @@ public class CombatTests
 		Assert.DoesNotContain(held, soldiers.Select(e => e.enmTargetPoint));
 		Assert.All(soldiers, e => Assert.Equal("full", e.enmTargetPoint.tag));
 		Assert.All(soldiers, e => Assert.Equal(Vector3.zero, Vector3.Scale(e.transform.position - e.enmTargetPoint.position, new Vector3(1, 0, 1))));
-		Assert.Equal("Enemies Killed : 0/3", phone.Object("EnemiesKilled").GetComponent<Text>().text);
+		Assert.Equal("Enemies Killed : 0/3", KillLabel);
 	}
 
 	[Fact]
@@ -389,7 +390,7 @@ public class CombatTests
 		EnemyManager.@delegate.CountEnemiesKilled(1);
 		phone.Wait(0.1f);
 		Assert.Equal(PlayerStatus.win, GamePlay.playerStatus);
-		Assert.Equal("Enemies Killed : 4/4", phone.Object("EnemiesKilled").GetComponent<Text>().text);
+		Assert.Equal("Enemies Killed : 4/4", KillLabel);
 		phone.Wait(2.5f);
 		Assert.Equal(40, Camera.main.fieldOfView, 1);
 	}
