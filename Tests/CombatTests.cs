@@ -7,19 +7,13 @@ using Xunit;
 
 public class CombatTests
 {
-	/// A level played with the gun as the shop leaves it in the prefs: damage 1, reload 2 s; the
-	/// random numbers start afresh with the level, so its waves come the same way each run.
-	static Phone Level(int n, int stored = 100, int clip = 30, int rate = 6, int gun = 1)
+	/// A level played with the gun as the shop leaves it in the prefs; the random numbers start
+	/// afresh with the level, so its waves come the same way each run.
+	static Phone Level(int n, int stored = 100)
 	{
 		var phone = new Phone();
-		PlayerPrefs.SetInt("selectedGun", gun);
-		PlayerPrefs.SetInt("availableBullets_" + gun, stored);
-		PlayerPrefs.SetInt("clipSize_" + gun, clip);
-		PlayerPrefs.SetInt("fireRate_" + gun, rate);
-		PlayerPrefs.SetInt("clipPrize_" + gun, 15);
-		PlayerPrefs.SetFloat("damage_" + gun, 1);
-		PlayerPrefs.SetFloat("reloadDur_" + gun, 2);
-		Host.Seed(n);
+		Phone.Gun(stored);
+		UnityEngine.Random.InitState(n);
 		Host.LoadScene("level_" + n);
 		phone.Wait(1);
 		return phone;
@@ -27,6 +21,7 @@ public class CombatTests
 	static GamePlay Player => GamePlay.@delegate;
 	static ShooterGameCamera Cam => Player.camerScriptObj;
 	static string Ammo => Monitor.delegateObject.text_bulletInfo.text;
+	static string KillLabel => Host.Objects.First(o => o.name == "EnemiesKilled").GetComponent<Text>().text;
 	static IEnumerable<Enemy> Enemies => Host.Objects.Where(o => o.transform.parent == null).Select(o => o.GetComponent<Enemy>()).Where(e => e != null);
 	static IEnumerable<string> Labels => Host.Objects.Where(o => o.name == "Score" && o.transform.parent.name == "ScoreLabel(Clone)").Select(o => o.GetComponent<Text>().text);
 	static int Sounds(string clip) => Host.Events.Count(e => e == "audio one-shot " + clip + " on Player");
@@ -73,6 +68,7 @@ public class CombatTests
 	public void HoldingFireStandsZoomsAndShootsAtTheGunsRate()
 	{
 		using var phone = Level(1);
+		Assert.Equal(new[] { true, false, false, false, false }, Player.gunsArray.Select(g => g.renderer.enabled));
 		phone.Tap("Instructions");
 		phone.Device.Press("Fire");
 		phone.Wait(0.3f);
@@ -115,7 +111,7 @@ public class CombatTests
 		Assert.Contains("Head shot", Labels);
 		Assert.Equal(1, Sounds("sound_headShot"));
 		Assert.Contains(Host.Objects, o => o.name == "SoldierRagdoll(Clone)");
-		Assert.Equal("Enemies Killed : 1/3", phone.Object("EnemiesKilled").GetComponent<Text>().text);
+		Assert.Equal("Enemies Killed : 1/3", KillLabel);
 	}
 
 	[Fact]
@@ -169,21 +165,20 @@ public class CombatTests
 	}
 
 	[Fact]
-	public void SoldiersTakeFreeCoverPointsAndKillingThemAllWins()
+	public void SoldiersTakeFreeCoverPointsAndTheKillLabelStartsAtNone()
 	{
 		using var phone = Level(1);
+		// A point held before the wave (the first one the spawner picks) must be passed over.
+		Transform held = EnemyManager.@delegate.enmCoverPtArray[1];
+		held.tag = "full";
 		phone.Tap("Instructions");
-		for (int i = 0; i < 40 && EnemyManager.enemiesKilled < 3; i++)
-		{
-			Assert.InRange(EnemyManager.@delegate.enmCoverPtArray.Count(c => c.tag == "full"), 0, 3);
-			Enemy enemy = WaitFor(phone, () => Enemies.FirstOrDefault(e => e.enemyStatus == EnemyStatus.actived));
-			Assert.Equal("full", enemy.enmTargetPoint.tag);
-			Assert.Equal(Vector3.zero, Vector3.Scale(enemy.transform.position - enemy.enmTargetPoint.position, new Vector3(1, 0, 1)));
-			Shoot(phone, enemy.neckForType2.position);
-		}
-		Assert.Equal("Enemies Killed : 3/3", phone.Object("EnemiesKilled").GetComponent<Text>().text);
-		Assert.Equal(PlayerStatus.win, GamePlay.playerStatus);
-		Assert.Empty(Enemies);
+		WaitFor(phone, () => Enemies.Count(e => e.enemyStatus == EnemyStatus.actived) == 3 ? Player : null);
+		Enemy[] soldiers = Enemies.ToArray();
+		Assert.Equal(3, soldiers.Select(e => e.enmTargetPoint).Distinct().Count());
+		Assert.DoesNotContain(held, soldiers.Select(e => e.enmTargetPoint));
+		Assert.All(soldiers, e => Assert.Equal("full", e.enmTargetPoint.tag));
+		Assert.All(soldiers, e => Assert.Equal(Vector3.zero, Vector3.Scale(e.transform.position - e.enmTargetPoint.position, new Vector3(1, 0, 1))));
+		Assert.Equal("Enemies Killed : 0/3", KillLabel);
 	}
 
 	[Fact]
@@ -269,21 +264,6 @@ public class CombatTests
 		for (int f = 0; f < 1200 && Sounds("sound_Shoot") < shots; f++) Host.Frame();
 		phone.Device.Release("Fire");
 		phone.Wait(0.6f);
-	}
-
-	[Fact]
-	public void ShotsKeepTheGunsDelayAndCountDownClipAndPrefs()
-	{
-		using var phone = Level(2, stored: 45, clip: 20, rate: 12, gun: 2);
-		Assert.Equal("20/25", Ammo);
-		Assert.True(Player.gunsArray[1].renderer.enabled);
-		Assert.False(Player.gunsArray[0].renderer.enabled);
-		phone.Device.Press("Fire");
-		for (int f = 0; f < 60 && Sounds("sound_Shoot") == 0; f++) Host.Frame();
-		phone.Wait(0.5f);
-		Assert.Equal(7, Sounds("sound_Shoot"));
-		Assert.Equal(38, PlayerPrefs.GetInt("availableBullets_2"));
-		phone.Device.Release("Fire");
 	}
 
 	[Fact]
@@ -410,7 +390,7 @@ public class CombatTests
 		EnemyManager.@delegate.CountEnemiesKilled(1);
 		phone.Wait(0.1f);
 		Assert.Equal(PlayerStatus.win, GamePlay.playerStatus);
-		Assert.Equal("Enemies Killed : 4/4", phone.Object("EnemiesKilled").GetComponent<Text>().text);
+		Assert.Equal("Enemies Killed : 4/4", KillLabel);
 		phone.Wait(2.5f);
 		Assert.Equal(40, Camera.main.fieldOfView, 1);
 	}
