@@ -107,10 +107,10 @@ public class ServicesTests
 		var asked = new System.Collections.Generic.List<int>();
 		for (int launch = 2; launch <= 16; launch++)
 		{
-			new Phone(prefs: first.Prefs);
-			if (MobileNativeRateUs.Shown == null) continue;
+			var phone = new Phone(prefs: first.Prefs);
+			if (!phone.Show().Contains("dialog buttons Rate, Remind, Decline")) continue;
 			asked.Add(launch);
-			MobileNativeRateUs.Answer(launch == 5 ? MNDialogResult.REMIND : MNDialogResult.RATED);
+			phone.Device.Tap(launch == 5 ? "Remind" : "Rate");
 		}
 		Assert.Equal(new[] { 5, 10 }, asked);
 		Assert.Equal(-99, PlayerPrefs.GetInt("Is_Rated"));
