@@ -115,6 +115,8 @@ public class LevelMenuTests
 		GamePlay.playerStatus = PlayerStatus.finishedEnm;
 		phone.Wait(3.1f);
 		Assert.True(GamePlay.@delegate.gui_blackBg.enabled);
+		// A health alert blinking under 20% lies below the shade: one tap is enough.
+		GamePlay.@delegate.gui_healthAlert.enabled = true;
 		phone.Tap("NextLevel");
 		phone.Wait(0.25f);
 		Assert.InRange(phone.Object("TopDoor").transform.position.y, 0.3f, 0.7f);
