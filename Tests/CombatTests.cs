@@ -132,6 +132,7 @@ public class CombatTests
 		phone.Wait(1.2f);
 		Assert.Equal("30/68", Ammo);
 		Assert.Equal(0, bar.fillAmount);
+		Assert.Equal(Cam.pivotOffsetSitLeftSide, Cam.pivotOffset);
 		phone.Device.Press("Fire");
 		phone.Wait(6);
 		Assert.Equal(PlayerStatus.gunLoading, GamePlay.playerStatus);
