@@ -49,6 +49,14 @@ public class RunnerTests
 		Assert.Equal(Status.running, GamePlayMadGun.gameStatus);
 		Assert.Equal(EnemyStatus.actived, first.enemyStatus);
 
+		run.ShootBullet();
+		Assert.Contains(Host.Objects, o => o.name == "Bullet(Clone)" && o.rigidbody.velocity.z > 100);
+		run.PopUpLabelFrom(first.transform);
+		string screen = phone.Show();
+		Assert.Contains("text Score: Score : 50", screen);
+		Assert.Contains("text Label(Clone): +50", screen);
+		phone.Wait(1);
+
 		run.ButtonPressed(Button1.btnPaused);
 		phone.Wait(1);
 		Assert.Contains("text Label(Clone): Game  /  / Paused!!!", phone.Show());
@@ -57,13 +65,9 @@ public class RunnerTests
 		phone.Wait(1);
 		Assert.Equal(1, Time.timeScale);
 		Assert.DoesNotContain("Paused", phone.Show());
-
-		run.ShootBullet();
-		Assert.Contains(Host.Objects, o => o.name == "Bullet(Clone)" && o.rigidbody.velocity.z > 100);
+		// The label the pause hid in the middle of its fade comes back whole for the next kill.
 		run.PopUpLabelFrom(first.transform);
-		string screen = phone.Show();
-		Assert.Contains("text Score: Score : 50", screen);
-		Assert.Contains("text Label(Clone): +50", screen);
+		Assert.All(run.popUpLabels.Where(l => l.iTag == 1), l => Assert.True(l.opacity > 200));
 		phone.Wait(2.5f);
 		Assert.DoesNotContain("+50", phone.Show());
 
