@@ -228,9 +228,7 @@ namespace UnityEngine
 			Time.Advance();
 			Input.BeginFrame();
 			MouseEvents.Process();
-			// Every script enabled by now starts before any Update of the frame, as in Unity.
-			foreach (MonoBehaviour b in behaviours.ToList())
-				if (!b.destroyed && b.enabled && b.awoken && !b.started && b.gameObject.activeInHierarchy) { b.started = true; Call(b, "Start"); }
+			StartAll();
 			foreach (MonoBehaviour b in behaviours.ToList())
 				if (b.started && !b.destroyed && b.enabled && b.gameObject.activeInHierarchy) Call(b, "Update");
 			RunCoroutines(false);
@@ -248,6 +246,12 @@ namespace UnityEngine
 			Input.EndFrame();
 			if (pendingLevel != null) LoadNow();
 		}
+		// Every script enabled by now starts before any Update of the frame, as in Unity.
+		static void StartAll()
+		{
+			foreach (MonoBehaviour b in behaviours.ToList())
+				if (!b.destroyed && b.enabled && b.awoken && !b.started && b.gameObject.activeInHierarchy) { b.started = true; Call(b, "Start"); }
+		}
 		internal static void LoadNow()
 		{
 			string level = pendingLevel; pendingLevel = null;
@@ -257,9 +261,13 @@ namespace UnityEngine
 			Application.loadedLevel = sceneOrder.IndexOf(level);
 			Time.timeSinceLevelLoad = 0;
 			Host.Print("-- scene " + level + " loaded");
+			int n = destroys.Count;
 			BeginBuild();
 			try { if (scenes.TryGetValue(level, out Action build)) build(); }
 			finally { EndBuild(); }
+			// What destroyed itself in its Awake is gone, and the scene has started, before anything draws or is touched.
+			foreach (var d in destroys.Skip(n).Where(d => d.at <= Time.time).ToList()) { destroys.Remove(d); DestroyNow(d.obj); }
+			StartAll();
 		}
 	}
 }
