@@ -124,7 +124,7 @@ namespace UnityEngine
 				string m = touching.Contains((t, o)) ? "OnTriggerStay" : "OnTriggerEnter";
 				Tell(t, o, m);
 			}
-			foreach (var (t, o) in touching.Where(p => !now.Contains(p)).ToList()) if (t != null && o != null) Tell(t, o, "OnTriggerExit");
+			foreach (var (t, o) in touching.Where(p => !now.Contains(p)).ToList()) if (live.Contains(t) && live.Contains(o)) Tell(t, o, "OnTriggerExit");
 			touching = now;
 		}
 		static void Tell(Collider t, Collider o, string m)
