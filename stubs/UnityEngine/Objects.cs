@@ -254,14 +254,11 @@ namespace UnityEngine
 
 	public class YieldInstruction { }
 	public class WaitForSeconds : YieldInstruction { internal float seconds; public WaitForSeconds(float s) { seconds = s; } }
-	public class WaitForEndOfFrame : YieldInstruction { }
 
 	public sealed class Coroutine : YieldInstruction
 	{
-		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
+		internal IEnumerator routine;
 		internal MonoBehaviour owner;
-		internal string method;
-		internal bool done;
 		internal object waitFor;
 		internal float resumeAt;
 	}
@@ -270,7 +267,7 @@ namespace UnityEngine
 	{
 		internal bool awoken, started;
 
-		public Coroutine StartCoroutine(IEnumerator routine) => World.StartCoroutine(this, routine, null);
+		public Coroutine StartCoroutine(IEnumerator routine) => World.StartCoroutine(this, routine);
 		public static void print(object message) => Debug.Log(message);
 	}
 }

@@ -51,7 +51,7 @@ namespace UnityEngine
 			object r;
 			try { r = m.Invoke(b, args); }
 			catch (TargetInvocationException e) { Debug.LogException(e.InnerException); return true; }
-			if (r is IEnumerator e2) StartCoroutine(b, e2, name);
+			if (r is IEnumerator e2) StartCoroutine(b, e2);
 			return true;
 		}
 		static object DefaultOf(Type t) => t.IsValueType ? Activator.CreateInstance(t) : null;
@@ -96,50 +96,38 @@ namespace UnityEngine
 		}
 
 		// ---- coroutines ----
-		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string method)
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
-			var c = new Coroutine { owner = owner, method = method };
-			c.stack.Push(routine);
+			var c = new Coroutine { owner = owner, routine = routine };
 			coroutines.Add(c);
 			Step(c);
 			return c;
 		}
 		static void Step(Coroutine c)
 		{
-			while (c.stack.Count > 0)
-			{
-				IEnumerator top = c.stack.Peek();
-				bool more;
-				try { more = top.MoveNext(); }
-				catch (Exception e) { Debug.LogException(e); more = false; c.stack.Clear(); }
-				if (!more) { if (c.stack.Count > 0) c.stack.Pop(); continue; }
-				object y = top.Current;
-				if (y is IEnumerator nested) { c.stack.Push(nested); continue; }
-				c.waitFor = y;
-				if (y is WaitForSeconds w) c.resumeAt = Time.time + w.seconds;
-				return;
-			}
-			c.done = true;
-			coroutines.Remove(c);
+			bool more;
+			try { more = c.routine.MoveNext(); }
+			catch (Exception e) { Debug.LogException(e); more = false; }
+			if (!more) { coroutines.Remove(c); return; }
+			c.waitFor = c.routine.Current;
+			if (c.waitFor is WaitForSeconds w) c.resumeAt = Time.time + w.seconds;
 		}
-		static bool Ready(Coroutine c, bool endOfFrame)
+		static bool Ready(Coroutine c)
 		{
 			switch (c.waitFor)
 			{
-				case WaitForEndOfFrame _: return endOfFrame;
-				case WaitForSeconds _: return !endOfFrame && Time.time >= c.resumeAt - 1e-5f;
-				case WWW w: return !endOfFrame && w.isDone;
-				case Coroutine other: return !endOfFrame && other.done;
-				default: return !endOfFrame;
+				case WaitForSeconds _: return Time.time >= c.resumeAt - 1e-5f;
+				case WWW w: return w.isDone;
+				default: return true;
 			}
 		}
-		static void RunCoroutines(bool endOfFrame)
+		static void RunCoroutines()
 		{
 			foreach (Coroutine c in coroutines.ToList())
 			{
 				if (!coroutines.Contains(c)) continue;
 				if (c.owner.destroyed || !c.owner.gameObject.activeInHierarchy) { coroutines.Remove(c); continue; }
-				if (Ready(c, endOfFrame)) Step(c);
+				if (Ready(c)) Step(c);
 			}
 		}
 		internal static void StopCoroutinesOf(GameObject g) => coroutines.RemoveAll(c => c.owner.transform.IsChildOf(g.transform));
@@ -231,7 +219,7 @@ namespace UnityEngine
 			StartAll();
 			foreach (MonoBehaviour b in behaviours.ToList())
 				if (b.started && !b.destroyed && b.enabled && b.gameObject.activeInHierarchy) Call(b, "Update");
-			RunCoroutines(false);
+			RunCoroutines();
 			Physics.Step();
 			foreach (MonoBehaviour b in behaviours.ToList())
 				if (!b.destroyed && b.enabled && b.started && b.gameObject.activeInHierarchy) Call(b, "LateUpdate");
@@ -240,7 +228,6 @@ namespace UnityEngine
 			foreach (MonoBehaviour b in behaviours.ToList())
 				if (!b.destroyed && b.enabled && b.awoken && b.gameObject.activeInHierarchy) Call(b, "OnGUI");
 			GUI.drawing = false;
-			RunCoroutines(true);
 			foreach (var d in destroys.ToList())
 				if (Time.time >= d.at - 1e-5f) { destroys.Remove(d); DestroyNow(d.obj); }
 			Input.EndFrame();
