@@ -13,22 +13,17 @@ namespace UnityEngine
 	public class Font : Object { }
 	public class Mesh : Object { }
 	public class PhysicMaterial : Object { }
-	public class Shader : Object { }
 	public class Material : Object
 	{
 		public Color color = Color.white;
 		public Texture mainTexture;
-		public Shader shader;
-		public Material() { }
-		public Material(Material m) { color = m.color; mainTexture = m.mainTexture; shader = m.shader; name = m.name; }
 	}
 
 	public class Renderer : Component
 	{
 		public bool enabled = true;
 		Material mat;
-		public Material sharedMaterial;
-		public Material material { get => mat ?? (mat = sharedMaterial != null ? new Material(sharedMaterial) : new Material()); set => mat = value; }
+		public Material material { get => mat ?? (mat = new Material()); set => mat = value; }
 		public Bounds bounds => new Bounds(transform.position, transform.lossyScale);
 	}
 	public class MeshRenderer : Renderer { }
@@ -73,8 +68,6 @@ namespace UnityEngine
 	public class AudioClip : Object
 	{
 		public float length;
-		public byte[] data;
-		public int frequency = 44100, channels = 1;
 	}
 	public class AudioSource : Behaviour
 	{
@@ -94,22 +87,13 @@ namespace UnityEngine
 	}
 
 	// ---- animation ----
-	public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
 	public class AnimationClip : Object { }
-	public class AnimationState
-	{
-		public string name;
-		public float speed = 1, length = 1;
-		public WrapMode wrapMode;
-	}
 	public class Animation : Behaviour
 	{
-		readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
-		public WrapMode wrapMode;
 		string playing;
 		float playedAt;
-		public AnimationState this[string n] { get { if (!states.TryGetValue(n, out AnimationState s)) states[n] = s = new AnimationState { name = n }; return s; } }
-		public bool isPlaying => playing != null && (this[playing].wrapMode == WrapMode.Loop || wrapMode == WrapMode.Loop || (Time.time - playedAt) * Math.Abs(this[playing].speed) < this[playing].length);
+		/// Every clip counts as one second long.
+		public bool isPlaying => playing != null && Time.time - playedAt < 1;
 		public bool Play(string n) { playing = n; playedAt = Time.time; Host.Record("animation play " + n + " on " + gameObject.name); return true; }
 		public void CrossFade(string n) => Play(n);
 		public void Stop() { playing = null; }
@@ -117,15 +101,11 @@ namespace UnityEngine
 	public class RuntimeAnimatorController : Object { }
 	public class Animator : Behaviour
 	{
-		readonly Dictionary<int, object> parameters = new Dictionary<int, object>();
-		public readonly List<string> playedStates = new List<string>();
-		string current;
-		float stateSince;
 		public static int StringToHash(string n) { unchecked { int h = 17; foreach (char c in n) h = h * 31 + c; return h; } }
-		void Set(int id, object v, string n) { parameters[id] = v; if (n != null) Host.Record("animator " + gameObject.name + " " + n + "=" + v); }
-		public void SetBool(string n, bool v) => Set(StringToHash(n), v, n);
-		public void SetTrigger(string n) => Set(StringToHash(n), true, n);
-		public void Play(string state) { current = state; stateSince = Time.time; playedStates.Add(state); Host.Record("animator " + gameObject.name + " play " + state); }
+		void Set(string n, object v) => Host.Record("animator " + gameObject.name + " " + n + "=" + v);
+		public void SetBool(string n, bool v) => Set(n, v);
+		public void SetTrigger(string n) => Set(n, true);
+		public void Play(string state) => Host.Record("animator " + gameObject.name + " play " + state);
 	}
 
 	// ---- camera, light, particles ----

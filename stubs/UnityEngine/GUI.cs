@@ -31,7 +31,6 @@ namespace UnityEngine
 		readonly Task task;
 		public string url;
 		public byte[] bytes { get; private set; }
-		public string error { get; private set; }
 		public bool isDone => task.IsCompleted;
 		public WWW(string url)
 		{
@@ -44,23 +43,16 @@ namespace UnityEngine
 					using var client = new HttpClient(new HttpClientHandler { Proxy = string.IsNullOrEmpty(proxy) ? null : new System.Net.WebProxy(proxy), UseProxy = !string.IsNullOrEmpty(proxy) }) { Timeout = TimeSpan.FromSeconds(30) };
 					HttpResponseMessage r = await client.GetAsync(url);
 					bytes = await r.Content.ReadAsByteArrayAsync();
-					if (!r.IsSuccessStatusCode) error = (int)r.StatusCode + " " + r.ReasonPhrase;
 				}
-				catch (Exception e) { error = e.Message; }
+				catch (Exception) { }
 			});
 		}
 		public AudioClip GetAudioClip(bool threeD, bool stream, AudioType type)
 		{
-			var clip = new AudioClip { name = url, data = bytes ?? new byte[0] };
-			byte[] b = clip.data;
-			// A RIFF/WAVE answer tells its own rate and byte rate; anything else is counted as 16 kB a second.
-			if (b.Length > 44 && b[0] == 'R' && b[1] == 'I' && b[8] == 'W')
-			{
-				clip.channels = BitConverter.ToInt16(b, 22);
-				clip.frequency = BitConverter.ToInt32(b, 24);
-				clip.length = (b.Length - 44) / (float)Math.Max(1, BitConverter.ToInt32(b, 28));
-			}
-			else clip.length = b.Length / 16000f;
+			var clip = new AudioClip { name = url };
+			byte[] b = bytes ?? new byte[0];
+			// A RIFF/WAVE answer tells its own byte rate, and so its length.
+			if (b.Length > 44 && b[0] == 'R' && b[1] == 'I' && b[8] == 'W') clip.length = (b.Length - 44) / (float)Math.Max(1, BitConverter.ToInt32(b, 28));
 			return clip;
 		}
 	}
