@@ -38,9 +38,9 @@ namespace UnityEngine
 	}
 	public class CapsuleCollider : Collider
 	{
-		public Vector3 center; public float radius = 0.5f, height = 2; public int direction = 1;
+		public Vector3 center; public float radius = 0.5f, height = 2;
 		internal override Vector3 LocalCenter => center;
-		internal override Vector3 LocalSize { get { Vector3 s = Vector3.one * radius * 2; s[direction] = Math.Max(height, radius * 2); return s; } }
+		internal override Vector3 LocalSize { get { Vector3 s = Vector3.one * radius * 2; s.y = Math.Max(height, radius * 2); return s; } }
 	}
 
 	public struct RaycastHit
@@ -51,23 +51,11 @@ namespace UnityEngine
 		public Transform transform => collider == null ? null : collider.transform;
 	}
 
-	public enum ForceMode { Force = 0, Acceleration = 5, Impulse = 1, VelocityChange = 2 }
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
-		public float mass = 1, drag;
-		public bool useGravity = true, isKinematic;
-		public void AddForce(Vector3 f) => AddForce(f, ForceMode.Force);
-		public void AddForce(Vector3 f, ForceMode mode)
-		{
-			switch (mode)
-			{
-				case ForceMode.Force: velocity += f * Time.fixedDeltaTime / mass; break;
-				case ForceMode.Acceleration: velocity += f * Time.fixedDeltaTime; break;
-				case ForceMode.Impulse: velocity += f / mass; break;
-				default: velocity += f; break;
-			}
-		}
+		public bool useGravity = true;
+		public void AddForce(Vector3 f) => velocity += f * Time.fixedDeltaTime;
 	}
 
 	public static class Physics
@@ -108,9 +96,8 @@ namespace UnityEngine
 			float dt = Time.deltaTime;
 			foreach (Rigidbody rb in World.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Rigidbody>()).ToList())
 			{
-				if (rb.isKinematic || rb.destroyed) continue;
+				if (rb.destroyed) continue;
 				if (rb.useGravity) rb.velocity += gravity * dt;
-				if (rb.drag > 0) rb.velocity *= Math.Max(0, 1 - rb.drag * dt);
 				rb.transform.position += rb.velocity * dt;
 			}
 			foreach (NavMeshAgent a in World.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<NavMeshAgent>()).ToList()) a.Step(dt);
@@ -137,26 +124,22 @@ namespace UnityEngine
 	public class NavMeshAgent : Behaviour
 	{
 		public float speed = 3.5f, stoppingDistance;
-		public bool updateRotation = true, updatePosition = true;
 		Vector3 dest;
 		bool hasDest, stopped;
-		public Vector3 velocity { get; private set; }
 		public float remainingDistance => hasDest ? Vector3.Distance(Flat(transform.position), Flat(dest)) : 0;
 		static Vector3 Flat(Vector3 v) => new Vector3(v.x, 0, v.z);
 		public bool SetDestination(Vector3 p) { dest = p; hasDest = true; return true; }
-		public void Stop() { stopped = true; velocity = Vector3.zero; }
-		public void Stop(bool stopUpdates) => Stop();
+		public void Stop(bool stopUpdates) { stopped = true; }
 		public void Resume() { stopped = false; }
 		internal void Step(float dt)
 		{
-			if (!enabled || stopped || !hasDest || destroyed) { velocity = Vector3.zero; return; }
+			if (!enabled || stopped || !hasDest || destroyed) return;
 			Vector3 to = Flat(dest) - Flat(transform.position);
 			float left = to.magnitude;
-			if (left <= Math.Max(stoppingDistance, 1e-4f)) { velocity = Vector3.zero; return; }
+			if (left <= Math.Max(stoppingDistance, 1e-4f)) return;
 			float step = Math.Min(speed * dt, left);
-			velocity = to / left * speed;
-			if (updatePosition) transform.position += to / left * step;
-			if (updateRotation) transform.rotation = Quaternion.LookRotation(to);
+			transform.position += to / left * step;
+			transform.rotation = Quaternion.LookRotation(to);
 		}
 	}
 }
