@@ -19,7 +19,7 @@ public class CombatTests
 		PlayerPrefs.SetInt("clipPrize_" + gun, 15);
 		PlayerPrefs.SetFloat("damage_" + gun, 1);
 		PlayerPrefs.SetFloat("reloadDur_" + gun, 2);
-		Host.Seed(n);
+		UnityEngine.Random.InitState(n);
 		Host.LoadScene("level_" + n);
 		phone.Wait(1);
 		return phone;

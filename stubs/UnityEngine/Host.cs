@@ -1,5 +1,6 @@
-// Stand-in for the Unity player's host side: the one class the Player and the tests call to reset the
-// world, register and load scenes, run frames, feed touches and read what the devices were asked to do.
+// Stand-in for the Unity player's host side: Host, the one class the Player and the tests call to reset the
+// world, register and load scenes, run frames, feed touches and read what the devices were asked to do;
+// and for Unity's Application, Time, Screen, Debug and PlayerPrefs.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -34,7 +35,6 @@ namespace UnityEngine
 		public static void Frame() => World.Frame();
 		public static void Frames(int n) { for (int i = 0; i < n; i++) World.Frame(); }
 		public static void Seconds(float s) => Frames(Mathf.CeilToInt(s * 60 - 1e-3f));
-		public static void Seed(int seed) => Random.InitState(seed);
 		public static IEnumerable<GameObject> Objects => World.objects.Where(o => !o.destroyed);
 		public static void SetPlatform(RuntimePlatform p) => Application.platform = p;
 		public static void SetScreen(int w, int h) { Screen.width = w; Screen.height = h; }
@@ -90,19 +90,13 @@ namespace UnityEngine
 		public static float timeScale = 1;
 		public static float deltaTime { get; private set; }
 		public static float time { get; private set; }
-		public static float realtimeSinceStartup { get; private set; }
 		public static float fixedDeltaTime = 0.02f;
-		public static int frameCount { get; private set; }
-		public static float timeSinceLevelLoad { get; internal set; }
 		internal static void Advance()
 		{
-			frameCount++;
 			deltaTime = frame * timeScale;
 			time += deltaTime;
-			timeSinceLevelLoad += deltaTime;
-			realtimeSinceStartup += frame;
 		}
-		internal static void Reset() { timeScale = 1; deltaTime = 0; time = 0; frameCount = 0; timeSinceLevelLoad = 0; realtimeSinceStartup = 0; }
+		internal static void Reset() { timeScale = 1; deltaTime = 0; time = 0; }
 	}
 
 	public static class Screen

@@ -246,7 +246,6 @@ namespace UnityEngine
 			destroys.RemoveAll(d => d.obj.destroyed);
 			Application.loadedLevelName = level;
 			Application.loadedLevel = sceneOrder.IndexOf(level);
-			Time.timeSinceLevelLoad = 0;
 			Host.Print("-- scene " + level + " loaded");
 			int n = destroys.Count;
 			BeginBuild();
