@@ -8,7 +8,6 @@ using System.Linq;
 namespace UnityEngine
 {
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-	public enum Space { World, Self }
 
 	[AttributeUsage(AttributeTargets.All, AllowMultiple = true)] public class SerializeField : Attribute { }
 	[AttributeUsage(AttributeTargets.All, AllowMultiple = true)] public class HideInInspector : Attribute { }
@@ -44,8 +43,7 @@ namespace UnityEngine
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)World.Instantiate(original, position, rotation);
 		public static Object FindObjectOfType(Type t) => FindObjectsOfType(t).FirstOrDefault();
 		public static Object[] FindObjectsOfType(Type t) =>
-			World.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).Where(c => t.IsInstanceOfType(c)).Cast<Object>()
-				.Concat(t.IsAssignableFrom(typeof(GameObject)) ? World.objects.Where(g => g.activeInHierarchy) : Enumerable.Empty<Object>()).ToArray();
+			World.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).Where(c => t.IsInstanceOfType(c)).Cast<Object>().ToArray();
 		public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
 	}
 
@@ -231,24 +229,13 @@ namespace UnityEngine
 
 		public void LookAt(Transform target) => LookAt(target.position, Vector3.up);
 		public void LookAt(Vector3 point, Vector3 up) { if (point != position) rotation = Quaternion.LookRotation(point - position, up); }
-		public void Rotate(Vector3 euler, Space space)
-		{
-			Quaternion q = Quaternion.Euler(euler);
-			if (space == Space.Self) localRotation = localRotation * q; else rotation = q * rotation;
-		}
-		public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z), Space.Self);
-		public void Translate(Vector3 t, Space space) => position += space == Space.Self ? rotation * t : t;
-		public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z), Space.Self);
+		public void Rotate(float x, float y, float z) => localRotation = localRotation * Quaternion.Euler(x, y, z);
+		public void Translate(float x, float y, float z) => position += rotation * new Vector3(x, y, z);
 	}
 
 	public class Behaviour : Component
 	{
-		bool enabledFlag = true;
-		public bool enabled
-		{
-			get => enabledFlag;
-			set { if (enabledFlag == value) return; enabledFlag = value; if (this is MonoBehaviour m && m.awoken) World.Call(m, value ? "OnEnable" : "OnDisable"); }
-		}
+		public bool enabled { get; set; } = true;
 		public bool isActiveAndEnabled => enabled && gameObject.activeInHierarchy;
 	}
 

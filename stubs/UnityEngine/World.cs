@@ -78,7 +78,6 @@ namespace UnityEngine
 			if (b.awoken || b.destroyed) return;
 			b.awoken = true;
 			Call(b, "Awake");
-			if (b.enabled && !b.destroyed) Call(b, "OnEnable");
 		}
 		internal static void Wake(GameObject g)
 		{
