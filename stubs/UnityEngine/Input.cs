@@ -12,8 +12,6 @@ namespace UnityEngine
 	{
 		public int fingerId;
 		public Vector2 position, deltaPosition;
-		public float deltaTime;
-		public int tapCount;
 		public TouchPhase phase;
 	}
 
@@ -34,7 +32,7 @@ namespace UnityEngine
 		{
 			touches = fingers.Select(f => new Touch
 			{
-				fingerId = f.id, position = f.pos, deltaPosition = f.began ? Vector2.zero : f.pos - f.lastPos, deltaTime = Time.frame, tapCount = 1,
+				fingerId = f.id, position = f.pos, deltaPosition = f.began ? Vector2.zero : f.pos - f.lastPos,
 				phase = f.began ? TouchPhase.Began : f.ended ? TouchPhase.Ended : f.pos != f.lastPos ? TouchPhase.Moved : TouchPhase.Stationary
 			}).ToArray();
 			bool phone = Application.isMobilePlatform;
@@ -76,9 +74,7 @@ namespace UnityEngine
 			if (pressed == null) pressed = null;
 			GameObject hit = Input.MouseHeld || Input.MouseUpNow ? HitAt(Input.mousePosition) : null;
 			if (over != null && hit != over) Send(over, "OnMouseExit");
-			if (hit != null && hit != over) Send(hit, "OnMouseEnter");
 			over = hit;
-			if (hit != null) Send(hit, "OnMouseOver");
 			if (Input.MouseDownNow && hit != null) { pressed = hit; Send(hit, "OnMouseDown"); }
 			else if (Input.MouseHeld && pressed != null && !Input.MouseUpNow) Send(pressed, "OnMouseDrag");
 			if (Input.MouseUpNow)
