@@ -24,6 +24,7 @@ namespace UnityEngine
 			World.Reset();
 			Time.Reset();
 			Input.Reset();
+			Advertisements.Advertisement.Reset();
 			Events.Clear();
 			Application.loadedLevel = -1; Application.loadedLevelName = "";
 			Resetting?.Invoke();
