@@ -17,7 +17,7 @@ public class MenuTests
 		using var phone = new Phone();
 		Monitor.availableKeys = -1;
 		phone.Tap("Start");
-		Assert.Equal(1, Monitor.alertStatus);
+		Assert.True(phone.Shown("Loading"));
 		Assert.Equal(1, PlayerPrefs.GetInt("selectedLevel"));
 		Assert.Equal(0, Monitor.availableKeys);
 		Assert.Equal("GunSelection", phone.Scene);
