@@ -270,8 +270,9 @@ public class LevelMenuTests
 		using var phone = new Phone();
 		foreach (string scene in new[] { "HelpScene", "GunSelection", "AreaScene", "level_1", "FirstScene" })
 		{
+			// The copies that destroy themselves in Awake are gone as soon as the scene is loaded.
 			Application.LoadLevel(scene);
-			phone.Wait(0.1f);
+			Host.Frame();
 			Assert.Equal(scene, phone.Scene);
 			foreach (Type t in new[] { typeof(Monitor), typeof(MusicPlayingScript), typeof(MusicPlayer), typeof(LiveScript) })
 				Assert.Single(Host.Objects, o => o.GetComponent(t) != null);
