@@ -349,6 +349,11 @@ public class CombatTests
 		Assert.Equal(1, EnemyManager.totalBotsKilled);
 
 		Enemy near = WaitFor(phone, () => Enemies.FirstOrDefault(e => e.blastableFlag == 1));
+		// A soldier crouching with his collider off has not left the drum's reach.
+		near.collider.enabled = false;
+		Host.Frame();
+		Assert.Equal(1, near.blastableFlag);
+		near.collider.enabled = true;
 		int killed = EnemyManager.enemiesKilled;
 		GameObject drum = phone.Object("Drum");
 		for (int i = 0; i < 5; i++) Hit(drum);
