@@ -132,6 +132,7 @@ public class LevelMenuTests
 		{
 			Taps(phone, "Pause");
 			Assert.Equal(10, Monitor.gameStatus);
+			Assert.Matches("text LivesNeeded: You Need \\d", phone.Show());
 			Assert.Equal(0.001f, Time.timeScale);
 			Assert.Contains("ads interstitial shown", Host.Events.Skip(Host.Events.LastIndexOf("-- scene level_1 loaded")));
 			Taps(phone, "Resume");
