@@ -106,7 +106,7 @@ public class Device
 			if (o.GetComponent<Graphic>() is Graphic gr && gr.enabled && gr.color.a > 0 && o.transform.lossyScale.x * o.transform.lossyScale.y != 0 && Host.ScreenPoint(o) is Vector2 p && OnScreen(p))
 			{
 				if (gr is Text tx) { if (tx.text != "") output.WriteLine("  text " + o.name + ": " + tx.text.Replace("\n", " / ")); }
-				else if (gr is Image im && im == Monitor.delegateObject?.image_loadingEffect) output.WriteLine("  bar " + o.name + " " + (int)(im.fillAmount * 100) + "%");
+				else if (gr is Image im && im.type == Image.Type.Filled) output.WriteLine("  bar " + o.name + " " + (int)(im.fillAmount * 100) + "%");
 				else output.WriteLine("  button " + o.name + Shows((gr as RawImage)?.texture, o) + " at " + Pos(p));
 			}
 			if (o.GetComponent<Renderer>() is Renderer r && r.enabled && Camera.main is Camera cam)

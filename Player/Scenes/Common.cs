@@ -74,6 +74,7 @@ public static class Common
 
 		m.resumeText = global::Build.Label("ResumeCountdown", W / 2, H / 2, 200, 100, c);
 		m.image_loadingEffect = global::Build.Ui<Image>("LoadingBar", W / 2, 60, 300, 20, m.gameplayInterface);
+		m.image_loadingEffect.type = Image.Type.Filled;
 		m.text_bulletInfo = global::Build.Label("BulletInfo", W - 120, 60, 160, 40, m.gameplayInterface);
 		m.rawImg_ReloadButton = global::Build.Ui<RawImage>("Reload", W - 120, 160, 120, 120, m.gameplayInterface);
 		m.rawImg_ReloadButton.gameObject.AddComponent<NewButtonResponder>().buttonNumber = 8;

@@ -2,7 +2,8 @@
 // event base: services that can't be had here. Ads, scores, leaderboard UI, shares and dialogs are
 // recorded in Host.Events; sign-in is a plain local player; billing answers every purchase unpaid,
 // unless a test's own call makes the next one succeed; the rate dialog stays on screen until the
-// player answers it with one of its three buttons (rate, remind, decline).
+// player answers it with one of its three buttons (rate, remind, decline). A new phone (Host.Reset)
+// starts the services afresh, as a new launch of the app does.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -70,6 +71,7 @@ public class GameServicePlayerTemplate { public string PlayerId, Name; public Te
 public class UM_GameServiceManager : EventDispatcherBase
 {
 	public static UM_GameServiceManager instance = new UM_GameServiceManager();
+	static UM_GameServiceManager() => Host.Resetting += () => instance = new UM_GameServiceManager();
 	public UM_ConnectionState ConnectionSate { get; private set; } = UM_ConnectionState.DISCONNECTED;
 	public GameServicePlayerTemplate player { get; private set; }
 	public void Connect()
@@ -90,7 +92,7 @@ public class UM_InAppPurchaseManager : EventDispatcherBase
 {
 	public static UM_InAppPurchaseManager instance = new UM_InAppPurchaseManager();
 	bool nextSucceeds;
-	static UM_InAppPurchaseManager() => Host.Resetting += () => instance.nextSucceeds = false;
+	static UM_InAppPurchaseManager() => Host.Resetting += () => instance = new UM_InAppPurchaseManager();
 	/// For tests only: the next purchase is paid.
 	public static void SucceedNextPurchaseForTest() => instance.nextSucceeds = true;
 	public void Init() => dispatch("on_billing_connect_finished", new UM_BillingConnectionResult { isSuccess = true });

@@ -38,7 +38,6 @@ public class iTween : MonoBehaviour
 		tw.duration = args.ContainsKey("time") ? F(args["time"]) : 1;
 		if (args["easetype"] is EaseType e) tw.ease = e;
 		else if (args["easetype"] is string s) tw.ease = (EaseType)Enum.Parse(typeof(EaseType), s, true);
-		if (type == "shake") tw.ease = EaseType.linear;
 		tw.isRunning = true;
 		return tw;
 	}
@@ -51,6 +50,9 @@ public class iTween : MonoBehaviour
 		if (a.ContainsKey("z")) v.z = F(a["z"]);
 		return v;
 	}
+
+	/// The Euler angles of `to` taken the short way round from `from`.
+	static Vector3 Nearest(Vector3 from, Vector3 to) => new Vector3(from.x + Mathf.DeltaAngle(from.x, to.x), from.y + Mathf.DeltaAngle(from.y, to.y), from.z + Mathf.DeltaAngle(from.z, to.z));
 
 	public static void MoveTo(GameObject target, Hashtable args)
 	{
@@ -73,8 +75,7 @@ public class iTween : MonoBehaviour
 		iTween tw = Launch(target, args, "rotate");
 		Transform t = target.transform;
 		tw.from = t.eulerAngles;
-		Vector3 to = Target(tw.args, "rotation", tw.from);
-		tw.to = new Vector3(tw.from.x + Mathf.DeltaAngle(tw.from.x, to.x), tw.from.y + Mathf.DeltaAngle(tw.from.y, to.y), tw.from.z + Mathf.DeltaAngle(tw.from.z, to.z));
+		tw.to = Nearest(tw.from, Target(tw.args, "rotation", tw.from));
 		tw.write = v => t.eulerAngles = v;
 	}
 	public static void RotateBy(GameObject target, Hashtable args)
@@ -93,8 +94,7 @@ public class iTween : MonoBehaviour
 		object look = tw.args["looktarget"];
 		Vector3 point = look is Vector3 lv ? lv : t.position + t.forward;
 		tw.from = t.eulerAngles;
-		Vector3 to = point == t.position ? tw.from : Quaternion.LookRotation(point - t.position).eulerAngles;
-		tw.to = new Vector3(tw.from.x + Mathf.DeltaAngle(tw.from.x, to.x), tw.from.y + Mathf.DeltaAngle(tw.from.y, to.y), tw.from.z + Mathf.DeltaAngle(tw.from.z, to.z));
+		tw.to = Nearest(tw.from, point == t.position ? tw.from : Quaternion.LookRotation(point - t.position).eulerAngles);
 		tw.write = v => t.eulerAngles = v;
 	}
 	public static void ShakePosition(GameObject target, Hashtable args)
@@ -161,7 +161,6 @@ public class iTween : MonoBehaviour
 		const float s = 1.70158f;
 		switch (t)
 		{
-			case EaseType.linear: return p;
 			case EaseType.easeOutQuad: return -p * (p - 2);
 			case EaseType.easeInOutQuad: return p < 0.5f ? 2 * p * p : -1 + (4 - 2 * p) * p;
 			case EaseType.easeInSine: return 1 - Mathf.Cos(p * Mathf.PI / 2);
@@ -173,7 +172,7 @@ public class iTween : MonoBehaviour
 			case EaseType.easeInOutBack: { float s2 = s * 1.525f; float q = p * 2; if (q < 1) return 0.5f * q * q * ((s2 + 1) * q - s2); q -= 2; return 0.5f * (q * q * ((s2 + 1) * q + s2) + 2); }
 			case EaseType.easeOutBounce: return Bounce(p);
 			case EaseType.easeOutElastic: return p <= 0 ? 0 : p >= 1 ? 1 : Mathf.Pow(2, -10 * p) * Mathf.Sin((p * 10 - 0.75f) * (2 * Mathf.PI / 3)) + 1;
-			default: return p < 0.5f ? 2 * p * p : -1 + (4 - 2 * p) * p;
+			default: return p;
 		}
 	}
 	static float Bounce(float p)

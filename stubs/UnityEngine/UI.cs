@@ -44,6 +44,9 @@ namespace UnityEngine.UI
 	}
 	public class Image : MaskableGraphic
 	{
+		public enum Type { Simple, Filled }
+		/// Set by the scene: a Filled image draws fillAmount of itself, as a bar.
+		public Type type;
 		public float fillAmount = 1;
 	}
 	public class RawImage : MaskableGraphic
