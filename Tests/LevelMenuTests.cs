@@ -162,23 +162,29 @@ public class LevelMenuTests
 	}
 
 	[Fact]
-	public void RestartTakesExactlyTheLivesNeededWhereRetryWantsMoreAndOffersAPack()
+	public void RestartAndRetryTakeExactlyTheLivesNeededOrOfferAPack()
 	{
-		using var phone = Play(lives: 1);
+		using var phone = Play(lives: 2);
 		Monitor.requiredKeys = 1;
-		Taps(phone, "Pause", "Quit", "Retry");
-		Assert.Equal("Not Enough Lifes!", Text(phone, "AlertHeading"));
-		Assert.Equal("Buy 6 lifes for $0.99?", Text(phone, "AlertDescription"));
-		Taps(phone, "No");
 		GamePlay before = GamePlay.@delegate;
-		phone.Tap("Restart");
-		Assert.Equal(0, PlayerPrefs.GetInt("remainingLives"));
+		Taps(phone, "Pause", "Restart");
+		Assert.Equal(1, PlayerPrefs.GetInt("remainingLives"));
 		Assert.Equal("level_1", phone.Scene);
 		Assert.NotSame(before, GamePlay.@delegate);
 
 		phone.Wait(1);
+		before = GamePlay.@delegate;
+		Taps(phone, "Instructions", "Pause", "Quit", "Retry");
+		Assert.Equal(0, PlayerPrefs.GetInt("remainingLives"));
+		Assert.NotSame(before, GamePlay.@delegate);
+
+		phone.Wait(1);
+		Taps(phone, "Instructions", "Pause", "Quit", "Retry");
+		Assert.Equal("Not Enough Lifes!", Text(phone, "AlertHeading"));
+		Assert.Equal("Buy 6 lifes for $0.99?", Text(phone, "AlertDescription"));
+		Taps(phone, "No");
 		Monitor.requiredKeys = 10;
-		Taps(phone, "Instructions", "Pause", "Restart");
+		Taps(phone, "Restart");
 		Assert.Equal("Buy 12 lifes for $2.99?", Text(phone, "AlertDescription"));
 		Taps(phone, "Buy");
 		Assert.Contains(Host.Events, e => e.StartsWith("billing purchase") && e.EndsWith("unpaid"));

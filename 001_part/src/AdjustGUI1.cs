@@ -37,6 +37,8 @@ public class AdjustGUI1 : MonoBehaviour
 				//and finally for the y-axis
 				Rect yRect = rawImgArray[i].rectTransform.rect;
 				yRect.y = rawImgArray[i].rectTransform.rect.y*hmult;
+				//rect is read only: the scaled size is set, and x and y follow it from the pivot
+				rawImgArray[i].rectTransform.sizeDelta = new Vector2(widthRect.width, heightRect.height);
 		}
 		
 		//clena the script reference

@@ -34,13 +34,13 @@ public class BombThrow : MonoBehaviour
 
 	public virtual void Update()
 	{
-		if (GamePlay.runTimeBulletFlag == 2 && haltBomb == 0)
+		if (GamePlay.runTimeBulletFlag == 2 && haltBomb == 0 && grenade != null && target != null)
 		{
 			haltBomb = 1;
 		}
 		if (GamePlay.runTimeBulletFlag == 0 && haltBomb == 1)
 		{
-			haltBomb = 2;
+			haltBomb = 0;
 			ResumeHaltBomb();
 		}
 	}

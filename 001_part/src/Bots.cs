@@ -121,7 +121,7 @@ public class Bots : MonoBehaviour
 				agent.SetDestination(GamePlay.player.transform.position);
 				return;
 			}
-			if (GamePlay.playerStatus == PlayerStatus.win)
+			if (GamePlay.playerStatus == PlayerStatus.win && body.active)
 			{
 				Transform eff = (Transform)Instantiate(effectPrefab, new Vector3(transform.position.x, transform.position.y + 1, transform.position.z), effectPrefab.localRotation);
 				body.active = false;

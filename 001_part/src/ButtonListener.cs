@@ -131,7 +131,8 @@ public class ButtonListener : MonoBehaviour
                         if (PicturePlace.Contains(new Vector2(MousePos.x, MousePos.y)) && isSomeoneSelected == 1)
                         {
                             isRecting = 1;
-                            OnButtonEnter();
+                            if (isSelected == 0)
+                                OnButtonEnter();
                             if (buttonEnter != null)
                                 rawImageComponent.texture = buttonEnter;
                         }

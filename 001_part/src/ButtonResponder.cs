@@ -97,7 +97,7 @@ public class ButtonResponder : ButtonListener
 			case 7://Restart_Button
 				Time.timeScale = 1;
 				// Restarting costs requiredKeys lives. Having exactly that many is enough here,
-				// while button 102 needs strictly more than requiredKeys.
+				// as for button 102.
 				if(PlayerPrefs.GetInt("remainingLives")>= Monitor.requiredKeys){
 					PlayerPrefs.SetInt("remainingLives", PlayerPrefs.GetInt("remainingLives") - Monitor.requiredKeys);
 					Monitor.alertStatus = 1;
@@ -158,7 +158,7 @@ public class ButtonResponder : ButtonListener
 			break;
 			case 102:
 				Time.timeScale = 1;
-				if(PlayerPrefs.GetInt("remainingLives") > Monitor.requiredKeys){
+				if(PlayerPrefs.GetInt("remainingLives") >= Monitor.requiredKeys){
 					PlayerPrefs.SetInt("remainingLives", PlayerPrefs.GetInt("remainingLives") - Monitor.requiredKeys);
 					Monitor.availableKeys = PlayerPrefs.GetInt("remainingLives");
 					Monitor.requiredKeys*=1;

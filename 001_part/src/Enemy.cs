@@ -66,6 +66,7 @@ public class Enemy : MonoBehaviour {
 	private float timer;
 	private float effectsDisplayTime = 0.2f;	// in sec, how long the muzzle flash must be displayed
 	public int score;
+	private int actualScore;
 	[HideInInspector]
 	public float actualHealth;
 	
@@ -82,6 +83,7 @@ public class Enemy : MonoBehaviour {
 		deadEnemyCounter=0;
 		if (enmHealth <=0) enmHealth = 1;
 		actualHealth = enmHealth;  
+		actualScore = score;
 		// Bar width lost per hit point; it is recalculated as a health fraction in ReduceHealth
 		// once the enemy is hurt. Health was forced to at least 1 above, so this never divides by
 		// zero.
@@ -160,7 +162,7 @@ public class Enemy : MonoBehaviour {
 			if (GetComponent(typeof(NavMeshAgent)) != null) agent.enabled = false; 
 			animator.enabled = false;
 		}
-		else if (GamePlay.playerStatus == PlayerStatus.actived && enemyStatus == EnemyStatus.deActived)  {
+		else if (GamePlay.playerStatus == PlayerStatus.actived && enemyStatus == EnemyStatus.deActived && enmHealth > 0)  {
 			cpTimer = 0;
 			enmStandTimer = 0;
 			shootTimer = 0;
@@ -181,11 +183,11 @@ public class Enemy : MonoBehaviour {
 		else if (GamePlay.runTimeBulletFlag == 0 && enemyStatus == EnemyStatus.tempHalt)
 		{
 			enemyStatus = tempEnemyStatus;
-			// The animator is only re-enabled when a NavMeshAgent is present.
+			// The agent resumes where there is one; the animator always does.
 			if (GetComponent(typeof(NavMeshAgent)) != null) {
 				agent.Resume();
-				animator.enabled = true;
 			}
+			animator.enabled = true;
 		}
 	}
 	
@@ -245,7 +247,7 @@ public class Enemy : MonoBehaviour {
 		 
 		
 		// The first cover point tagged "empty" is claimed and the old one is released. If none is
-		// free the enemy stays put with status noStatus until another coroutine changes it.
+		// free the enemy stays put and fights on from there.
 		for ( var i = 0; i < EnemyManager.@delegate.enmCoverPtArray.Length; i++ ) {
 			if (EnemyManager.@delegate.enmCoverPtArray[i].tag == "empty") { 
 				EnemyManager.@delegate.enmCoverPtArray[i].tag = "full";
@@ -264,6 +266,7 @@ public class Enemy : MonoBehaviour {
 				break;
 			}
 		}
+		if (enemyStatus == EnemyStatus.noStatus) enemyStatus = EnemyStatus.actived;
 	}	 
 	
 	public virtual IEnumerator  StandForShoot (){
@@ -353,15 +356,16 @@ public class Enemy : MonoBehaviour {
 			if (damage == actualHealth) {
 				
 				// Score grows with how hurt the enemy already was: up to 10 extra at half health
-				// or below, double to triple when partly hurt, four to five times on a first hit.
-				score = enmHealth <= actualHealth / 2 ? Random.Range(score, score + 10) 
-					: (enmHealth != actualHealth ? Random.Range(score * 2, score * 3) : Random.Range(score * 4, score * 5)); // For point
+				// or below, double to triple when partly hurt, four to five times on a first hit,
+				// always from the enemy's own base score.
+				score = enmHealth <= actualHealth / 2 ? Random.Range(actualScore, actualScore + 10) 
+					: (enmHealth != actualHealth ? Random.Range(actualScore * 2, actualScore * 3) : Random.Range(actualScore * 4, actualScore * 5)); // For point
 				
 				enmHealth = (int)(enmHealth - damage / numOfHeadShots);		// After first min shot + head shots
 				 
 			} else {
 				
-				score = Random.Range(score - 3, score + 6);		
+				score = Random.Range(actualScore - 3, actualScore + 6);		
 				 
 				enmHealth = (int)(enmHealth - damage);	// 1 shot at a time
 				 

@@ -197,7 +197,7 @@ public partial class EnemyManager : MonoBehaviour {
 					enemy = Instantiate( enemyPrefabArray[randNumber] , enmSpnPointArray[clock1].position,enemyPrefabArray[randNumber].localRotation) as Transform;
 					
 				}		
-				else if(tempEnmPick == 1 || tempEnmPick == 3)
+				else
 					enemy = Instantiate( enemyPrefabArray[randNumber] , enmSpnPointArray[clock1].position,enemyPrefabArray[randNumber].localRotation) as Transform;							
 				
 				
@@ -328,8 +328,8 @@ public partial class EnemyManager : MonoBehaviour {
 		int spawnFlag;
 		
 		int clock3=UnityEngine.Random.Range(0,flyingBotsSpawnPointArray.Length);
-		// This retries until an empty cover point also finds an idle pooled bot. If every bot is
-		// tagged "flyingBot_1", the loop never ends even when a point is free.
+		// This retries until it finds an empty cover point. With no idle pooled bot for it, nothing
+		// spawns and the next try waits for the next spawn time.
 		for(;;)
 		{
 			spawnFlag = 0;
@@ -362,6 +362,8 @@ public partial class EnemyManager : MonoBehaviour {
 						break;
 					}
 				}
+				fBotTimer=0;
+				break;
 			}
 			if(spawnFlag != 0) break;
 		}

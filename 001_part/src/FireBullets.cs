@@ -136,9 +136,9 @@ public partial class FireBullets : MonoBehaviour {
 					}	
 				}
 			}
-			// Firing always stops while the gun is loading or after a win, even if the button is
-			// still held.
-			if(isTouched == 0 || GamePlay.playerStatus == PlayerStatus.gunLoading || GamePlay.playerStatus == PlayerStatus.win)
+			// Firing always stops with no finger down, while the gun is loading or after a win, even
+			// if the button is still held.
+			if(isTouched == 0 || totalTouches == 0 || GamePlay.playerStatus == PlayerStatus.gunLoading || GamePlay.playerStatus == PlayerStatus.win)
 			{
 				isFired=0;
 				guiTexture.texture = texture_rightNormal;

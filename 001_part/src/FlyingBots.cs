@@ -271,8 +271,8 @@ public class FlyingBots : MonoBehaviour {
 		yield return new WaitForSeconds(0.6f);
 		
 		// The attack state is skipped if the bullet flag is 2 when the move ends, and status then
-		// stays 2.
-		if(GamePlay.runTimeBulletFlag != 2) {
+		// stays 2; a bot killed on the way (status -1) stays dead.
+		if(GamePlay.runTimeBulletFlag != 2 && status == 2) {
 			status = 1;
 			cpTimer = 0;
 			
@@ -291,6 +291,7 @@ public class FlyingBots : MonoBehaviour {
 		movementFlag = 0;
 		iTween.Stop(transform.gameObject);
 		yield return new WaitForSeconds(0.25f);
+		if(status == -1) yield break;
 		
 		for(int i=0;i<EnemyManager.@delegate.flyingBotsCoverPointArray.Length;i++) {
 			// The first "empty" point is claimed. The point this bot held is released first. If
@@ -304,7 +305,7 @@ public class FlyingBots : MonoBehaviour {
 			
 				StartCoroutine(MoveTowardsTarget(target.transform));
 				movementFlag = 1;
-				cpDuration += Random.Range(3, 7);
+				cpDuration = actualCDur + Random.Range(3, 7);
 				break;
 			}
 		}

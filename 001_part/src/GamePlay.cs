@@ -339,7 +339,7 @@ public class GamePlay : MonoBehaviour
     			// A shot needs a loaded round, the stand-up delay to have passed (shootFlag 1),
     			// the fire interval elapsed and a raycast hit within shootRange; a miss into open
     			// sky fires nothing.
-    			if(loadedBullets > 0 && shootFlag == 1 && timer >= shootDelay && Physics.Raycast(ray,out hit,shootRange))	
+    			if(loadedBullets > 0 && shootFlag == 1 && timer >= shootDelay && Physics.Raycast(ray,out hit,shootRange,layerMask))	
 	    		{
 	    			muzzleFlash.active = true;
 	    			lightEff.active = true;
@@ -394,6 +394,7 @@ public class GamePlay : MonoBehaviour
 				playerGun.renderer.enabled = true;
    				StartCoroutine(BlinkHealthImage());
 	    		StartCoroutine(PlayerStatusActive());
+	    		playerStatus = PlayerStatus.noStatus;
     		}
     		// Mirroring x flips the model to face the right-side cover; the left side restores
     		// scale 1.
@@ -415,6 +416,7 @@ public class GamePlay : MonoBehaviour
 				playerGun.renderer.enabled = true;
    				StartCoroutine(BlinkHealthImage());
 	    		StartCoroutine(PlayerStatusActive());
+	    		playerStatus = PlayerStatus.noStatus;
     		}
     		Vector3 enemyScale = transform.localScale;
 			enemyScale.x = 1;
@@ -823,7 +825,7 @@ public class GamePlay : MonoBehaviour
 			remainingLives--;
 			currentHealth = fullHealth;
 			healthFraction = currentHealth/fullHealth;
-			remainingLives = PlayerPrefs.GetInt("remainingLives");
+			PlayerPrefs.SetInt("remainingLives", remainingLives);
 			yield return new WaitForSeconds(1);
 			playerStatus = PlayerStatus.actived;
 		}

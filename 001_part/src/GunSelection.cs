@@ -73,6 +73,7 @@ public class GunSelection : MonoBehaviour{
 	public Image lowAmmoImage;
 	public Image image_BulletInFo;
 	int isBuyButtonPressed=0;
+	int blinkLoop;
 	public RawImage[] gunsLockImages;
 
 	int bulletsGiven =30;
@@ -280,7 +281,7 @@ public class GunSelection : MonoBehaviour{
 		label_totalBullets.text = "Total\nBullets \n" + PlayerPrefs.GetInt ("availableBullets_"+selectedGunNum);
 		label_gunName.text =  gunsNameStr[selectedGunNum-1] + "\nAmmo";
 		// Low ammo starts the blink loop; otherwise setting the flag to 1 stops a running loop at
-		// its next 0.25 s tick. Each call may start another loop.
+		// its next 0.25 s tick. A new loop ends the one before it.
 		if(PlayerPrefs.GetInt("availableBullets_"+selectedGunNum)<lowAmmoSize && PlayerPrefs.GetInt("gunStatus_"+selectedGunNum) != 0){
 			StartCoroutine(DisplayIndicator(1));
 			isBuyButtonPressed =0;
@@ -293,9 +294,9 @@ public class GunSelection : MonoBehaviour{
 		label_availableBullets[selectedGunNum-1].color = PlayerPrefs.GetInt("availableBullets_"+selectedGunNum ) >= lowAmmoSize ? Color.white : Color.red;
 
 		if (PlayerPrefs.GetInt ("availableBalance") >= clipPrize	) {
-			// A full clip is offered only while the total stays below MaximumBullets (999).
+			// A full clip is offered only while the total stays within MaximumBullets (999).
 			// Otherwise the offer is cut to the remaining space at a reduced price.
-			if (PlayerPrefs.GetInt ("availableBullets_"+selectedGunNum) +buyBullets  < MaximumBullets )
+			if (PlayerPrefs.GetInt ("availableBullets_"+selectedGunNum) +buyBullets  <= MaximumBullets )
 				label_buyBullets.text = "Buy " + buyBullets +"\nbullets "+  clipPrize;
 			else{
 				availablebuyUllits = MaximumBullets -  PlayerPrefs.GetInt ("availableBullets_"+selectedGunNum);
@@ -441,6 +442,8 @@ public class GunSelection : MonoBehaviour{
 	public IEnumerator DisplayIndicator (   int mode ) {
 		if (mode == 1) {
 			int blink =1;
+			// A newer loop takes over from this one.
+			int loop = ++blinkLoop;
 			while (true) {
 				if(blink%2 == 0){
 					indicator_buyBullets.gameObject.SetActive(false);
@@ -454,7 +457,7 @@ public class GunSelection : MonoBehaviour{
 				}
 				blink ++;
 				yield return new WaitForSeconds (0.25f);
-				if(isBuyButtonPressed == 1){
+				if(isBuyButtonPressed == 1 || loop != blinkLoop){
 					break;
 				}
 			}

@@ -37,7 +37,6 @@ public class MusicPlayer : MonoBehaviour
 	public virtual void Awake()
 	{
 		bool flag = true;
-		@delegate = this;
 		// Only the first instance survives scene loads; later copies from reloaded scenes destroy
 		// themselves.
 		if (MusicPlayer.isCreated == flag)
@@ -46,7 +45,9 @@ public class MusicPlayer : MonoBehaviour
 		}
 		else
 		{
-			// The kept instance creates its own full-volume AudioSource at runtime.
+			// The kept instance is the delegate and creates its own full-volume AudioSource at
+			// runtime.
+			@delegate = this;
 			this.audioSource = (AudioSource)base.gameObject.AddComponent(typeof(AudioSource));
 			this.audioSource.volume = (float)1;
 			this.audioSource.rolloffMode = AudioRolloffMode.Linear;

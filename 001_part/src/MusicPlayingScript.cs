@@ -45,14 +45,15 @@ public class MusicPlayingScript : MonoBehaviour
 		bool flag = true;
 		// Every Awake resets the target to menu, including that of a copy about to be destroyed.
 		MusicPlayingScript.targetMusicFlag = "menu";
-		@delegate = this;
 		// Marked to survive loads before the duplicate check; a later copy is destroyed at the end
-		// of the frame, and isCreated stays true.
+		// of the frame, and isCreated stays true. Only the first copy becomes the delegate.
 		DontDestroyOnLoad(base.transform.gameObject);
 		if (MusicPlayingScript.isCreated == flag)
 		{
 			Destroy(base.transform.gameObject);
+			return;
 		}
+		@delegate = this;
 		MusicPlayingScript.isCreated = true;
 	}
 	
@@ -61,6 +62,8 @@ public class MusicPlayingScript : MonoBehaviour
 	/// </summary>
 	public virtual void Start()
 	{
+		// A duplicate on its way out leaves the first copy's music source in place.
+		if (@delegate != this) return;
 		// Music counts as on from the start; Update acts only while isMusicOn is 1.
 		MusicPlayingScript.isMusicOn = 1;
 		MusicPlayingScript.backgroungMusic = (AudioSource)base.gameObject.AddComponent(typeof(AudioSource));

@@ -18,7 +18,7 @@ public class MuzzleFlashAnimate : MonoBehaviour
 		// random scale and angle remain.
 		if (GamePlay.playerStatus != PlayerStatus.deActived && GamePlay.playerStatus != PlayerStatus.tempHalt)
 		{
-			base.transform.localScale = new Vector3(1, UnityEngine.Random.Range((float)1, 1.5f), (float)UnityEngine.Random.Range(1, 2));
+			base.transform.localScale = new Vector3(1, UnityEngine.Random.Range((float)1, 1.5f), UnityEngine.Random.Range((float)1, 2f));
 			base.transform.localEulerAngles = new Vector3(base.transform.localEulerAngles.x, base.transform.localEulerAngles.y, UnityEngine.Random.Range((float)0, 30f));
 		}
 	}

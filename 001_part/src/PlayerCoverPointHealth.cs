@@ -39,7 +39,7 @@ public class PlayerCoverPointHealth : MonoBehaviour
 
 	public virtual void DamageCover(int reduceAmount)
 	{
-		// Once broken, pCPTag is 0 and later hits do nothing.
+		// Once broken, pCPTag is 0 and later hits do nothing until RepairShield.
 		if (this.pCPTag == 1)
 		{
 			this.health -= reduceAmount;
@@ -76,6 +76,7 @@ public class PlayerCoverPointHealth : MonoBehaviour
 	public virtual void RepairShield()
 	{
 		this.health = 8;
+		this.pCPTag = 1;
 		base.transform.renderer.enabled = true;
 		base.transform.collider.enabled = true;
 	}

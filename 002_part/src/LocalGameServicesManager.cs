@@ -15,9 +15,9 @@ public class LocalGameServicesManager : MonoBehaviour {
 		} 
 	}
 
-	void Start () {
+	void OnGUI () {
 		if (UM_GameServiceManager.instance.player != null) {
-			// GUI calls only draw inside OnGUI. In Start, these calls do not render.
+			// GUI calls only draw inside OnGUI, so the player is drawn there each frame.
 			GUI.Label (new Rect (100, 10, Screen.width, 40), "ID: " + UM_GameServiceManager.instance.player.PlayerId);
 
 			GUI.Label (new Rect (100, 20, Screen.width, 40), "Name: " + UM_GameServiceManager.instance.player.Name);
@@ -30,10 +30,11 @@ public class LocalGameServicesManager : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-		// A non-zero score is the request. lbNumber is 1-based into the configured leaderboards,
-		// so 0 or an out-of-range value makes the index fail.
+		// A non-zero score is the request. lbNumber is 1-based into the configured leaderboards;
+		// 0 or an out-of-range value names no configured leaderboard, so nothing is submitted.
 		if (JCBridge.lbScore != 0) {
-			UM_GameServiceManager.instance.SubmitScore (UltimateMobileSettings.Instance.Leaderboards [JCBridge.lbNumber - 1].id, (long)JCBridge.lbScore);
+			if (JCBridge.lbNumber >= 1 && JCBridge.lbNumber <= UltimateMobileSettings.Instance.Leaderboards.Count)
+				UM_GameServiceManager.instance.SubmitScore (UltimateMobileSettings.Instance.Leaderboards [JCBridge.lbNumber - 1].id, (long)JCBridge.lbScore);
 			JCBridge.lbNumber = 0;
 			JCBridge.lbScore = 0;
 		}

@@ -9,12 +9,12 @@ public class GoogleTextToSpeech : MonoBehaviour
     IEnumerator Start()
     {
         Regex rgx = new Regex(@"\s+");
-        string result = rgx.Replace(words, "%20");
+        string result = System.Uri.EscapeDataString(rgx.Replace(words, " "));
         string url = "http://translate.google.com/translate_tts?tl=en&q=" + result;
         WWW www = new WWW(url);
         yield return www;
         // Each run of whitespace becomes a single %20, so "good  game" goes out as "good%20game";
-        // other characters are passed to the URL unescaped.
+        // other characters are percent-escaped, so "&" goes out as "%26".
         audio.clip = www.GetAudioClip(false, false, AudioType.MPEG);
         audio.Play();
     }
