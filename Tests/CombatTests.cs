@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -98,6 +99,15 @@ public class CombatTests
 		Assert.Equal(150, Camera.main.transform.eulerAngles.y, 1);
 		phone.Device.Release("BackCam");
 		Assert.Equal(330, Camera.main.transform.eulerAngles.y, 1);
+
+		// A finger that slides off Fire, stays in the fire zone and lifts stops the gun.
+		Host.TouchDown(0, Host.ScreenPoint(phone.Object("Fire")).Value);
+		phone.Wait(0.5f);
+		Host.TouchMove(0, new Vector2(900, 300));
+		Host.Frame();
+		Host.TouchUp(0);
+		phone.Wait(0.5f);
+		Assert.Equal(0, FireBullets.isFired);
 	}
 
 	[Fact]
@@ -180,6 +190,13 @@ public class CombatTests
 		Assert.All(soldiers, e => Assert.Equal("full", e.enmTargetPoint.tag));
 		Assert.All(soldiers, e => Assert.Equal(Vector3.zero, Vector3.Scale(e.transform.position - e.enmTargetPoint.position, new Vector3(1, 0, 1))));
 		Assert.Equal("Enemies Killed : 0/3", KillLabel);
+
+		// With every point taken, a soldier who wants to move stays where he is and fights on.
+		foreach (Transform p in EnemyManager.@delegate.enmCoverPtArray) p.tag = "full";
+		phone.Wait(10);
+		var fought = new HashSet<Enemy>();
+		for (int f = 0; f < 180; f++, Host.Frame()) fought.UnionWith(soldiers.Where(e => e.enemyStatus == EnemyStatus.actived));
+		Assert.Equal(3, fought.Count);
 	}
 
 	[Fact]
@@ -201,6 +218,13 @@ public class CombatTests
 		Assert.NotNull(bot?.transform);
 		Assert.True(bot == null);
 		Assert.Equal(0, EnemyManager.totalBotsKilled);
+
+		// A repaired cover takes hits and breaks again.
+		PlayerCoverPointHealth cover = Host.Objects.Select(o => o.GetComponent<PlayerCoverPointHealth>()).First(c => c != null);
+		cover.DamageCover(10);
+		cover.RepairShield();
+		cover.DamageCover(2);
+		Assert.Equal(6, cover.health);
 	}
 
 	[Fact]
@@ -257,6 +281,43 @@ public class CombatTests
 		phone.Wait(3.1f);
 		Assert.Equal(3, bot.enmHealth);
 		Assert.Equal(1, EnemyManager.@delegate.spawnFlyBots);
+
+		// The low-ammo halt freezes the sniper too, and the resume wakes him again.
+		Enemy sniper = Enemies.First(e => e.enmType == 0);
+		PlayerPrefs.SetInt("availableBullets_1", 0);
+		PlayerPrefs.SetInt("availableBalance", 1000);
+		phone.Wait(1);
+		Assert.False(sniper.animator.enabled);
+		phone.Tap("Buy");
+		phone.Wait(0.1f);
+		phone.Tap("OK");
+		phone.Wait(2.5f);
+		Assert.True(sniper.animator.enabled);
+	}
+
+	[Fact]
+	public void AFlyingBotKilledOnItsWayStaysDead()
+	{
+		using var phone = Level(10);
+		FlyingBots bot = WaitFor(phone, () => Host.Objects.Select(o => o.GetComponent<FlyingBots>()).FirstOrDefault(b => b != null && b.tag == "flyingBot_1"), 40);
+		for (int i = 0; i < 3; i++) Hit(bot.gameObject);
+		phone.Wait(5);
+		Assert.Equal(-1, bot.status);
+		Assert.Equal(-500, bot.transform.position.x);
+	}
+
+	[Fact]
+	public void AFlyingBotPoolSmallerThanItsPointsSpawnsWhatItHas()
+	{
+		using var phone = Level(10);
+		EnemyManager m = EnemyManager.@delegate;
+		m.flyingBotsArray = new[] { m.flyingBotsArray[0] };
+		// The second spawn finds the one pooled bot busy: nothing spawns and the game goes on.
+		int Tries() => Host.Events.Count(e => e == "log: StillC");
+		Assert.True(Task.Run(() => { for (int t = 0; t < 90 && Tries() < 2; t++) phone.Wait(1); }).Wait(TimeSpan.FromSeconds(60)));
+		Assert.Equal(2, Tries());
+		Assert.Equal(PlayerStatus.actived, GamePlay.playerStatus);
+		Assert.Equal(1, FlyingBots.countAvailableFlyBots);
 	}
 
 	static void FireUntil(Phone phone, int shots)
@@ -321,6 +382,9 @@ public class CombatTests
 		Assert.True(enemy.healthBar.parent.gameObject.activeSelf);
 		Assert.Matches(@"^\+ \d+$", Labels.Single());
 		Assert.Equal(Monitor.score, PlayerPrefs.GetInt("availableBalance"));
+		// Each body hit scores around the soldier's own 10 points, however often he is hit.
+		for (int i = 0; i < 3; i++) { Hit(enemy.gameObject); phone.Wait(0.2f); }
+		Assert.All(Labels, l => Assert.InRange(int.Parse(l.Substring(2)), 7, 15));
 		Hit(enemy.neckForType2.gameObject);
 		phone.Wait(0.3f);
 		Assert.Equal(1, EnemyManager.enemiesKilled);
@@ -418,5 +482,22 @@ public class CombatTests
 		Player.ThrowbombFrom(bomber.bombSpawnPoint.position, Player.transform.position);
 		phone.Wait(3);
 		Assert.Equal(2 / 3f, Player.healthFraction, 3);
+
+		// A long throw halted twice by the low-ammo offer lands once the level runs again.
+		Player.ThrowbombFrom(bomber.bombSpawnPoint.position + new Vector3(0, 0, 30), Player.transform.position);
+		GameObject grenade = Host.Objects.Last(o => o.GetComponent<BombThrow>() != null);
+		PlayerPrefs.SetInt("availableBalance", 1000);
+		for (int halt = 0; halt < 2; halt++)
+		{
+			PlayerPrefs.SetInt("availableBullets_1", 0);
+			phone.Wait(1);
+			phone.Tap("Buy");
+			phone.Wait(0.1f);
+			phone.Tap("OK");
+			phone.Wait(2.1f);
+		}
+		Assert.False(grenade == null);
+		phone.Wait(5);
+		Assert.True(grenade == null);
 	}
 }

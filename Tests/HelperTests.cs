@@ -51,7 +51,7 @@ public class HelperTests
 	{
 		using var phone = new Phone("UiHelpers");
 		var (probe, probeCS) = Buttons();
-		var (share, keys, grad) = Made(() =>
+		var (share, keys, grad, picture) = Made(() =>
 		{
 			GUITexture s = Build.Gui("Share", 0.5f, 0.8f, 1, new Rect(-50, -25, 100, 50));
 			s.gameObject.AddComponent<ButtonPress>();
@@ -60,9 +60,12 @@ public class HelperTests
 			k.gameObject.AddComponent<AkTextUpdater>().number = 4;
 			RawImage g = Build.Ui<RawImage>("Gradient", 480, 320, 100, 100, k.transform.parent);
 			g.gameObject.AddComponent<Gradient>();
-			return (s, k, g);
+			RawImage p = Build.Ui<RawImage>("Picture", 240, 160, 60, 40, k.transform.parent);
+			Build.Obj("Adjust1", Vector3.zero).AddComponent<AdjustGUI1>().rawImgArray = new[] { p };
+			return (s, k, g, p);
 		});
 		Assert.Equal(new Rect(-100, -50, 200, 100), share.pixelInset);
+		Assert.Equal(new Vector2(120, 80), picture.rectTransform.sizeDelta);
 		phone.Device.Press("Share");
 		Assert.Equal(new Rect(-94.5f, -47.25f, 189, 94.5f), share.pixelInset);
 		phone.Device.Release("Share");

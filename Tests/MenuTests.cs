@@ -33,6 +33,8 @@ public class MenuTests
 		phone.Wait(1);
 		phone.Tap("Back");
 		Assert.Equal("FirstScene", phone.Scene);
+		// The music objects that stay are still the ones the buttons reach.
+		Assert.False(MusicPlayingScript.@delegate == null || MusicPlayer.@delegate == null);
 	}
 
 	[Fact]

@@ -71,7 +71,9 @@ public class RunnerTests
 		phone.Wait(2.5f);
 		Assert.DoesNotContain("+50", phone.Show());
 
-		// Death with no keys: continuing offers the 25 keys pack, which billing answers unpaid, then paid.
+		// Death with no keys, just after a door opened: continuing offers the 25 keys pack, which
+		// billing answers unpaid, then paid.
+		run.StartCoroutine(run.ResumeITween());
 		DieAndWaitForTheOffer(run, phone);
 		Assert.Contains("ads interstitial shown", Host.Events);
 		run.ButtonPressed(Button1.btnContinue);
@@ -91,6 +93,7 @@ public class RunnerTests
 		Assert.True(run.player.gameObject.activeSelf);
 		Assert.All(run.enemyArray, e => Assert.False(e.gameObject.activeSelf));
 		Assert.DoesNotContain(Host.Objects, o => o.name == "PlayerRagdoll(Clone)");
+		Assert.False(run.allowEnmToSpawn);
 		phone.Wait(20);
 		Assert.Equal(run.backgroundSet2.position.z + 204, run.backgroundSet1.position.z, 1);
 		Assert.Equal("0", run.doorArray[0].tag);

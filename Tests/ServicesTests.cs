@@ -76,6 +76,12 @@ public class ServicesTests
 		JCBridge.SubmitScore(1, 250);
 		phone.Wait(0.05f);
 		Assert.Equal(new[] { "ads interstitial shown", "game services score 250 to leaderboard_1" }, Host.Events);
+		// Leaderboard 0 is not configured: the request is dropped, once.
+		JCBridge.SubmitScore(0, 100);
+		phone.Wait(0.05f);
+		Assert.Equal(0, JCBridge.lbScore);
+		Assert.DoesNotContain(Host.Events, e => e.StartsWith("exception"));
+		Assert.Contains("label \"Name: Player\" at (x:100, y:20, width:960, height:40)", Host.GuiLog);
 		var button = phone.Object("Leaderboards").GetComponent<GUITexture>();
 		phone.Device.Press("Leaderboards");
 		Assert.Equal(94.5f, button.pixelInset.width, 3);

@@ -793,8 +793,8 @@ public class GamePlayMadGun : MonoBehaviour
 		for (var i = 0 ; i < enemyArray.Length ; i++ )
 			{
 				// Enemies stopped at a door are released when it opens; spawning is allowed again
-				// 3 seconds later, unless the player died or respawned meanwhile (each continue
-				// doubles requiredKeys), which keeps its own quiet period.
+				// 3 seconds later if the game is still running, so a death in between keeps the
+				// respawn's own quiet period.
 				if(enemyArray[i].GetComponent<Enemy>().enemyStatus == EnemyStatus.collideWithDoor)
 				{
 					enemyArray[i].GetComponent<Enemy>().enemyStatus = EnemyStatus.actived;
@@ -802,9 +802,8 @@ public class GamePlayMadGun : MonoBehaviour
 					if(  enemyArray[i].GetComponent(typeof(iTween)) != null )iTween.Resume(enemyArray[i].gameObject);
 				}
 	        }
-	    var keysAtOpen = requiredKeys;
 	    yield return new WaitForSeconds (3);
-	    if(gameStatus == Status.running && requiredKeys == keysAtOpen)allowEnmToSpawn = true;
+	    if(gameStatus == Status.running)allowEnmToSpawn = true;
 	}
 	
 	public IEnumerator ShowTargetEnemy()

@@ -131,8 +131,9 @@ public static class LevelScene
 	/// A soldier (type 1), bomber (2) or sniper (0): body collider, a head to shoot, gun, muzzle, health bar and ragdoll.
 	static Transform Soldier(string name, int type, Transform bullet, Transform fx, Transform grenade)
 	{
-		GameObject e = B.Prefab(name, typeof(MeshRenderer), typeof(CapsuleCollider), typeof(Animator), typeof(NavMeshAgent), typeof(Enemy));
-		e.GetComponent<NavMeshAgent>().speed = 6;
+		GameObject e = B.Prefab(name, typeof(MeshRenderer), typeof(CapsuleCollider), typeof(Animator), typeof(Enemy));
+		// Snipers appear on their point and never move: they have no agent.
+		if (type != 0) e.AddComponent<NavMeshAgent>().speed = 6;
 		var body = e.GetComponent<CapsuleCollider>(); body.center = new Vector3(0, 0.75f, 0); body.radius = 0.4f; body.height = 1.5f;
 		Enemy en = e.GetComponent<Enemy>();
 		en.enmType = type; en.body = e.transform; en.score = 10;
