@@ -56,6 +56,7 @@ public class FlyingBots : MonoBehaviour {
 	private int playAlertSoundFlag = 1;
 	
 	public int score;
+	private int backUpScore;
 	
 	private int flag;
 	
@@ -81,6 +82,7 @@ public class FlyingBots : MonoBehaviour {
 			backUpHealth = enmHealth;
 		}
 		backUpHealth = enmHealth;
+		backUpScore = score;
 		// Each hit shrinks the bar by an equal slice, so the bar empties as health reaches zero.
 		// Example: width 2 and health 4 give 0.5 per hit.
 		damagePerShoot = actualWidth / enmHealth;
@@ -170,9 +172,9 @@ public class FlyingBots : MonoBehaviour {
 			barScale.x = healthBar.localScale.x - damagePerShoot;
 			healthBar.localScale = barScale;
 		
-			// The new score is drawn from [score-3, score+5], and it replaces the stored value, so
-			// it drifts with every hit rather than staying around a fixed base.
-			score = Random.Range(score-3, score+6);
+			// The new score is drawn from three below to five above the bot's own base score, so
+			// it does not drift from hit to hit.
+			score = Random.Range(backUpScore-3, backUpScore+6);
 			GamePlay.@delegate.ScoreLabel(score, new Vector3(transform.position.x, transform.position.y+1, transform.position.z));
 		}
 		else {
@@ -180,7 +182,7 @@ public class FlyingBots : MonoBehaviour {
 			transform.gameObject.tag = "flyingBot_0";
 			target.transform.tag = "empty";
 			
-			score = Random.Range(score-3, score+6);
+			score = Random.Range(backUpScore-3, backUpScore+6);
 			GamePlay.@delegate.ScoreLabel(score, new Vector3(transform.position.x, transform.position.y+1, transform.position.z));
 		
 			status = 2;		
