@@ -34,6 +34,7 @@ public class BombThrow : MonoBehaviour
 
 	public virtual void Update()
 	{
+		// Only a grenade that has been thrown and not yet exploded is halted and resumed.
 		if (GamePlay.runTimeBulletFlag == 2 && haltBomb == 0 && grenade != null && target != null)
 		{
 			haltBomb = 1;
@@ -62,8 +63,8 @@ public class BombThrow : MonoBehaviour
 		// direction of travel.
 		grenade.rotation = Quaternion.LookRotation(target.transform.position - grenade.position);
 		float elapse_time = 0;
-		// The flight stops while runTimeBulletFlag is 2. Update then restarts it once through
-		// ResumeHaltBomb when the flag returns to 0.
+		// The flight stops while runTimeBulletFlag is 2. Update then restarts it through
+		// ResumeHaltBomb each time the flag returns to 0.
 		while (!(elapse_time >= flightDuration) && GamePlay.runTimeBulletFlag != 2)
 		{
 			grenade.Translate(0, (Vy - gravity * elapse_time) * Time.deltaTime, Vx * Time.deltaTime);
