@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using UnityScript.Lang;
 
 [Serializable]
 public class AdjustGUI : MonoBehaviour
@@ -21,7 +20,7 @@ public class AdjustGUI : MonoBehaviour
 		hmult = (Screen.height) / 320f;
 		
 		//fetch all the normal GUI textures attached in the script component
-		for (int i = 0; i < Extensions.get_length(TextureArray); i ++) 
+		for (int i = 0; i < TextureArray.Length; i ++) 
 		{
 			//manipulate there sizes and positions with the multiplied value
 			//get the size of the current width value, multiply and set it
@@ -55,7 +54,7 @@ public class AdjustGUI : MonoBehaviour
 		TextureArray = null;
  
 		// fetch all the textures with square components attached
-		for (int j = 0; j < Extensions.get_length(squareTextureArray); j ++) 
+		for (int j = 0; j < squareTextureArray.Length; j ++) 
 		{
 			// get the width size and multiply it independently
 			float width_b_ = squareTextureArray[j].pixelInset.width * wmult;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using UnityEngine.UI;
-using UnityScript.Lang;
 
 [Serializable]
 public class AdjustGUI1 : MonoBehaviour
@@ -23,7 +22,7 @@ public class AdjustGUI1 : MonoBehaviour
 		hmult = (Screen.height)/320.0f;
 		
 		//fetch all the normal GUI textures attached in the script component
-		for(int i = 0;i<Extensions.get_length(rawImgArray);i++) {
+		for(int i = 0;i<rawImgArray.Length;i++) {
 				//manipulate there sizes and positions with the multiplied value
 				//get the size of the current width value, multiply and set it
 				Rect widthRect = rawImgArray[i].rectTransform.rect;

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -29,29 +28,29 @@ public class AkTextUpdater : MonoBehaviour
     {
         // number picks which value this label shows, and an unmatched number leaves the text
         // alone. The text is written only when it differs.
-        if (number == 1 && textComponent.text != RuntimeServices.op_Addition("" , Monitor.enemiesLabel) )
-            textComponent.text = RuntimeServices.op_Addition("" , Monitor.enemiesLabel);
+        if (number == 1 && textComponent.text != "" + Monitor.enemiesLabel )
+            textComponent.text = "" + Monitor.enemiesLabel;
 
-        if (number == 2 && textComponent.text != RuntimeServices.op_Addition("" , Monitor.requiredKeys) )
-            textComponent.text = RuntimeServices.op_Addition("" , Monitor.requiredKeys);
+        if (number == 2 && textComponent.text != "" + Monitor.requiredKeys )
+            textComponent.text = "" + Monitor.requiredKeys;
 
-        if (number == 3 && textComponent.text != RuntimeServices.op_Addition("You Need " , Monitor.requiredKeys) )
-            textComponent.text = RuntimeServices.op_Addition("You Need " , Monitor.requiredKeys);
+        if (number == 3 && textComponent.text != "You Need " + Monitor.requiredKeys )
+            textComponent.text = "You Need " + Monitor.requiredKeys;
 
-        if (number == 4 && textComponent.text != RuntimeServices.op_Addition("" , Monitor.availableKeys) )
-            textComponent.text = RuntimeServices.op_Addition("" , Monitor.availableKeys);
+        if (number == 4 && textComponent.text != "" + Monitor.availableKeys )
+            textComponent.text = "" + Monitor.availableKeys;
 
-        if (number == 5 && textComponent.text != RuntimeServices.op_Addition("" , Monitor.availableKeys) )
-            textComponent.text = RuntimeServices.op_Addition("" , Monitor.availableKeys);
+        if (number == 5 && textComponent.text != "" + Monitor.availableKeys )
+            textComponent.text = "" + Monitor.availableKeys;
 
-        if (number == 6 && textComponent.text != RuntimeServices.op_Addition("" , PlayerPrefs.GetInt("availableBalance")) )
-            textComponent.text = RuntimeServices.op_Addition("" , PlayerPrefs.GetInt("availableBalance"));
+        if (number == 6 && textComponent.text != "" + PlayerPrefs.GetInt("availableBalance") )
+            textComponent.text = "" + PlayerPrefs.GetInt("availableBalance");
 
-        if (number == 101 && textComponent.text != RuntimeServices.op_Addition("" , Monitor.responseHeading) )
-            textComponent.text = RuntimeServices.op_Addition("" , Monitor.responseHeading);
+        if (number == 101 && textComponent.text != "" + Monitor.responseHeading )
+            textComponent.text = "" + Monitor.responseHeading;
 
-        if (number == 102 && textComponent.text != RuntimeServices.op_Addition("" , Monitor.responseDescription) )
-            textComponent.text = RuntimeServices.op_Addition("" , Monitor.responseDescription);
+        if (number == 102 && textComponent.text != "" + Monitor.responseDescription )
+            textComponent.text = "" + Monitor.responseDescription;
     }
 
     public virtual void scaleEffect(float scl)
@@ -95,7 +94,7 @@ public class AkTextUpdater : MonoBehaviour
     {
         // Pads to six characters by adding zeros in front, so 7 becomes "000007" and 4521 becomes
         // "004521". Values of 100000 or more are left as they are.
-        return n / 10 != 0 ? n / 100 != 0 ? n / 1000 != 0 ? n / 10000 != 0 ? n / 100000 != 0 ? RuntimeServices.op_Addition("" , n) : RuntimeServices.op_Addition("0" , n) : RuntimeServices.op_Addition("00" , n) : RuntimeServices.op_Addition("000" , n) : RuntimeServices.op_Addition("0000" , n) : RuntimeServices.op_Addition("00000" , n);
+        return n / 10 != 0 ? n / 100 != 0 ? n / 1000 != 0 ? n / 10000 != 0 ? n / 100000 != 0 ? "" + n : "0" + n : "00" + n : "000" + n : "0000" + n : "00000" + n;
     }
 
     public virtual void Main()
