@@ -57,11 +57,11 @@ public class RunnerTests
 		Assert.Contains("text Label(Clone): +50", screen);
 		phone.Wait(1);
 
-		run.ButtonPressed(Button1.btnPaused);
+		run.ButtonPressed(RunnerButton.btnPaused);
 		phone.Wait(1);
 		Assert.Contains("text Label(Clone): Game  /  / Paused!!!", phone.Show());
 		Assert.Equal(0, Time.timeScale);
-		run.ButtonPressed(Button1.btnResume);
+		run.ButtonPressed(RunnerButton.btnResume);
 		phone.Wait(1);
 		Assert.Equal(1, Time.timeScale);
 		Assert.DoesNotContain("Paused", phone.Show());
@@ -76,15 +76,15 @@ public class RunnerTests
 		run.StartCoroutine(run.ResumeITween());
 		DieAndWaitForTheOffer(run, phone);
 		Assert.Contains("ads interstitial shown", Host.Events);
-		run.ButtonPressed(Button1.btnContinue);
+		run.ButtonPressed(RunnerButton.btnContinue);
 		Assert.Contains("You need More 1 Keys  / To Continue / Buy 25 Keys for $ 0.99", phone.Show());
-		run.ButtonPressed(Button1.btnPurchsed);
+		run.ButtonPressed(RunnerButton.btnPurchsed);
 		phone.Wait(0.1f);
 		Assert.Contains("billing purchase pack_1 unpaid", Host.Events);
 		Assert.Equal(0, PlayerPrefs.GetInt("available_Keys"));
 		Assert.False(run.guiTexture_Loading.enabled);
 		UM_InAppPurchaseManager.SucceedNextPurchaseForTest();
-		run.ButtonPressed(Button1.btnPurchsed);
+		run.ButtonPressed(RunnerButton.btnPurchsed);
 		phone.Wait(2.5f);
 		Assert.Equal(24, PlayerPrefs.GetInt("available_Keys"));
 
@@ -132,16 +132,16 @@ public class RunnerTests
 		{
 			DieAndWaitForTheOffer(run, phone);
 			Assert.Contains("text Label(Clone):  " + price + "\n", phone.Show());
-			run.ButtonPressed(Button1.btnContinue);
+			run.ButtonPressed(RunnerButton.btnContinue);
 			phone.Wait(2.5f);
 			Assert.Equal(keys -= price, PlayerPrefs.GetInt("available_Keys"));
 		}
 		// 32 keys short: the 75 keys pack (product 2) is offered, and buying it credits 75 and continues.
 		DieAndWaitForTheOffer(run, phone);
-		run.ButtonPressed(Button1.btnContinue);
+		run.ButtonPressed(RunnerButton.btnContinue);
 		Assert.Contains("You need More 32 Keys  / To Continue / Buy 75 Keys for $ 1.99", phone.Show());
 		UM_InAppPurchaseManager.SucceedNextPurchaseForTest();
-		run.ButtonPressed(Button1.btnPurchsed);
+		run.ButtonPressed(RunnerButton.btnPurchsed);
 		phone.Wait(2.5f);
 		Assert.Contains("billing purchase pack_2 paid", Host.Events);
 		Assert.Equal(75 - 32, PlayerPrefs.GetInt("available_Keys"));

@@ -6,9 +6,9 @@ using System.Collections;
 [System.Serializable]
 public class GamePlayMadGun : MonoBehaviour
 {
-	 public PlayerStatus1 playerStatus;
+	 public RunnerPlayerStatus playerStatus;
      [System.NonSerialized]public static Status gameStatus;
-	 [System.NonSerialized]public static Button1 buttonPressed;
+	 [System.NonSerialized]public static RunnerButton buttonPressed;
 	
 	 public SmoothLookAt smoothLookAtScript;
 	 public Transform enmStopper1; //stops and restarts enemies
@@ -121,7 +121,7 @@ public class GamePlayMadGun : MonoBehaviour
 		
 		gameStatus   = Status.firstTimePaused; 
 						
-		playerStatus = PlayerStatus1.alive;
+		playerStatus = RunnerPlayerStatus.alive;
 		rotateSpeed = 30;
 		playerOriginalPos  = new Vector3 (player.position.x,player.position.y,player.position.z);
 		cameraOriginalPos  = new Vector3 (transform.position.x,transform.position.y,transform.position.z);
@@ -382,27 +382,27 @@ public class GamePlayMadGun : MonoBehaviour
 		   CheckInApps();
 	}
 	
-	public void ButtonPressed(Button1 buttonPressed)
+	public void ButtonPressed(RunnerButton buttonPressed)
 	{
 		audio.PlayOneShot(sfx_btn);
-		 if(buttonPressed == Button1.btnPaused)
+		 if(buttonPressed == RunnerButton.btnPaused)
 		 {
 			PauseAlert();
 			SetPopUpLableDeactive();
 			
 		 } 
-		 else if(buttonPressed == Button1.btnResume)
+		 else if(buttonPressed == RunnerButton.btnResume)
 		 {
 			StartCoroutine(DisableAlert());
 			gameStatus = Status.running;
 			 
 		 } 
-		 else if(buttonPressed == Button1.btnContinue)
+		 else if(buttonPressed == RunnerButton.btnContinue)
 		 {
 			StartCoroutine(DisableAlert());
 	        ContinueTheGame();			
 		 }
-		 else if(buttonPressed == Button1.btnPurchsed)
+		 else if(buttonPressed == RunnerButton.btnPurchsed)
 		 {
 		    BuyKeys();
 		 }
@@ -638,7 +638,7 @@ public class GamePlayMadGun : MonoBehaviour
 	public IEnumerator ReSpawnThePlayer()
 	{
 		playerAnglePoint.localEulerAngles = new Vector3(0,0,0);
-		playerStatus = PlayerStatus1.alive;
+		playerStatus = RunnerPlayerStatus.alive;
 		player.position = new Vector3(-3,1.6f,-3.2f);
 		player.active = false;
 		

@@ -2,7 +2,7 @@
 /// Ordinals are serialized; append new values instead of reordering them.
 /// </summary>
 [System.Serializable]
-public enum Button1
+public enum RunnerButton
 {
 	btnNo,
 	btnPaused,

@@ -2,4 +2,4 @@
 /// Serialized by ordinal; alive is the default value 0.
 /// </summary>
 [System.Serializable]
-public enum PlayerStatus1{alive, dead}
+public enum RunnerPlayerStatus{alive, dead}
