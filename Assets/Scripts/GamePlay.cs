@@ -353,15 +353,15 @@ public class GamePlay : MonoBehaviour
 					countBulletFired++;
 					destination = hit.point;
 					float distance = Vector3.Distance(spawnPoint.position, destination);
-					float max = 200;
+					float bulletSpeed = 200;
 					// The bullet tracer travels at a fixed 200 units/s; a hit 100 units away
 					// animates for 0.5 s.
-					float time = distance/max;
+					float time = distance/bulletSpeed;
 					Transform bullet = (Transform)Instantiate(bulletPrefab, spawnPoint.position, Quaternion.Euler(spawnPoint.rotation.eulerAngles.x, spawnPoint.rotation.eulerAngles.y, spawnPoint.rotation.eulerAngles.z));
 					// The reusable tempObject gives LookAt a transform at the hit point so the
 					// tracer faces its destination.
 					tempObject.transform.position = destination;
-					bullet.LookAt(tempObject.gameObject.transform);
+					bullet.LookAt(tempObject.transform);
 						iTween.MoveTo(bullet.gameObject,iTween.Hash("position",destination,"easeType",iTween.EaseType.linear,"time",time,"oncomplete","DestroyBullet", "oncompletetarget" , gameObject, "oncompleteparams" , bullet));
 					audio.PlayOneShot(sound_Shoot);
 	    		}
@@ -398,9 +398,9 @@ public class GamePlay : MonoBehaviour
     		}
     		// Mirroring x flips the model to face the right-side cover; the left side restores
     		// scale 1.
-    		Vector3 enemyScale = transform.localScale;
-			enemyScale.x = -1;
-			transform.localScale = enemyScale;
+    		Vector3 playerScale = transform.localScale;
+			playerScale.x = -1;
+			transform.localScale = playerScale;
     	}
     	else if(playerStatus == PlayerStatus.collideWithLeft)
     	{
@@ -418,9 +418,9 @@ public class GamePlay : MonoBehaviour
 	    		StartCoroutine(PlayerStatusActive());
 	    		playerStatus = PlayerStatus.noStatus;
     		}
-    		Vector3 enemyScale = transform.localScale;
-			enemyScale.x = 1;
-			transform.localScale = enemyScale;
+    		Vector3 playerScale = transform.localScale;
+			playerScale.x = 1;
+			transform.localScale = playerScale;
     	}
     	else if(playerStatus == PlayerStatus.finishedEnm)
     	{	
@@ -552,7 +552,7 @@ public class GamePlay : MonoBehaviour
 		headShot+"\nCompletion Time"+"\t"+":"+"\t"+"\t"+timeTaken+"\nLevel Cash"+"\t"+"\t"+"\t"+":"+"\t"+"\t"+
 		waveScore+"\nTotal Cash"+"\t"+"\t"+"\t"+":"+"\t"+"\t"+Monitor.score;
 		yield return new WaitForSeconds(3);
-		Monitor.gameStatus = 21;
+		Monitor.gameStatus = (int)GameStatus.playerWins;
 		winEffect.active = false;
 		gui_blackBg.enabled = true;
 	}
@@ -602,7 +602,7 @@ public class GamePlay : MonoBehaviour
 		  	}
 		  	else if(hited.transform.gameObject.tag == "blocker" || hited.transform.gameObject.tag == "building")
 		  	{
-					Transform eff = (Transform)Instantiate(bulletHitEffect, hited.point, bulletHitEffect.localRotation);
+					Instantiate(bulletHitEffect, hited.point, bulletHitEffect.localRotation);
 					Transform hole = (Transform)Instantiate(holeEffect, hited.point, Quaternion.FromToRotation(Vector3.up, hited.normal));
 					hole.renderer.material = wallHoleMaterial;
 					audio.PlayOneShot(sound_wall);
@@ -610,45 +610,45 @@ public class GamePlay : MonoBehaviour
 			}
 			else if(hited.transform.gameObject.tag == "hitable" || hited.transform.gameObject.tag == "land")
 		  	{
-					Transform eff2 = (Transform)Instantiate(bulletHitEffect, hited.point, bulletHitEffect.localRotation);
+					Instantiate(bulletHitEffect, hited.point, bulletHitEffect.localRotation);
 					audio.PlayOneShot(sound_wall);
 			}
 			else if(hited.transform.gameObject.tag == "iron" || hited.transform.gameObject.tag == "streetLight" || hited.transform.tag == "drum" || hited.transform.tag == "bot"||hited.transform.tag == "flyingBot_1")
 		  	{
-		  		Transform eff4 = (Transform)Instantiate(sparkEffect, hited.point, sparkEffect.localRotation);
-				Transform hole4 = (Transform)Instantiate(holeEffect, hited.point, Quaternion.FromToRotation(Vector3.up, hited.normal));
-				hole4.renderer.material = metalHoleMaterial;
+		  		Instantiate(sparkEffect, hited.point, sparkEffect.localRotation);
+				Transform hole = (Transform)Instantiate(holeEffect, hited.point, Quaternion.FromToRotation(Vector3.up, hited.normal));
+				hole.renderer.material = metalHoleMaterial;
 
 				if(hited.transform.gameObject.tag == "streetLight")
 				{
 					audio.PlayOneShot(sound_metal1);
-					hole4.localScale = new Vector3(0.05f,0.05f,0.05f);
-					Destroy(hole4.gameObject , 2.5f);
+					hole.localScale = new Vector3(0.05f,0.05f,0.05f);
+					Destroy(hole.gameObject , 2.5f);
 				}
 				else if(hited.transform.tag == "drum")
 				{
 					audio.PlayOneShot(sound_metal2);
 					Blast blast = (Blast)hited.transform.GetChild(0).GetComponent(typeof(Blast));
 					blast.ReduceHealth(hited,1);
-					Destroy(hole4.gameObject , 0.5f);
+					Destroy(hole.gameObject , 0.5f);
 				}
 				else if(hited.transform.tag == "iron")
 				{
 					audio.PlayOneShot(sound_metal1);
-					Destroy(hole4.gameObject , 1.5f);
+					Destroy(hole.gameObject , 1.5f);
 				}
 				else if(hited.transform.tag == "bot")
 				{
 					audio.PlayOneShot(sound_metal2);
 					StartCoroutine(((Bots)hited.transform.GetComponent(typeof(Bots))).ReduceHealth(1));
-					Destroy(hole4.gameObject);
+					Destroy(hole.gameObject);
 				}
 				else if(hited.transform.tag == "flyingBot_1")
 				{
 					audio.PlayOneShot(sound_metal2);
-					hole4.localScale = new Vector3(0.05f,0.05f,0.05f);
+					hole.localScale = new Vector3(0.05f,0.05f,0.05f);
 					((FlyingBots)hited.transform.GetComponent(typeof(FlyingBots))).ReduceHealth(1);
-					Destroy(hole4.gameObject , 0.2f);
+					Destroy(hole.gameObject , 0.2f);
 				}
 			}
 			else if(hited.transform.GetComponent(typeof(EnemyCoverPointHealth))!=null)
@@ -755,7 +755,7 @@ public class GamePlay : MonoBehaviour
 			if(collideObj != null)
 			{
 				collideObj.tag = "blast";
-				Transform eff = (Transform)Instantiate(effect, new Vector3(collideObj.transform.parent.position.x, collideObj.transform.parent.position.y+1, collideObj.transform.parent.position.z) ,effect.localRotation);
+				Instantiate(effect, new Vector3(collideObj.transform.parent.position.x, collideObj.transform.parent.position.y+1, collideObj.transform.parent.position.z) ,effect.localRotation);
 				iTween.ShakePosition(Camera.main.gameObject,iTween.Hash("amount",new Vector3(0.3f,0.3f,0.5f),"time",0.5f));
 				if(collideObj.transform.gameObject!= null)
 				{
@@ -891,8 +891,7 @@ public class GamePlay : MonoBehaviour
 		gui_healthAlert.enabled = true;
 		gui_healthAlert.texture = texture_dead;
 		playerRenderer.gameObject.SetActive (false);
-		Component[] capsuleColliders = null;
-		capsuleColliders = transform.GetComponents(typeof(CapsuleCollider));
+		Component[] capsuleColliders = transform.GetComponents(typeof(CapsuleCollider));
 		foreach (CapsuleCollider c in capsuleColliders) {
 			  c.enabled = false;
 		}
@@ -910,7 +909,7 @@ public class GamePlay : MonoBehaviour
 		print("HEADSHOTS"+headShot);
 		print("KILLEDEnemy :"+(EnemyManager.enemiesKilled + EnemyManager.totalBotsKilled));
 		print("TotalEnemy"+(EnemyManager.@delegate.totalEnm + EnemyManager.countSpawnedBots));
-		Monitor.gameStatus = 23;
+		Monitor.gameStatus = (int)GameStatus.playerLost;
 		ShowGameInterface(1);
 		yield return new WaitForSeconds(0.65f);
 		Destroy(ragdollRef.gameObject);

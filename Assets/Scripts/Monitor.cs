@@ -279,7 +279,7 @@ public class Monitor : MonoBehaviour {
 		
 		
 		
-		if(gameStatus == 21)
+		if(gameStatus == (int)GameStatus.playerWins)
 		{
 			gameplayInterface.active = false;
 			pauseMenu.active = false;
@@ -289,7 +289,7 @@ public class Monitor : MonoBehaviour {
 		
 		
 		
-		if(gameStatus == 23)
+		if(gameStatus == (int)GameStatus.playerLost)
 		{
 			gameplayInterface.active = false;
 			pauseMenu.active = false;
