@@ -37,7 +37,7 @@ public class Blast : MonoBehaviour
 			
 			blastFlag = 1;
 			
-			Transform e = (Transform)Instantiate(effect, transform.position, effect.localRotation);
+			Instantiate(effect, transform.position, effect.localRotation);
 			
 			// The item is hidden rather than destroyed, so this trigger keeps receiving
 			// OnTriggerStay after the blast.
@@ -52,15 +52,14 @@ public class Blast : MonoBehaviour
 	
 	public void OnTriggerEnter (Collider collideObj)
 	{
-		bool flag = true;
 		// Targets are only marked while the item is still visible, so anything entering after the
 		// blast is never marked.
-		if (collideObj.GetComponent(typeof(Enemy)) != null && blastableItem.renderer.enabled==flag)
+		if (collideObj.GetComponent(typeof(Enemy)) != null && blastableItem.renderer.enabled)
 		{
 			((Enemy)collideObj.GetComponent(typeof(Enemy))).blastableFlag = 1;
 		}
 		// Bots is looked up on the collider's parent, so a collider with no parent is skipped.
-		if (collideObj.transform.parent != null && collideObj.transform.parent.GetComponent(typeof(Bots)) != null && blastableItem.renderer.enabled==flag)
+		if (collideObj.transform.parent != null && collideObj.transform.parent.GetComponent(typeof(Bots)) != null && blastableItem.renderer.enabled)
 		{
 			((Bots)collideObj.transform.parent.GetComponent(typeof(Bots))).blastableFlag=1;
 		}

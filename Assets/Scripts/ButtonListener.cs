@@ -41,22 +41,21 @@ public class ButtonListener : MonoBehaviour
     public static int isSomeoneSelected;
     public bool backToNormalTexture;
 
-    new public virtual void Awake()
+    public virtual void Awake()
     {
         // Components are fetched before OnAwake so derived buttons can use them there.
         rawImageComponent = (RawImage)transform.GetComponent(typeof(RawImage));
         imageComponent = (Image)transform.GetComponent(typeof(Image));
         OnAwake();
     }
-    new public virtual void Start()
+    public virtual void Start()
     {
-        bool @do = true;
         isEnabled = true;
         if (imageComponent != null)
             normalColor = imageComponent.color;
         // The normal texture is only stored when backToNormalTexture is set. Otherwise the held
         // texture stays after release.
-        if (rawImageComponent != null && rawImageComponent.texture != null && backToNormalTexture == @do)
+        if (rawImageComponent != null && rawImageComponent.texture != null && backToNormalTexture)
         {
             buttonUp = rawImageComponent.texture;
             buttonClicked = buttonUp;
@@ -87,9 +86,8 @@ public class ButtonListener : MonoBehaviour
         ActualY = rectTransform.position.y;
         OnStart();
     }
-    new public virtual void Update()
+    public virtual void Update()
     {
-        bool @do = true;
         // OnUpdate runs even while the button is disabled.
         OnUpdate();
         if (!isEnabled)
@@ -149,7 +147,7 @@ public class ButtonListener : MonoBehaviour
                         if (PicturePlace.Contains(new Vector2(MousePos.x, MousePos.y)) && isSelected == 1)
                         {
                             isSelected = 0;
-                            if (scaleOnHold == @do)
+                            if (scaleOnHold)
                             {
                                 // Stopping first keeps a running shrink tween from fighting the
                                 // restore tween.
@@ -177,7 +175,7 @@ public class ButtonListener : MonoBehaviour
                         if (PicturePlace.Contains(new Vector2(MousePos.x, MousePos.y)) && isSelected == 1)
                         {
                             isSelected = 0;
-                            if (scaleOnHold == @do)
+                            if (scaleOnHold)
                             {
                                 iTween.Stop(gameObject);
                                 iTween.ScaleTo(gameObject, iTween.Hash("scale", ActualScale, "time", 0.5f, "easetype", iTween.EaseType.easeOutElastic));
@@ -219,7 +217,7 @@ public class ButtonListener : MonoBehaviour
         if (Input.GetButtonUp("Fire1"))
         {
             mouseStatus = 0;
-            if (scaleOnHold == @do)
+            if (scaleOnHold)
             {
                 iTween.Stop(gameObject);
                 iTween.ScaleTo(gameObject, iTween.Hash("scale", ActualScale, "time", 0.5f, "easetype", iTween.EaseType.easeOutElastic));
@@ -237,7 +235,7 @@ public class ButtonListener : MonoBehaviour
                 // Clearing isRecting here stops the selection step below from selecting and
                 // shrinking the button again right after the click.
                 isRecting = 0;
-                if (scaleOnHold == @do)
+                if (scaleOnHold)
                 {
                     iTween.Stop(gameObject);
                     iTween.ScaleTo(gameObject, iTween.Hash("scale", ActualScale, "time", 0.5f, "easetype", iTween.EaseType.easeOutElastic));
@@ -274,7 +272,7 @@ public class ButtonListener : MonoBehaviour
                 // the button.
                 wasSelected = 1;
                 PositionBackUp = rectTransform.position;
-                if (scaleOnHold == @do)
+                if (scaleOnHold)
                 {
                     iTween.Stop(gameObject);
                     // The button shrinks to 80% while held and springs back to ActualScale on
@@ -288,7 +286,7 @@ public class ButtonListener : MonoBehaviour
             if (isSelected == 1)
             {
                 isSelected = 0;
-                if (scaleOnHold == @do)
+                if (scaleOnHold)
                 {
                     iTween.Stop(gameObject);
                     iTween.ScaleTo(gameObject, iTween.Hash("scale", ActualScale, "time", 0.5f, "easetype", iTween.EaseType.easeOutElastic));

@@ -57,15 +57,13 @@ public partial class FireBullets : MonoBehaviour {
 	
 	public virtual void  Update (){	
 		
-		var flag = true;
-		
 		 if(TouchesEnabled == 1)
 		{
 			int totalTouches = Input.touchCount;
 			if(GamePlay.playerStatus == PlayerStatus.actived || GamePlay.playerStatus == PlayerStatus.gunLoading)
 			{
 					
-				if(totalTouches >0 &&  ((GUITexture)transform.GetComponent(typeof(GUITexture))).enabled == flag)
+				if(totalTouches >0 &&  ((GUITexture)transform.GetComponent(typeof(GUITexture))).enabled)
 				{
 					// isTouched is cleared each frame and set again only if some touch lies in the
 					// fire zone. With no touch in the zone, firing is cancelled.

@@ -129,9 +129,8 @@ public class GameOver : MonoBehaviour
 	/// </summary>
 	public virtual void blinkDescriptionLabel()
 	{
-		bool visible = true;
 		descriptionLabel.text = descriptionStr;
-		if(descriptionLabel.active == visible){
+		if(descriptionLabel.active){
 			descriptionLabel.active = false;
 		}
 		else if(!descriptionLabel.active){

@@ -12,7 +12,6 @@ public class LeftClick : MonoBehaviour {
 
 	public virtual void Update ()   {
 
-		bool ratChEnable = true;
 		int c = Input.touchCount;
 
 		if(GamePlay.playerStatus!=  PlayerStatus.deActived && GamePlay.playerStatus!=  PlayerStatus.tempHalt && GamePlay.playerStatus!=  PlayerStatus.gunLoading  && c>0
@@ -20,7 +19,7 @@ public class LeftClick : MonoBehaviour {
 
 		for(int i =0;i<c;i++) { 
 			Touch touch= Input.GetTouch(i);
-			if(guiTexture.HitTest(touch.position)&& guiTexture.enabled==ratChEnable ) { 
+			if(guiTexture.HitTest(touch.position)&& guiTexture.enabled ) { 
 				// Only the Began phase fires, so a held finger fires once per press.
 				if(touch.phase == TouchPhase.Began)   {
 					if(GamePlay.@delegate.animationStatus== 0){

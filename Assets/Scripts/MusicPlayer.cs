@@ -36,22 +36,21 @@ public class MusicPlayer : MonoBehaviour
 	/// </summary>
 	public virtual void Awake()
 	{
-		bool flag = true;
 		// Only the first instance survives scene loads; later copies from reloaded scenes destroy
 		// themselves.
-		if (MusicPlayer.isCreated == flag)
+		if (MusicPlayer.isCreated)
 		{
-			Destroy(base.gameObject);
+			Destroy(gameObject);
 		}
 		else
 		{
 			// The kept instance is the delegate and creates its own full-volume AudioSource at
 			// runtime.
 			@delegate = this;
-			this.audioSource = (AudioSource)base.gameObject.AddComponent(typeof(AudioSource));
-			this.audioSource.volume = (float)1;
+			this.audioSource = (AudioSource)gameObject.AddComponent(typeof(AudioSource));
+			this.audioSource.volume = 1;
 			this.audioSource.rolloffMode = AudioRolloffMode.Linear;
-			DontDestroyOnLoad(base.gameObject);
+			DontDestroyOnLoad(gameObject);
 			MusicPlayer.isCreated = true;
 		}
 	}
@@ -67,7 +66,7 @@ public class MusicPlayer : MonoBehaviour
 		{
 			case 1:
 			{
-				base.audio.PlayOneShot(this.sound_Shoot);
+				audio.PlayOneShot(this.sound_Shoot);
 				break;
 			}
 		}

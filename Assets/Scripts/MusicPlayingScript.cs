@@ -42,15 +42,14 @@ public class MusicPlayingScript : MonoBehaviour
 	/// </summary>
 	public virtual void Awake()
 	{
-		bool flag = true;
 		// Every Awake resets the target to menu, including that of a copy about to be destroyed.
 		MusicPlayingScript.targetMusicFlag = "menu";
 		// Marked to survive loads before the duplicate check; a later copy is destroyed at the end
 		// of the frame, and isCreated stays true. Only the first copy becomes the delegate.
-		DontDestroyOnLoad(base.transform.gameObject);
-		if (MusicPlayingScript.isCreated == flag)
+		DontDestroyOnLoad(transform.gameObject);
+		if (MusicPlayingScript.isCreated)
 		{
-			Destroy(base.transform.gameObject);
+			Destroy(transform.gameObject);
 			return;
 		}
 		@delegate = this;
@@ -66,12 +65,12 @@ public class MusicPlayingScript : MonoBehaviour
 		if (@delegate != this) return;
 		// Music counts as on from the start; Update acts only while isMusicOn is 1.
 		MusicPlayingScript.isMusicOn = 1;
-		MusicPlayingScript.backgroungMusic = (AudioSource)base.gameObject.AddComponent(typeof(AudioSource));
+		MusicPlayingScript.backgroungMusic = (AudioSource)gameObject.AddComponent(typeof(AudioSource));
 		MusicPlayingScript.backgroungMusic.loop = true;
 		MusicPlayingScript.backgroungMusic.playOnAwake = true;
 		MusicPlayingScript.backgroungMusic.clip = this.bgMusic;
-		MusicPlayingScript.backgroungMusic.volume = (float)1;
-		MusicPlayingScript.backgroungMusic.pitch = (float)1;
+		MusicPlayingScript.backgroungMusic.volume = 1;
+		MusicPlayingScript.backgroungMusic.pitch = 1;
 		MusicPlayingScript.backgroungMusic.rolloffMode = AudioRolloffMode.Linear;
 	}
 	
