@@ -55,7 +55,7 @@ public class Bots : MonoBehaviour
 
 	private float damagePerShoot;
 
-	private int flag;
+	private int haltFlag;
 
 	private RaycastHit hit;
 
@@ -65,7 +65,7 @@ public class Bots : MonoBehaviour
 
 	public virtual void Awake()
 	{
-		flag = 0;
+		haltFlag = 0;
 	}
 
 	public virtual void Start()
@@ -103,7 +103,6 @@ public class Bots : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool agentActive = true;
 		// botImageFlag is static, so only one bot shows the alert until a destroyed bot resets it
 		// to 0.
 		if (botImageFlag == 0 && botAlertImage != null)
@@ -111,9 +110,9 @@ public class Bots : MonoBehaviour
 			botAlertImage.guiTexture.enabled = true;
 			botImageFlag = 1;
 		}
-		// flag stays at 2 while this bot is paused and returns to 0 when it runs again, so each
+		// haltFlag stays at 2 while this bot is paused and returns to 0 when it runs again, so each
 		// change is applied once.
-		if (GamePlay.runTimeBulletFlag != 2 && flag != 2)
+		if (GamePlay.runTimeBulletFlag != 2 && haltFlag != 2)
 		{
 			if (GamePlay.playerStatus != PlayerStatus.deActived && GamePlay.playerStatus != PlayerStatus.win && destroyFlag == 0)
 			{
@@ -129,30 +128,30 @@ public class Bots : MonoBehaviour
 					Destroy(transform.gameObject, 0.2f);
 				}
 			}
-			else if (GamePlay.playerStatus == PlayerStatus.deActived && agent.enabled == agentActive)
+			else if (GamePlay.playerStatus == PlayerStatus.deActived && agent.enabled)
 			{
 				agent.enabled = false;
 				animationObject.animation.enabled = false;
 				Destroy(botAlertImage.gameObject);
 			}
 		}
-		else if (GamePlay.runTimeBulletFlag == 2 && flag == 0)
+		else if (GamePlay.runTimeBulletFlag == 2 && haltFlag == 0)
 		{
-			if (agent.enabled == agentActive)
+			if (agent.enabled)
 			{
 				agent.Stop(true);
 			}
 			animationObject.animation.enabled = false;
-			flag = 2;
+			haltFlag = 2;
 		}
-		else if (GamePlay.runTimeBulletFlag == 0 && flag == 2)
+		else if (GamePlay.runTimeBulletFlag == 0 && haltFlag == 2)
 		{
-			if (agent.enabled == agentActive)
+			if (agent.enabled)
 			{
 				agent.Resume();
 			}
 			animationObject.animation.enabled = true;
-			flag = 0;
+			haltFlag = 0;
 		}
 	}
 
@@ -188,7 +187,7 @@ public class Bots : MonoBehaviour
 			// The collider is turned off before the wait, so no more hits land while the bot is
 			// being removed.
 			transform.collider.enabled = false;
-			Transform eff33 = (Transform)Instantiate(effectPrefab, new Vector3(transform.position.x, transform.position.y + 1, transform.position.z), effectPrefab.localRotation);
+			Instantiate(effectPrefab, new Vector3(transform.position.x, transform.position.y + 1, transform.position.z), effectPrefab.localRotation);
 			EnemyManager.@delegate.CountEnemiesKilled(2);
 			GamePlay.@delegate.PlayBlastSound();
 			yield return new WaitForSeconds(0.15f);
@@ -221,7 +220,7 @@ public class Bots : MonoBehaviour
 		{
 			// The alert is hidden on even steps and shown on odd ones, switching every 0.25 s
 			// until blinkFlag is 0.
-			botAlertImage.guiTexture.enabled = ((i % 2 != 0) ? true : false);
+			botAlertImage.guiTexture.enabled = i % 2 != 0;
 			i++;
 			yield return new WaitForSeconds(0.25f);
 		}

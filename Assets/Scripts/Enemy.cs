@@ -127,8 +127,8 @@ public class Enemy : MonoBehaviour {
 			 else if (enmStandTimer >= timeBetweenStand )
 			  StartCoroutine(StandForShoot());
 			 if (shootFlag == 1) { 
-			 	var targetRotation1 = Quaternion.LookRotation(GamePlay.player.position-transform.position);
-				transform.rotation = Quaternion.Slerp(transform.rotation,targetRotation1,Time.deltaTime*3);   
+			 	var targetRotation = Quaternion.LookRotation(GamePlay.player.position-transform.position);
+				transform.rotation = Quaternion.Slerp(transform.rotation,targetRotation,Time.deltaTime*3);   
 			  if (shootTimer>= shootDelay) {
 				ShootBullet();
 				muzzleFlash.active = true;
@@ -344,7 +344,7 @@ public class Enemy : MonoBehaviour {
 	public virtual IEnumerator  ReduceHealth ( float damage,   RaycastHit hit, Ray ray, int hitPart  ){	 	
 		
 		// This hit effect spawns even on an enemy that is already deactivated.
-		var eff1 = Instantiate(effect, hit.point, Quaternion.identity);		
+		Instantiate(effect, hit.point, Quaternion.identity);		
 		
 		if (enemyStatus != EnemyStatus.deActived) {			 
 			

@@ -29,15 +29,15 @@ public partial class EnemyCoverPointHealth : MonoBehaviour {
 	/// </summary>
 	public virtual void  ReduceCPHealth ( RaycastHit hit ,   int amount  ){
 		health -= amount;
-		Transform obj = Instantiate( smokeEffect,this.transform.position,smokeEffect.localRotation) as Transform;
+		Instantiate( smokeEffect,transform.position,smokeEffect.localRotation);
 		if(health <= 0)
 		{		
 			iTween.ShakePosition (Camera.main.gameObject,iTween.Hash ("amount",new Vector3(0.08f,0.05f,0f),"time",0.05f));
-			Transform Obj = Instantiate( hitEffect,hit.point,hitEffect.localRotation) as Transform;
+			Instantiate( hitEffect,hit.point,hitEffect.localRotation);
 			transform.renderer.enabled=false;
 			transform.collider.enabled=false;
 		}else{
-			Transform Obj = Instantiate( hitEffect,hit.point,hitEffect.localRotation) as Transform;
+			Instantiate( hitEffect,hit.point,hitEffect.localRotation);
 		}
 	}
 	

@@ -172,7 +172,7 @@ public partial class EnemyManager : MonoBehaviour {
 			
 		}
 		
-		int clock1=UnityEngine.Random.Range(0,enmSpnPointArray.Length);
+		int spawnPointIndex=UnityEngine.Random.Range(0,enmSpnPointArray.Length);
 		// Retries random cover points until one is tagged "empty". The caller's availability check
 		// is what keeps a free point in existence; without it this loop never exits.
 		for(;;)
@@ -193,11 +193,11 @@ public partial class EnemyManager : MonoBehaviour {
 					else
 						randNumber --;
 					
-					enemy = Instantiate( enemyPrefabArray[randNumber] , enmSpnPointArray[clock1].position,enemyPrefabArray[randNumber].localRotation) as Transform;
+					enemy = Instantiate( enemyPrefabArray[randNumber] , enmSpnPointArray[spawnPointIndex].position,enemyPrefabArray[randNumber].localRotation) as Transform;
 					
 				}		
 				else
-					enemy = Instantiate( enemyPrefabArray[randNumber] , enmSpnPointArray[clock1].position,enemyPrefabArray[randNumber].localRotation) as Transform;							
+					enemy = Instantiate( enemyPrefabArray[randNumber] , enmSpnPointArray[spawnPointIndex].position,enemyPrefabArray[randNumber].localRotation) as Transform;							
 				
 				
 				// The cover point is claimed before the enemy arrives so no later spawn can target
@@ -326,7 +326,7 @@ public partial class EnemyManager : MonoBehaviour {
 		int coverPtPosition;
 		int spawnFlag;
 		
-		int clock3=UnityEngine.Random.Range(0,flyingBotsSpawnPointArray.Length);
+		int spawnPointIndex=UnityEngine.Random.Range(0,flyingBotsSpawnPointArray.Length);
 		// This retries until it finds an empty cover point. With no idle pooled bot for it, nothing
 		// spawns and the next try waits for the next spawn time.
 		for(;;)
@@ -344,7 +344,7 @@ public partial class EnemyManager : MonoBehaviour {
 						// Marks the pooled bot busy so the next spawn skips it.
 						flyingBotsArray[iflyBots].tag = "flyingBot_1";
 						flyingBotsArray[iflyBots].renderer.enabled=true;
-						flyingBotsArray[iflyBots].position = flyingBotsSpawnPointArray[clock3].position;
+						flyingBotsArray[iflyBots].position = flyingBotsSpawnPointArray[spawnPointIndex].position;
 						FlyingBots.  fbTempArray[((FlyingBotCoverPoint)flyingBotsCoverPointArray[coverPtPosition].GetComponent( typeof(FlyingBotCoverPoint) )).randomPos].  removeBotsOnCP =true;
 						
 						((FlyingBots)flyingBotsArray[iflyBots].GetComponent( typeof(FlyingBots) )).status =0;

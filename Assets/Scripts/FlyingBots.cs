@@ -58,10 +58,10 @@ public class FlyingBots : MonoBehaviour {
 	public int score;
 	private int backUpScore;
 	
-	private int flag;
+	private int haltFlag;
 	
 	void Awake() {
-		agent = this.GetComponent<NavMeshAgent>();
+		agent = GetComponent<NavMeshAgent>();
 		speed = 4;
 		healthBar.parent.active = false;
 		target = new GameObject("FBotTarget");
@@ -71,8 +71,8 @@ public class FlyingBots : MonoBehaviour {
 		destination = new GameObject("destination");
 		plrCurrentPosition = new GameObject("PlrPos");
 		
-		destination.transform.parent = this.gameObject.transform;
-		plrCurrentPosition.transform.parent = this.gameObject.transform;
+		destination.transform.parent = transform;
+		plrCurrentPosition.transform.parent = transform;
 		
 		actualWidth = healthBar.localScale.x;
 		
@@ -103,7 +103,7 @@ public class FlyingBots : MonoBehaviour {
 	}
 	
 	void Update () {
-		if(GamePlay.playerStatus != PlayerStatus.deActived && GamePlay.runTimeBulletFlag != 2 && flag != 2) {
+		if(GamePlay.playerStatus != PlayerStatus.deActived && GamePlay.runTimeBulletFlag != 2 && haltFlag != 2) {
 			// For Shooting
 			ray.origin = bulletSpawnPoint.position;
 			ray.direction = bulletSpawnPoint.transform.TransformDirection (Vector3.forward);
@@ -148,13 +148,13 @@ public class FlyingBots : MonoBehaviour {
 			}		
 		}
 		
-		else if(GamePlay.runTimeBulletFlag == 2 && flag == 0) {
+		else if(GamePlay.runTimeBulletFlag == 2 && haltFlag == 0) {
 			iTween.Stop(transform.gameObject);		
-			flag = 2;
+			haltFlag = 2;
 		}
-		else if(GamePlay.runTimeBulletFlag == 0 && flag == 2 && transform.tag == "flyingBot_1") {
+		else if(GamePlay.runTimeBulletFlag == 0 && haltFlag == 2 && transform.tag == "flyingBot_1") {
 			iTween.Resume(transform.gameObject);		
-			flag = 0;	
+			haltFlag = 0;	
 			
 			StartCoroutine(ChangePosition());
 		}
@@ -227,10 +227,10 @@ public class FlyingBots : MonoBehaviour {
 
 		bullet.LookAt(destination.gameObject.transform);
 		float dist = Vector3.Distance(bulletSpawnPoint.position, destination.transform.position);
-		float speed = 70;
+		float bulletSpeed = 70;
 		// Flight time comes from a fixed speed of 70. Example: 35 units of distance give 0.5
 		// seconds.
-		float dur = dist/speed;
+		float dur = dist/bulletSpeed;
 		
 		iTween.MoveTo(bullet.gameObject,iTween.Hash("position",new Vector3(destination.transform.position.x,destination.transform.position.y,destination.transform.position.z), "time", dur, "easetype", iTween.EaseType.easeOutQuad));
 		
@@ -366,11 +366,11 @@ public class FlyingBots : MonoBehaviour {
 	
 	/// <summary>
 	/// Movement and Movement1 call each other through iTween oncomplete, which makes an endless
-	/// sway. The loop stops once status is -1, flag is not 0, or shootFlag is 1.
+	/// sway. The loop stops once status is -1, haltFlag is not 0, or shootFlag is 1.
 	/// </summary>
 	public void Movement() {
 		float time1 = 0.8f;
-		if(status != -1 && flag == 0) {
+		if(status != -1 && haltFlag == 0) {
 			if(shootFlag != 1 && movementFlag == 1) {
 				// Rotating only is the idle sway used while travelling or just after spawning
 				// (movementFlag 1).
@@ -388,7 +388,7 @@ public class FlyingBots : MonoBehaviour {
 	
 	public void Movement1() {
 		float time1 = 0.8f;
-		if(status != -1 && flag == 0) {
+		if(status != -1 && haltFlag == 0) {
 			if(shootFlag != 1 && movementFlag == 1) {
 				iTween.RotateTo(transform.gameObject,iTween.Hash("rotation",new Vector3(transform.localEulerAngles.x+Random.Range(-5,12),transform.localEulerAngles.y+Random.Range(-20, 20),transform.localEulerAngles.z+Random.Range(0, 0)),"time",time1,"easetype",iTween.EaseType.linear,"oncomplete","Movement","oncompletetarget",this.gameObject));
 			}

@@ -34,14 +34,14 @@ public class PlayerBulletCollision : MonoBehaviour
 	{
 		// The ray reaches only as far as the object's own render depth, and tag 1 marks a bullet
 		// that has not yet hit.
-		if (Physics.Raycast(base.transform.position, base.transform.TransformDirection(Vector3.forward), out this.hit1, base.transform.renderer.bounds.size.z) && base.transform.tag == "1")
+		if (Physics.Raycast(transform.position, transform.TransformDirection(Vector3.forward), out hit1, transform.renderer.bounds.size.z) && transform.tag == "1")
 		{
 			// Retagging to 0 ensures a single report per bullet.
-			base.transform.tag = "0";
+			transform.tag = "0";
 			// The ray sent along starts from the screen centre, not from the bullet.
-			this.ray = Camera.main.ScreenPointToRay(new Vector3((float)(Screen.width * 0.5f), (float)(Screen.height * 0.5f), (float)0));
-			GamePlay.@delegate.SendCollisionDetails(this.hit1, this.ray);
+			ray = Camera.main.ScreenPointToRay(new Vector3(Screen.width * 0.5f, Screen.height * 0.5f, 0));
+			GamePlay.@delegate.SendCollisionDetails(hit1, ray);
 		}
-		Debug.DrawRay(base.transform.position, base.transform.TransformDirection(Vector3.forward) * base.transform.renderer.bounds.size.z, Color.black);
+		Debug.DrawRay(transform.position, transform.TransformDirection(Vector3.forward) * transform.renderer.bounds.size.z, Color.black);
 	}
 }

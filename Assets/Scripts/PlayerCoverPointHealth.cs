@@ -20,14 +20,14 @@ public class PlayerCoverPointHealth : MonoBehaviour
 	public PlayerCoverPointHealth()
 	{
 		// Starts at 5; RepairShield sets 8.
-		this.health = 5;
-		this.waveFlag = 1;
+		health = 5;
+		waveFlag = 1;
 	}
 
 	public virtual void Awake()
 	{
 		@delegate = this;
-		this.pCPTag = 1;
+		pCPTag = 1;
 	}
 
 	/// <summary>
@@ -40,33 +40,33 @@ public class PlayerCoverPointHealth : MonoBehaviour
 	public virtual void DamageCover(int reduceAmount)
 	{
 		// Once broken, pCPTag is 0 and later hits do nothing until RepairShield.
-		if (this.pCPTag == 1)
+		if (pCPTag == 1)
 		{
-			this.health -= reduceAmount;
+			health -= reduceAmount;
 			
 			//Bullet hole
-			Transform tT = (Transform)UnityEngine.Object.Instantiate(this.smokeEffect, transform.position, this.smokeEffect.localRotation);
+			Instantiate(smokeEffect, transform.position, smokeEffect.localRotation);
 			
 			// Health can go negative, so any hit reaching zero or below breaks the cover; with 5
 			// health and damage 2, the third hit breaks it.
-			if (this.health <= 0)
+			if (health <= 0)
 			{
 				
 			
             iTween.ShakePosition(Camera.main.gameObject, iTween.Hash("amount", new Vector3(0.2f, 0.1f, 0.2f),  "time", 0.3f));
             
             //Wall break
-				Transform effectBreak = (Transform)UnityEngine.Object.Instantiate(this.effect, transform.position, this.effect.localRotation);
+				Transform effectBreak = (Transform)Instantiate(effect, transform.position, effect.localRotation);
 				
-				this.pCPTag = 0;
+				pCPTag = 0;
 				// Hidden and made non-colliding rather than destroyed, so the object stays for
 				// RepairShield.
-				base.transform.renderer.enabled = false;
-				base.transform.collider.enabled = false;
+				transform.renderer.enabled = false;
+				transform.collider.enabled = false;
 			}
 			else
 			{
-				Transform effect = (Transform)UnityEngine.Object.Instantiate(this.effect, transform.position, this.effect.localRotation);
+				Instantiate(effect, transform.position, effect.localRotation);
 			}
 
 
@@ -75,9 +75,9 @@ public class PlayerCoverPointHealth : MonoBehaviour
 
 	public virtual void RepairShield()
 	{
-		this.health = 8;
-		this.pCPTag = 1;
-		base.transform.renderer.enabled = true;
-		base.transform.collider.enabled = true;
+		health = 8;
+		pCPTag = 1;
+		transform.renderer.enabled = true;
+		transform.collider.enabled = true;
 	}
 }

@@ -24,12 +24,12 @@ public class PlayerHarming : MonoBehaviour
 	public virtual void Start()
 	{
 		// Each bullet plays its sound once on spawn through GamePlay's audio source.
-		GamePlay.@delegate.audioSource.audio.PlayOneShot(this.sound_bullet);
+		GamePlay.@delegate.audioSource.audio.PlayOneShot(sound_bullet);
 
-		if (base.transform.gameObject != null)
+		if (transform.gameObject != null)
 		{
 			// Removed after 4 seconds at most, even if it hits nothing.
-			UnityEngine.Object.Destroy(base.transform.gameObject, 4);
+			Destroy(transform.gameObject, 4);
 		}
 	}
 
@@ -40,12 +40,12 @@ public class PlayerHarming : MonoBehaviour
 	{
 		//bullet destroying
 		
-		if (!((base.transform.position.z >= GamePlay.player.transform.position.z - 10)))
+		if (!(transform.position.z >= GamePlay.player.transform.position.z - 10))
 		{
 			// Bullets more than 10 units behind the player's z are removed at once.
-			if (base.transform.gameObject != null)
+			if (transform.gameObject != null)
 			{
-				UnityEngine.Object.Destroy(base.transform.gameObject);
+				Destroy(transform.gameObject);
 			}
 		}
 	}
@@ -54,27 +54,27 @@ public class PlayerHarming : MonoBehaviour
 	{
 		// Tag 1 marks a live bullet; each branch sets it to 0 so one bullet applies its effect
 		// once.
-		if (((PlayerCoverPointHealth)collideObj.transform.GetComponent(typeof(PlayerCoverPointHealth))) != null && base.transform.tag == "1")
+		if (collideObj.transform.GetComponent(typeof(PlayerCoverPointHealth)) != null && transform.tag == "1")
 		{
-			base.transform.tag = "0";
-			((PlayerCoverPointHealth)collideObj.transform.GetComponent(typeof(PlayerCoverPointHealth))).DamageCover(this.damageCpAmount);
-			UnityEngine.Object.Destroy(base.transform.gameObject, 0.2f);
+			transform.tag = "0";
+			((PlayerCoverPointHealth)collideObj.transform.GetComponent(typeof(PlayerCoverPointHealth))).DamageCover(damageCpAmount);
+			Destroy(transform.gameObject, 0.2f);
 		}
-		else if (collideObj.tag == "protector" && base.transform.tag == "1")
+		else if (collideObj.tag == "protector" && transform.tag == "1")
 		{
-			base.transform.tag = "0";
+			transform.tag = "0";
 			// Against a protector the bullet spawns the effect and hides at once, doing no damage.
-			Transform effect = (Transform)UnityEngine.Object.Instantiate(this.coverEffect, transform.position, this.coverEffect.localRotation);
-			base.transform.renderer.enabled = false;
-			UnityEngine.Object.Destroy(base.transform.gameObject, 0.25f);
+			Transform effect = (Transform)Instantiate(coverEffect, transform.position, coverEffect.localRotation);
+			transform.renderer.enabled = false;
+			Destroy(transform.gameObject, 0.25f);
 		}
 		//if you shoot but don't touch the wall and then enter to the shield near close by you momentarily
-		else if (collideObj.tag == "shooterPlr" && base.transform.tag == "1")
+		else if (collideObj.tag == "shooterPlr" && transform.tag == "1")
 		{
-			base.transform.tag = "0";
+			transform.tag = "0";
 			// Reaching the shooter applies damagePlrPercent; the bullet is not destroyed here and
 			// relies on the timeouts.
-			GamePlay.@delegate.ReduceHealth(this.damagePlrPercent);
+			GamePlay.@delegate.ReduceHealth(damagePlrPercent);
 		}
 	}
 }

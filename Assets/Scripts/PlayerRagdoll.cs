@@ -26,7 +26,7 @@ public class PlayerRagdoll : MonoBehaviour
 		}
 		// selectedGun is 1-based and must lie between 1 and gunsArray.Length, or the index is out
 		// of range.
-		gunsArray[UnityEngine.PlayerPrefs.GetInt("selectedGun") - 1].renderer.enabled = true;
+		gunsArray[PlayerPrefs.GetInt("selectedGun") - 1].renderer.enabled = true;
 	}
 
 	/// <summary>
