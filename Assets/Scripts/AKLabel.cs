@@ -62,7 +62,7 @@ public class AKLabel
 	public virtual void setOpacity (int opc)
 	{
 		opacity = opc;
-		self.gameObject.guiText.material.color = new Color(self.gameObject.guiText.material.color.r, self.gameObject.guiText.material.color.g, self.gameObject.guiText.material.color.b, (float)opacity / (float)255);
+		self.gameObject.guiText.material.color = new Color(self.gameObject.guiText.material.color.r, self.gameObject.guiText.material.color.g, self.gameObject.guiText.material.color.b, (float)opacity / 255);
 	}
 	
 	public virtual void  setShadowColor (Color color)

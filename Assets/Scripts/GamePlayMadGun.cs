@@ -173,7 +173,7 @@ public class GamePlayMadGun : MonoBehaviour
 			enemyArray[i].GetComponent<Enemy>().enemyStatus = EnemyStatus.deActived;
 			
 			enemyArray[i].gameObject.SetActive(false);
-			// enmType is 1-based (i/2+1), so it matches the distancePartition values that
+			// enmType is 1-based (i/2+1), so it matches the enemyType values that
 			// RespawnTheEnemies searches for; type 0 never exists.
 			enemyArray[i].GetComponent<Enemy>().enmType   = (i/2+1);
 			enemyArray[i].transform.parent = enemiesParent.transform;
@@ -224,7 +224,6 @@ public class GamePlayMadGun : MonoBehaviour
 	public void Update()
 	{
 					
-			var flag = true;
 			
 			if(gameStatus == Status.running)
 			{
@@ -243,7 +242,7 @@ public class GamePlayMadGun : MonoBehaviour
 				
 				
 				//ENEMY SPAWMING
-				if((currentTime - spawnTime) >= enmSpawnTime && allowEnmToSpawn == flag )
+				if((currentTime - spawnTime) >= enmSpawnTime && allowEnmToSpawn )
 				{
 					 StartCoroutine(RespawnTheEnemies());
 				}
@@ -554,18 +553,17 @@ public class GamePlayMadGun : MonoBehaviour
 
 	public IEnumerator DisableAlert()
 	{
-		 bool flag =true;
 		 
 		 audio.PlayOneShot(sound_Alert);
 		 // Restores time first because the pause and in-app dialogs leave Time.timeScale at 0,
 		 // which would stall the WaitForSeconds below.
 		 Time.timeScale = 1; 
-         if(guiTexture_PauseAlert.gameObject.GetComponent(typeof(iTween)) != null && ((iTween)guiTexture_PauseAlert.gameObject.GetComponent(typeof(iTween))).isRunning == flag)
+         if(guiTexture_PauseAlert.gameObject.GetComponent(typeof(iTween)) != null && ((iTween)guiTexture_PauseAlert.gameObject.GetComponent(typeof(iTween))).isRunning)
 		 {
 			 iTween.Stop(guiTexture_PauseAlert.gameObject);
 			 iTween.Stop(label_Alert.self.gameObject);
 		 }
-         if(guiTexture_DeadAlert.gameObject.GetComponent(typeof(iTween)) != null && ((iTween)guiTexture_DeadAlert.gameObject.GetComponent(typeof(iTween))).isRunning == flag)
+         if(guiTexture_DeadAlert.gameObject.GetComponent(typeof(iTween)) != null && ((iTween)guiTexture_DeadAlert.gameObject.GetComponent(typeof(iTween))).isRunning)
 		 {
 			 iTween.Stop(guiTexture_DeadAlert.gameObject);
 			 iTween.Stop(label_Alert.self.gameObject);
@@ -892,55 +890,55 @@ public class GamePlayMadGun : MonoBehaviour
 	public IEnumerator RespawnTheEnemies()
 	{
 		   //Movement Calculations  
-		  var distancePartition = 0;
-		  // Random.Range with int arguments excludes the upper bound, so lnrCounter is 0..3, one
+		  var enemyType = 0;
+		  // Random.Range with int arguments excludes the upper bound, so textureVariant is 0..3, one
 		  // of four texture variants per enemy type.
-		  var lnrCounter = Mathf.RoundToInt(UnityEngine.Random.Range(0,4));
+		  var textureVariant = Mathf.RoundToInt(UnityEngine.Random.Range(0,4));
 		  //######################## ENEMY TYPE BASED ON SPAWN NO  #######################
 		  Texture2D botTexture = null;
 		  // After 33 spawns the type is picked at random from 1..12 instead of by count; types
 		  // above 6 get no texture, and a type with no free pool slot makes the loop below find
 		  // nothing, so no spawn happens and spawnTime is not reset.
 		  if (countSpawnEnemies >= 33){
-		  distancePartition   =  Mathf.RoundToInt(Random.Range(1,13));
-		  if(distancePartition <= 6)
+		  enemyType   =  Mathf.RoundToInt(Random.Range(1,13));
+		  if(enemyType <= 6)
 		  {
 		  // Textures are laid out four per type: type 3 with variant 2 uses index 4*2+2 = 10, so
 		  // botTexturesArray needs at least 24 entries.
-		  botTexture = botTexturesArray[4*(distancePartition -1)+lnrCounter];
+		  botTexture = botTexturesArray[4*(enemyType -1)+textureVariant];
 		  }
 		  } else {
 		  // Before 33 spawns the type steps up every five spawns: counts 0-4 give type 1, 5-9 type
 		  // 2, up to 30-32 giving type 7.
-		  distancePartition   =  Mathf.FloorToInt(countSpawnEnemies/5) + 1;
-		  if(distancePartition <= 6)
+		  enemyType   =  Mathf.FloorToInt(countSpawnEnemies/5) + 1;
+		  if(enemyType <= 6)
 		  {
-		  botTexture = botTexturesArray[4*(distancePartition -1)];
+		  botTexture = botTexturesArray[4*(enemyType -1)];
 		  }  
 		  //If enemies counter reach 5,no matter whateva i wnt to decrment spawmTime
 		  enmSpawnTime = (countSpawnEnemies%5==0 && countSpawnEnemies != 0)?enmSpawnTime - .5f : enmSpawnTime ;
 		  }
 		  //==================================================================================
 		  	    
-		  var tempvr = 0.0f;
-		  var tempvrb = 0.0f;
+		  var moveTime = 0.0f;
+		  var scaleTime = 0.0f;
 		 //  ###################### SPEED VARIATIONS ##################################
 		 if(countSpawnEnemies >= 50 && countSpawnEnemies < 100)
 		 {
 		 	 enmSpawnTime = 2;
-		 	tempvr = 4;
-		 	tempvrb = 1;
+		 	moveTime = 4;
+		 	scaleTime = 1;
 		 }
 		 else if(countSpawnEnemies >= 100) 
 		 {
 		 	enmSpawnTime = 2;
-			tempvr = 3;
-		 	tempvrb = .5f;
+			moveTime = 3;
+		 	scaleTime = .5f;
 		 } 
 		 else
 		 {
-		 	tempvr = 6;
-		 	tempvrb = 1.5f;
+		 	moveTime = 6;
+		 	scaleTime = 1.5f;
 		 }
 		  
 
@@ -948,7 +946,7 @@ public class GamePlayMadGun : MonoBehaviour
 		 {	
 		 	// Only a deactivated slot of the chosen type is reused, and the loop breaks after the
 		 	// first one, so at most one enemy spawns per call.
-		 	if(enemyArray[i].GetComponent<Enemy>().enmType == distancePartition && 
+		 	if(enemyArray[i].GetComponent<Enemy>().enmType == enemyType && 
 		 		enemyArray[i].GetComponent<Enemy>().enemyStatus == EnemyStatus.deActived)
 		 	{
 		 		
@@ -959,79 +957,79 @@ public class GamePlayMadGun : MonoBehaviour
 				// Health is reset on every reuse because pooled enemies keep the value they died
 				// with.
 				enemyArray[i].GetComponent<Enemy>().enmHealth = 5;
-				if(distancePartition <= 6)
+				if(enemyType <= 6)
 				{
 					enemyArray[i].GetComponent<Enemy>().body.renderer.material.mainTexture = botTexture;
 					
 				}
 				// Range(1,5) yields 1..4, mapped below to a spawn x of -7, 0, 7 or 12.
-				var decidingPartition = UnityEngine.Random.Range(1,5);
-				var modifiyer = 30;
+				var spawnX = UnityEngine.Random.Range(1,5);
+				var spawnHeight = 30;
 				
-				switch(decidingPartition)
+				switch(spawnX)
 				{
-					case 1:decidingPartition = -7;
+					case 1:spawnX = -7;
 					break ;
 					
-					case 2:decidingPartition = 0;
+					case 2:spawnX = 0;
 					break;
 					
-					case 3:decidingPartition = 7;
+					case 3:spawnX = 7;
 					break;
 					
-					case 4:decidingPartition = 12;
+					case 4:spawnX = 12;
 					break;
 						
 				}
-				//Straight Forward Enemy move will on left/right dependeing on decidingPartition
+				//Straight Forward Enemy move will on left/right dependeing on spawnX
 				var lrMoveValue   = 0.0f;
 				// Enemies spawned on the left (x = -7) drift to the player's right and all others
 				// to his left, so they do not all converge on one point.
-				lrMoveValue  = ( (decidingPartition < 0) ? 2 : -2 ) ;
+				lrMoveValue  = ( (spawnX < 0) ? 2 : -2 ) ;
 				//Enemy Types With Different Spawning Posssitions and Move Patterns and Finall situated
 				enemyArray[i].localScale = new Vector3(0,0,0);
- 				if(distancePartition == 1 || distancePartition == 2 || distancePartition == 3)
+ 				if(enemyType == 1 || enemyType == 2 || enemyType == 3)
 				{
 					
 					
-					enemyArray[i].position = new Vector3(decidingPartition,0,65);//turn Left/right ,3fromend
-					iTween.ScaleTo(enemyArray[i].gameObject,iTween.Hash( "scale",new Vector3( 1,1,1)  ,"time",tempvrb));
-					iTween.MoveTo(enemyArray[i].gameObject,iTween.Hash("position",new Vector3(player.position.x + lrMoveValue,player.position.y,player.position.z - 20)  ,"easeType",iTween.EaseType.linear, "time",tempvr));
+					enemyArray[i].position = new Vector3(spawnX,0,65);//turn Left/right ,3fromend
+					iTween.ScaleTo(enemyArray[i].gameObject,iTween.Hash( "scale",new Vector3( 1,1,1)  ,"time",scaleTime));
+					iTween.MoveTo(enemyArray[i].gameObject,iTween.Hash("position",new Vector3(player.position.x + lrMoveValue,player.position.y,player.position.z - 20)  ,"easeType",iTween.EaseType.linear, "time",moveTime));
 					enemyArray[i].LookAt(player.transform);//turn to player 
 					
 				}
 				else
-				if(distancePartition == 4 || distancePartition == 5)
+				if(enemyType == 4 || enemyType == 5)
 				{
 				
-					enemyArray[i].position = new Vector3(decidingPartition,modifiyer,65);//turn Left/right ,3fromend
-					iTween.ScaleTo(enemyArray[i].gameObject,iTween.Hash( "scale",new Vector3( 1,1,1)  ,"time",tempvrb));
-					iTween.MoveTo(enemyArray[i].gameObject,iTween.Hash("position",new Vector3(player.position.x + lrMoveValue,player.position.y - 5,player.position.z - 20),"easeType",iTween.EaseType.linear, "time",tempvr));
+					enemyArray[i].position = new Vector3(spawnX,spawnHeight,65);//turn Left/right ,3fromend
+					iTween.ScaleTo(enemyArray[i].gameObject,iTween.Hash( "scale",new Vector3( 1,1,1)  ,"time",scaleTime));
+					iTween.MoveTo(enemyArray[i].gameObject,iTween.Hash("position",new Vector3(player.position.x + lrMoveValue,player.position.y - 5,player.position.z - 20),"easeType",iTween.EaseType.linear, "time",moveTime));
 					enemyArray[i].LookAt(player.transform);
 					 
 				}
 				else
-				if(distancePartition == 6)
+				if(enemyType == 6)
 				{
 					enemyArray[i].localScale = new Vector3(1,1,1);
 					enemyArray[i].position = new Vector3(-23,9,80);//initial position
 				} 
 				else
-				if(distancePartition >= 7)
+				if(enemyType >= 7)
 				{
 					enemyArray[i].position = new Vector3(0,0,60);//turn Left/right ,3fromend
-					iTween.ScaleTo(enemyArray[i].gameObject,iTween.Hash( "scale",new Vector3( 1,1,1) ,"time",tempvrb));
+					iTween.ScaleTo(enemyArray[i].gameObject,iTween.Hash( "scale",new Vector3( 1,1,1) ,"time",scaleTime));
 					// Types 7 and up have no MoveTo here; Update moves every active type 6 or
 					// higher along z by enmSpeed each frame.
 					enemyArray[i].GetComponent<Enemy>().enmSpeed = enmSpeed;
 				 }
 					//####################FOR SHOWING NEW ENEMY STATUS AND PAUSE GAME ########################   
-				if(distancePartition != savedSelectedType && distancePartition <= 7 && countHighLightedEnm <= 7)
+				if(enemyType != savedSelectedType && enemyType <= 7 && countHighLightedEnm <= 7)
 				{
 					countHighLightedEnm = countHighLightedEnm + 1;
 					enemyArray[i].localScale = new Vector3(1,1,1);
 					targetEnemy = enemyArray[i].transform;
-					savedSelectedType = distancePartition ;
+					savedSelectedType = enemyType ;
 					allowEnmToSpawn = false;
 					// Setting paused hands control to Update, which freezes enemies and starts
 					// ShowTargetEnemy on targetEnemy, so targetEnemy must be set first.

@@ -72,7 +72,7 @@ public class GunSelection : MonoBehaviour{
 	int lowAmmoSize = 99;
 	public Image lowAmmoImage;
 	public Image image_BulletInFo;
-	int isBuyButtonPressed=0;
+	int stopBlinking=0;
 	int blinkLoop;
 	public RawImage[] gunsLockImages;
 
@@ -113,7 +113,7 @@ public class GunSelection : MonoBehaviour{
 		actualSize_reload = rectTransform_Reload.sizeDelta;
 		actualSize_FireRate = rectTransform_FireRate.sizeDelta;
 		gunPrizeArray = new int[10];
-		isBuyButtonPressed =0;
+		stopBlinking =0;
 		// gunsLockImages[0] belongs to gun 2, so the index is offset by two. Gun 1 has no lock
 		// image.
 		for(int i = 0; i<gunsLockImages.Length;i++){
@@ -194,10 +194,10 @@ public class GunSelection : MonoBehaviour{
 
 	public void Update () {
 		// Runs every frame while a locked gun is selected, so a new mode-0 coroutine starts each
-		// frame. Setting isBuyButtonPressed to 1 ends any mode-1 blink loop.
+		// frame. Setting stopBlinking to 1 ends any mode-1 blink loop.
 		if(PlayerPrefs.GetInt("gunStatus_"+selectedGunNum) == 0){
 			StartCoroutine(DisplayIndicator(0));
-			isBuyButtonPressed =1;
+			stopBlinking =1;
 		}
 
 	}
@@ -231,15 +231,15 @@ public class GunSelection : MonoBehaviour{
 		// Each bar scales by stat/maximum. For example, damage 3 against a maximum of 6 gives a
 		// bar half its design width. Stats above the maximum make the bar wider than its design
 		// width.
-		damageFraction =  (float)bulletInfo.damagePerShot/maximum_damage ;
-		clipSizeFraction =  (float)bulletInfo.clipSize/maximum_clipSize ;
-		reloadFraction =  (float)bulletInfo.reloadDur/maximum_reload ;
-		fireRateFraction = (float)bulletInfo.fireRate/maximum_fireRate ;
+		damageFraction =  bulletInfo.damagePerShot/maximum_damage ;
+		clipSizeFraction =  bulletInfo.clipSize/maximum_clipSize ;
+		reloadFraction =  bulletInfo.reloadDur/maximum_reload ;
+		fireRateFraction = bulletInfo.fireRate/maximum_fireRate ;
 		label_selectedGunName.text = gunsNameStr[selectedGunNum-1];
-		rectTransform_Damage.sizeDelta = new Vector2((float)actualSize_Damage.x * damageFraction, rectTransform_Damage.sizeDelta.y); 
-		rectTransform_clipPack.sizeDelta = new Vector2((float)actualSize_clipSize.x * clipSizeFraction, rectTransform_clipPack.sizeDelta.y); 
-		rectTransform_Reload.sizeDelta = new Vector2((float)actualSize_reload.x * reloadFraction, rectTransform_Reload.sizeDelta.y); 
-		rectTransform_FireRate.sizeDelta = new Vector2((float)actualSize_FireRate.x * fireRateFraction, rectTransform_FireRate.sizeDelta.y); 
+		rectTransform_Damage.sizeDelta = new Vector2(actualSize_Damage.x * damageFraction, rectTransform_Damage.sizeDelta.y); 
+		rectTransform_clipPack.sizeDelta = new Vector2(actualSize_clipSize.x * clipSizeFraction, rectTransform_clipPack.sizeDelta.y); 
+		rectTransform_Reload.sizeDelta = new Vector2(actualSize_reload.x * reloadFraction, rectTransform_Reload.sizeDelta.y); 
+		rectTransform_FireRate.sizeDelta = new Vector2(actualSize_FireRate.x * fireRateFraction, rectTransform_FireRate.sizeDelta.y); 
 		ObjectRotater.@delegate.Restart();
 		for (int i=0; i < gunsParent.childCount; i ++) {
 			if(i == selectedGunNum-1)
@@ -274,7 +274,7 @@ public class GunSelection : MonoBehaviour{
 	}
 
 	public void ShowBulletsInfo (  int buyBullets,   int clipPrize ) {
-		int availablebuyUllits ;
+		int availableBuyBullets ;
 
 
 		button_Buy.gameObject.SetActive(true);
@@ -284,9 +284,9 @@ public class GunSelection : MonoBehaviour{
 		// its next 0.25 s tick. A new loop ends the one before it.
 		if(PlayerPrefs.GetInt("availableBullets_"+selectedGunNum)<lowAmmoSize && PlayerPrefs.GetInt("gunStatus_"+selectedGunNum) != 0){
 			StartCoroutine(DisplayIndicator(1));
-			isBuyButtonPressed =0;
+			stopBlinking =0;
 		}
-		else{ isBuyButtonPressed =1;StartCoroutine(DisplayIndicator(0));}
+		else{ stopBlinking =1;StartCoroutine(DisplayIndicator(0));}
 
 		label_availableBullets[selectedGunNum-1].text =""+PlayerPrefs.GetInt ("availableBullets_"+selectedGunNum);
 		// This uses >= while Start uses >, so exactly 99 bullets shows white here and red in
@@ -299,18 +299,18 @@ public class GunSelection : MonoBehaviour{
 			if (PlayerPrefs.GetInt ("availableBullets_"+selectedGunNum) +buyBullets  <= MaximumBullets )
 				label_buyBullets.text = "Buy " + buyBullets +"\nbullets "+  clipPrize;
 			else{
-				availablebuyUllits = MaximumBullets -  PlayerPrefs.GetInt ("availableBullets_"+selectedGunNum);
+				availableBuyBullets = MaximumBullets -  PlayerPrefs.GetInt ("availableBullets_"+selectedGunNum);
 				if(PlayerPrefs.GetInt ("availableBullets_"+selectedGunNum) < MaximumBullets){
 					// This overwrites the fields, not the parameters, so BuyBullets uses the
 					// reduced amount and price. The tier checks compare against the parameter,
 					// which is the full clip size.
-					this.buyBullets = availablebuyUllits;
+					this.buyBullets = availableBuyBullets;
 					// For example, with a 60-bullet clip priced 400 at 950 bullets, 49 remain.
 					// Since 49 >= 30, the offer is 49 bullets for 200.
-					if(availablebuyUllits >= buyBullets/2){
+					if(availableBuyBullets >= buyBullets/2){
 						this.clipPrize = clipPrize/2;
 					}
-					else if(availablebuyUllits >=buyBullets/3){
+					else if(availableBuyBullets >=buyBullets/3){
 						this.clipPrize = clipPrize/3;
 					}
 					else{
@@ -436,7 +436,7 @@ public class GunSelection : MonoBehaviour{
 	}
 
 	/// <summary>
-	/// Mode 1 toggles the low-ammo images every 0.25 s until isBuyButtonPressed becomes 1. The buy
+	/// Mode 1 toggles the low-ammo images every 0.25 s until stopBlinking becomes 1. The buy
 	/// indicator shows only when the balance covers clipPrize. Mode 0 hides both at once.
 	/// </summary>
 	public IEnumerator DisplayIndicator (   int mode ) {
@@ -449,7 +449,7 @@ public class GunSelection : MonoBehaviour{
 					indicator_buyBullets.gameObject.SetActive(false);
 					lowAmmoImage.gameObject.SetActive(false);
 				}
-				else if(isBuyButtonPressed != 1)
+				else if(stopBlinking != 1)
 				  {
 					if(PlayerPrefs.GetInt("availableBalance") >= clipPrize)
 						indicator_buyBullets.gameObject.SetActive(true);	
@@ -457,7 +457,7 @@ public class GunSelection : MonoBehaviour{
 				}
 				blink ++;
 				yield return new WaitForSeconds (0.25f);
-				if(isBuyButtonPressed == 1 || loop != blinkLoop){
+				if(stopBlinking == 1 || loop != blinkLoop){
 					break;
 				}
 			}
