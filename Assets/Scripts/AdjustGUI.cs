@@ -24,29 +24,25 @@ public class AdjustGUI : MonoBehaviour
 		{
 			//manipulate there sizes and positions with the multiplied value
 			//get the size of the current width value, multiply and set it
-			float width_ = TextureArray[i].pixelInset.width * wmult;
 			// Rect is a struct, so each edited copy has to be written back to pixelInset to take
 			// effect.
 			Rect widthInset = TextureArray[i].pixelInset;
-			widthInset.width = width_;
+			widthInset.width = TextureArray[i].pixelInset.width * wmult;
 			TextureArray[i].pixelInset = widthInset;
 			
 			//do the like..for the height
-			float height_ = TextureArray[i].pixelInset.height * hmult;
 			Rect heightInset = TextureArray[i].pixelInset;
-			heightInset.height = height_;
+			heightInset.height = TextureArray[i].pixelInset.height * hmult;
 			TextureArray[i].pixelInset = heightInset;
 			
 			//for the position on the x-axis
-			float x_ = TextureArray[i].pixelInset.x * wmult;
 			Rect xInset = TextureArray[i].pixelInset;
-			xInset.x = x_;
+			xInset.x = TextureArray[i].pixelInset.x * wmult;
 			TextureArray[i].pixelInset = xInset;
 			
 			//and finally for the y-axis
-			float y_ = TextureArray[i].pixelInset.y * hmult;
 			Rect yInset = TextureArray[i].pixelInset;
-			yInset.y = y_;
+			yInset.y = TextureArray[i].pixelInset.y * hmult;
 			TextureArray[i].pixelInset = yInset;
 		}
 		
@@ -57,28 +53,24 @@ public class AdjustGUI : MonoBehaviour
 		for (int j = 0; j < squareTextureArray.Length; j ++) 
 		{
 			// get the width size and multiply it independently
-			float width_b_ = squareTextureArray[j].pixelInset.width * wmult;
 			Rect widthInset = squareTextureArray[j].pixelInset;
-			widthInset.width = width_b_;
+			widthInset.width = squareTextureArray[j].pixelInset.width * wmult;
 			squareTextureArray[j].pixelInset = widthInset;
 			
 			//get the height size but with width multiplier
-			float height_b_ = squareTextureArray[j].pixelInset.height * wmult;
 			Rect heightInset = squareTextureArray[j].pixelInset;
-			heightInset.height = height_b_;
+			heightInset.height = squareTextureArray[j].pixelInset.height * wmult;
 			squareTextureArray[j].pixelInset = heightInset;
 			
 			//attach the multiplied value with square components to axis
  			// get the x position first
-			float x_b_ = squareTextureArray[j].pixelInset.x * wmult;
 			Rect xInset = squareTextureArray[j].pixelInset;
-			xInset.x = x_b_;
+			xInset.x = squareTextureArray[j].pixelInset.x * wmult;
 			squareTextureArray[j].pixelInset = xInset;
 			
 			// and the y position finally
-			float y_b_ = squareTextureArray[j].pixelInset.y * hmult;
 			Rect yInset = squareTextureArray[j].pixelInset;
-			yInset.y = y_b_;
+			yInset.y = squareTextureArray[j].pixelInset.y * hmult;
 			squareTextureArray[j].pixelInset = yInset;
 		}
 		

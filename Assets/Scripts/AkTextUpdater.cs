@@ -15,10 +15,10 @@ public class AkTextUpdater : MonoBehaviour
 
     public virtual void Start()
     {
-        textComponent = (Text)((Component)base.transform).GetComponent(typeof(Text));
+        textComponent = (Text)transform.GetComponent(typeof(Text));
         // Record the resting scale before any pulse runs, so scaleActual always returns to this
         // size and not to a mid-tween one.
-        ActualScale = base.transform.localScale;
+        ActualScale = transform.localScale;
         fadeFlag = -1;
         // Update has no case for 1000, so this label keeps its text.
         if (number == 1000) textComponent.text = "Select it";

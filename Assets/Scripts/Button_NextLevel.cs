@@ -27,28 +27,24 @@ public class Button_NextLevel : MonoBehaviour
 	public virtual void OnMouseUpAsButton()
 	{
 		// Both doors start off-screen, at -1 and 1, and slide to 0 together over 0.5 s.
-		int bottomStartY = -1;
 		Vector3 bottomPosition = gui_buttomDoor.transform.position;
-		bottomPosition.y = bottomStartY;
+		bottomPosition.y = -1;
 		gui_buttomDoor.transform.position = bottomPosition;
-		int topStartY = 1;
 		Vector3 topPosition = gui_topDoor.transform.position;
-		topPosition.y = topStartY;
+		topPosition.y = 1;
 		gui_topDoor.transform.position = topPosition;
 		gui_buttomDoor.enabled = true;
 		gui_topDoor.enabled = true;
-		iTween.MoveTo(gui_topDoor.gameObject, iTween.Hash(new object[6]
-		{
+		iTween.MoveTo(gui_topDoor.gameObject, iTween.Hash(
 			"position",
 			new Vector3(0, 0, gui_topDoor.transform.position.z),
 			"easetype",
 			iTween.EaseType.linear,
 			"time",
 			0.5f
-		}));
+		));
 		// Only this tween calls NextLevel, so the level loads once.
-		iTween.MoveTo(gui_buttomDoor.gameObject, iTween.Hash(new object[10]
-		{
+		iTween.MoveTo(gui_buttomDoor.gameObject, iTween.Hash(
 			"position",
 			new Vector3(0, 0, gui_buttomDoor.transform.position.z),
 			"easetype",
@@ -59,13 +55,13 @@ public class Button_NextLevel : MonoBehaviour
 			"NextLevel",
 			"oncompletetarget",
 			gameObject
-		}));
+		));
 	}
 
 	public virtual void NextLevel()
 	{
 		// The level field is raised before loading, so level 2 loads "level_3".
-		Application.LoadLevel("level_" + (enmManagerScript.level = enmManagerScript.level + 1));
+		Application.LoadLevel("level_" + (++enmManagerScript.level));
 	}
 
 	public virtual void Main()

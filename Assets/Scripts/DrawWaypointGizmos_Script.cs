@@ -6,16 +6,14 @@ public class DrawWaypointGizmos_Script : MonoBehaviour
 {
 	public void OnDrawGizmos ()
 	{
-		Component[] waypoints_;
 		// GetComponentsInChildren includes this object's own Transform, so the parent also gets a
 		// sphere.
-		waypoints_ = gameObject.GetComponentsInChildren(typeof(Transform));
+		Component[] waypoints = gameObject.GetComponentsInChildren(typeof(Transform));
 		
 		int i = 0;
-		Component[] component;
-		int length = (component = waypoints_).Length;
+		int length = waypoints.Length;
 		while (i < length) {
-			Transform wp = (Transform)component [i];
+			Transform wp = (Transform)waypoints [i];
 			++i;
 			Gizmos.DrawSphere (wp.position, 1f);
 		}

@@ -23,12 +23,12 @@ public class Help : MonoBehaviour
 
 	public virtual void OnMouseDown()
 	{
-		base.guiTexture.texture = this.texture_helpGlow;
+		guiTexture.texture = this.texture_helpGlow;
 	}
 
 	public virtual void OnMouseExit()
 	{
-		base.guiTexture.texture = this.texture_helpNormal;
+		guiTexture.texture = this.texture_helpNormal;
 	}
 	
 	/// <summary>
@@ -37,7 +37,7 @@ public class Help : MonoBehaviour
 	/// </summary>
 	public virtual void OnMouseUpAsButton()
 	{
-		base.guiTexture.texture = this.texture_helpNormal;
-		base.gameObject.audio.PlayOneShot(sfx_btn);
+		guiTexture.texture = this.texture_helpNormal;
+		gameObject.audio.PlayOneShot(sfx_btn);
 	}
 }

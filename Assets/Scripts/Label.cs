@@ -18,7 +18,7 @@ public class Label : MonoBehaviour
 	/// </summary>
 	public virtual void Start()
 	{
-		this.rectTransform = (RectTransform)base.transform.GetChild(0);
+		this.rectTransform = (RectTransform)transform.GetChild(0);
 		this.label = (Text)this.rectTransform.GetComponent(typeof(Text));
 		// A "Head shot" label starts higher and nearer the centre than other labels.
 		if (label.text!="Head shot")
@@ -41,9 +41,9 @@ public class Label : MonoBehaviour
 		labelColor.a = this.label.color.a - 0.2f * Time.deltaTime * 3;
 		this.label.color = labelColor;
 		
-		if ((this.label.color.a <= 0))
+		if (this.label.color.a <= 0)
 		{
-			UnityEngine.Object.Destroy(base.gameObject);
+			Destroy(gameObject);
 		}
 		
 	}

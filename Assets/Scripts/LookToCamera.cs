@@ -22,6 +22,6 @@ public class LookToCamera : MonoBehaviour
 	public virtual void Update()
 	{
 		// Needs a camera tagged MainCamera, or Camera.main is null.
-		base.transform.LookAt(Camera.main.transform);
+		transform.LookAt(Camera.main.transform);
 	}
 }

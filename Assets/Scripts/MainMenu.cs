@@ -35,19 +35,19 @@ public class MainMenu : MonoBehaviour
 
 	public virtual void OnMouseDown()
 	{
-		base.guiTexture.texture = this.texture_playGlow;
+		guiTexture.texture = this.texture_playGlow;
 	}
 
 	public virtual void OnMouseExit()
 	{
-		base.guiTexture.texture = this.texture_playNormal;
+		guiTexture.texture = this.texture_playNormal;
 	}
 
 	public virtual void OnMouseUpAsButton()
 	{
 		
 		
-		base.guiTexture.texture = this.texture_playNormal;
+		guiTexture.texture = this.texture_playNormal;
 		
 		// Each press resets the doors to y -1 and 1 before showing them, so the half-second slide
 		// always covers the same distance.

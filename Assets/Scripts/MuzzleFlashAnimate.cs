@@ -18,8 +18,8 @@ public class MuzzleFlashAnimate : MonoBehaviour
 		// random scale and angle remain.
 		if (GamePlay.playerStatus != PlayerStatus.deActived && GamePlay.playerStatus != PlayerStatus.tempHalt)
 		{
-			base.transform.localScale = new Vector3(1, UnityEngine.Random.Range((float)1, 1.5f), UnityEngine.Random.Range((float)1, 2f));
-			base.transform.localEulerAngles = new Vector3(base.transform.localEulerAngles.x, base.transform.localEulerAngles.y, UnityEngine.Random.Range((float)0, 30f));
+			transform.localScale = new Vector3(1, UnityEngine.Random.Range(1, 1.5f), UnityEngine.Random.Range(1, 2f));
+			transform.localEulerAngles = new Vector3(transform.localEulerAngles.x, transform.localEulerAngles.y, UnityEngine.Random.Range(0, 30f));
 		}
 	}
 }

@@ -6,13 +6,13 @@ public class ObjectRotater : MonoBehaviour
 {
 
 	/// <summary>
-	/// flag: 1 auto-spins, 2 dragging, 3 coasting after release, 4 stopped and about to resume.
+	/// state: 1 auto-spins, 2 dragging, 3 coasting after release, 4 stopped and about to resume.
 	/// </summary>
 	private float speed;
 
 	private Vector3 prevPoint;
 
-	private int flag;
+	private int state;
 
 	private float backupSpeed;
 
@@ -30,7 +30,7 @@ public class ObjectRotater : MonoBehaviour
 	{
 		// Auto-spin starts at 7 degrees per second.
 		this.speed = 7;
-		this.flag = 1;
+		this.state = 1;
 		this.directionPoint = 1;
 		this.direction = 1;
 	}
@@ -56,13 +56,13 @@ public class ObjectRotater : MonoBehaviour
 	/// </summary>
 	public virtual void Update()
 	{
-		if (this.flag == 1)
+		if (this.state == 1)
 		{
-			base.transform.Rotate(0, this.speed * Time.deltaTime, 0);
+			transform.Rotate(0, this.speed * Time.deltaTime, 0);
 		}
 		else
 		{
-			if (this.flag == 2 || this.flag == 3)
+			if (this.state == 2 || this.state == 3)
 			{
 				if (!(this.speed <= 0))
 				{
@@ -74,14 +74,14 @@ public class ObjectRotater : MonoBehaviour
 				{
 					this.speed += 0.01f;
 				}
-				base.transform.Rotate(0, this.speed * (Time.deltaTime * 60), 0);
-				if (this.flag == 3)
+				transform.Rotate(0, this.speed * (Time.deltaTime * 60), 0);
+				if (this.state == 3)
 				{
 					// Within 0.01 of zero counts as stopped, since repeated 0.01 steps may never
 					// land exactly on zero.
 					if ((this.speed == 0) || (this.speed >= -0.01f && this.speed < 0) || (this.speed <= 0.01f && this.speed > 0))
 					{
-						this.flag = 4;
+						this.state = 4;
 						this.Restart();
 					}
 				}
@@ -95,17 +95,17 @@ public class ObjectRotater : MonoBehaviour
 		// Pressing halts the spin so the drag alone turns the model.
 		this.speed = 0;
 		this.prevPoint = mousePos;
-		this.flag = 2;
+		this.state = 2;
 		
 		this.directionPoint = mousePos.x;
 	}
 
 	public virtual void OnMouseDrag()
 	{
-		Vector2 mouseStr = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
+		Vector2 mousePos = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
 		// Every 5 pixels dragged turns one degree, clamped to 5 per event; dragging left gives
 		// positive speed.
-		this.speed = (this.prevPoint.x - mouseStr.x) / 5;
+		this.speed = (this.prevPoint.x - mousePos.x) / 5;
 		if (this.speed > 5)
 		{
 			this.speed = 5;
@@ -114,11 +114,11 @@ public class ObjectRotater : MonoBehaviour
 		{
 			this.speed = -5;
 		}
-		base.transform.Rotate((float)0, this.speed, (float)0);
+		transform.Rotate(0, this.speed, 0);
 		
 		// Compared against where the press began, so the resumed spin follows the drag's overall
 		// way.
-		if (this.directionPoint < mouseStr.x)
+		if (this.directionPoint < mousePos.x)
 		{
 			this.direction = -1;
 		}
@@ -126,22 +126,22 @@ public class ObjectRotater : MonoBehaviour
 		{
 			this.direction = 1;
 		}
-		this.prevPoint = mouseStr;
+		this.prevPoint = mousePos;
 	}
 
 	public virtual void OnMouseUp()
 	{
-		if (this.flag == 2)
+		if (this.state == 2)
 		{
-			this.flag = 3;
+			this.state = 3;
 		}
 	}
 
 	public virtual void Restart()
 	{
-		if (this.flag == 4)
+		if (this.state == 4)
 		{
-			this.flag = 1;
+			this.state = 1;
 			// Resumes auto-spin at the original speed in the last drag direction.
 			this.speed = this.direction * this.backupSpeed;
 		}
@@ -149,7 +149,7 @@ public class ObjectRotater : MonoBehaviour
 		{
 			// Does nothing while coasting; otherwise the first call only sets isButtonPressed and
 			// the next one resumes spinning.
-			if (this.flag == 3)
+			if (this.state == 3)
 			{
 				return;
 			}
@@ -159,7 +159,7 @@ public class ObjectRotater : MonoBehaviour
 			{
 					
 				this.speed = 0;
-				this.flag = 1;
+				this.state = 1;
 				this.speed = this.backupSpeed * this.direction;
 			}
 			else

@@ -20,7 +20,7 @@ public class PauseGame : MonoBehaviour
 	public virtual void Start()
 	{
 	    // Starts hidden, so it stays inactive until another script activates it.
-	    base.transform.gameObject.active = false;
+	    transform.gameObject.active = false;
 	}
 
 	public virtual void OnMouseDown()
@@ -29,20 +29,20 @@ public class PauseGame : MonoBehaviour
 		// texture.
 		if (GamePlay.playerStatus == PlayerStatus.actived)
 		{
-			base.guiTexture.texture = this.texture_pauseGlow;
+			guiTexture.texture = this.texture_pauseGlow;
 		}
 	}
 
 	public virtual void OnMouseExit()
 	{
-		base.guiTexture.texture = this.texture_pauseNormal;
+		guiTexture.texture = this.texture_pauseNormal;
 	}
 
 	public virtual void OnMouseUpAsButton()
 	{
 		if (GamePlay.playerStatus == PlayerStatus.actived)
 		{
-			base.guiTexture.texture = this.texture_pauseNormal;
+			guiTexture.texture = this.texture_pauseNormal;
 			GamePlay.@delegate.ButtonPressed(Button.btnPaused);
 		}
 	}

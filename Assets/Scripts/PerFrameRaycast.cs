@@ -16,7 +16,7 @@ public class PerFrameRaycast : MonoBehaviour
 
 	public virtual void Awake()
 	{
-        this.tr = base.transform;
+        this.tr = transform;
 	}
 
 	public virtual void Update()
